@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members beyond WorkQueue.
+/// </summary>
+public class InstancedWorkQueue : WorkQueue
+{
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SimpleHelpResponse : MonoBehaviour {
+	public string localizationKey;
+	
+	void OnHelpButton() {
+		if(string.IsNullOrEmpty(localizationKey)) {return;}
+		// TryGet always writes its output, so this overwrites value even when no translation is
+		// found.
+		TranslateScene.Instance.TryGet(localizationKey, out SceneHelpButton.value);
+	}
+}
