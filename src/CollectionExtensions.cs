@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public static class CollectionExtensions
 {
-    public static bool IsNullOrEmpty<T>(ICollection<T> collection)
+    public static bool IsNullOrEmpty<T>(this ICollection<T> collection)
     {
         return collection == null || collection.Count == 0;
     }

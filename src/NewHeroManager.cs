@@ -62,13 +62,13 @@ public class NewHeroManager : Singleton<NewHeroManager>
 		if (string.IsNullOrEmpty (cacheValue)) {
 			_newHeros = new Dictionary<string, bool> ();
 		} else {
-			_newHeros = cacheValue.ToDictionaryOfStringAndBool (kvP_delimiter: '=', element_delimiter: ',');
+			_newHeros = cacheValue.ToDictionaryOfStringAndBool (keyValueDelim: '=', pairDelim: ',');
 		}
 	}
 	
 	private void SaveToCache ()
 	{
-		string cacheValue = _newHeros.ToSavableString(kvP_delimiter: '=', element_delimiter: ',');
+		string cacheValue = _newHeros.ToSavableString(keyValueDelim: '=', pairDelim: ',');
 		Log.Debug("Saving New Hero Dictionary = {0}", cacheValue);
 		PlayerPrefs.SetString (NewHeroDictionaryKey, cacheValue);
 		PlayerPrefs.Save ();

@@ -1,0 +1,100 @@
+// The host's frame loop for the engine stand-in: what the engine's player does each frame (Start, Update,
+// coroutines, LateUpdate, OnGUI, end-of-frame destroys), stepped by the host or a test.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+
+namespace UnityEngine
+{
+    public static class EngineLoop
+    {
+        internal static readonly List<GameObject> gameObjects = new List<GameObject>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly HashSet<Object> keptOnLoad = new HashSet<Object>();
+        static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+
+        internal static void ScheduleDestroy(Object obj, float when) { pendingDestroys.Add(new KeyValuePair<Object, float>(obj, when)); }
+
+        static List<MonoBehaviour> LiveBehaviours()
+        {
+            return gameObjects.ToList().Where(go => go.activeInHierarchy)
+                .SelectMany(go => go.components.OfType<MonoBehaviour>())
+                .Where(mb => mb.enabled && mb.awoken && !mb.destroyed).ToList();
+        }
+
+        static void Broadcast(List<MonoBehaviour> behaviours, string message)
+        {
+            foreach (MonoBehaviour mb in behaviours)
+                if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, message);
+        }
+
+        static void ResumeCoroutines(bool endOfFrame)
+        {
+            foreach (Coroutine co in coroutines.ToList())
+            {
+                if (co.done) { coroutines.Remove(co); continue; }
+                if (co.Ready(endOfFrame)) co.Advance();
+            }
+            coroutines.RemoveAll(co => co.done);
+        }
+
+        // One frame: time advances, pending Starts run, then Update, coroutines, LateUpdate, end-of-frame
+        // coroutines, OnGUI and the destroys asked for during the frame.
+        public static void Step(float deltaTime)
+        {
+            Time.Advance(deltaTime);
+            List<MonoBehaviour> pending;
+            while ((pending = LiveBehaviours().Where(mb => !mb.started).ToList()).Count > 0)
+                foreach (MonoBehaviour mb in pending)
+                {
+                    mb.started = true;
+                    Messages.Call(mb, "Start");
+                }
+            List<MonoBehaviour> live = LiveBehaviours();
+            Broadcast(live, "Update");
+            ResumeCoroutines(false);
+            Broadcast(live, "LateUpdate");
+            ResumeCoroutines(true);
+            Broadcast(live, "OnGUI");
+            foreach (KeyValuePair<Object, float> d in pendingDestroys.ToList())
+                if (d.Value <= Time.time)
+                {
+                    pendingDestroys.Remove(d);
+                    Object.DestroyImmediate(d.Key);
+                }
+        }
+
+        public static void Run(int frames, float deltaTime)
+        {
+            for (int i = 0; i < frames; i++) Step(deltaTime);
+        }
+
+        // Steps frames, letting background threads work between them, until the condition holds or the
+        // real time runs out; returns whether it held.
+        public static bool RunUntil(Func<bool> condition, float timeoutSeconds, float deltaTime = 1f / 30f)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.Elapsed.TotalSeconds > timeoutSeconds) return false;
+                Step(deltaTime);
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        // Destroys every object and restarts time.
+        public static void Reset()
+        {
+            foreach (GameObject go in gameObjects.ToList())
+                if (go.transform.parent == null) Object.DestroyImmediate(go);
+            gameObjects.Clear();
+            coroutines.Clear();
+            pendingDestroys.Clear();
+            keptOnLoad.Clear();
+            Time.Restart();
+        }
+    }
+}
