@@ -1,4 +1,4 @@
-// Stand-in for the engine's Color32 (UnityEngine): RGBA color with byte channels, convertible to and from Color.
+// Stand-in for the engine's Color32 (UnityEngine): RGBA color with byte channels, convertible from Color.
 using System;
 using System.Globalization;
 
@@ -27,11 +27,6 @@ namespace UnityEngine
         public static implicit operator Color32(Color c)
         {
             return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        }
-
-        public static implicit operator Color(Color32 c)
-        {
-            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
         }
 
         public bool Equals(Color32 other) { return r == other.r && g == other.g && b == other.b && a == other.a; }

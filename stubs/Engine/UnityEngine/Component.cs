@@ -19,30 +19,16 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string other) { return owner.CompareTag(other); }
 
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.BroadcastMessage(methodName, value, options);
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessageUpwards(methodName, value, options);
-        }
 
         internal virtual bool isLive { get { return true; } }
         internal void Activated()
@@ -82,7 +68,6 @@ namespace UnityEngine
                 Messages.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
         internal override bool isLive { get { return enabledFlag; } }
     }
 
@@ -98,8 +83,6 @@ namespace UnityEngine
             coroutines = new List<Coroutine>();
         }
 
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!gameObject.activeInHierarchy)
@@ -113,22 +96,10 @@ namespace UnityEngine
             co.Advance();
             return co;
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            Coroutine co = StartCoroutine((IEnumerator)Messages.Call(this, methodName, value, false));
-            co.methodName = methodName;
-            return co;
-        }
 
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine co in coroutines.Where(c => c.Runs(routine)).ToList()) co.Stop();
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in coroutines.Where(c => c.methodName == methodName).ToList()) co.Stop();
         }
         public void StopAllCoroutines()
         {
@@ -162,7 +133,7 @@ namespace UnityEngine
         public static bool Has(Component c, string name) { return Find(c.GetType(), name).Length > 0; }
 
         // Calls the message; a message that returns IEnumerator runs as a coroutine. Errors are logged, as the engine does.
-        public static object Call(Component c, string name, object value = null, bool runCoroutine = true)
+        public static object Call(Component c, string name, object value = null)
         {
             MethodInfo[] methods = Find(c.GetType(), name);
             if (methods.Length == 0) return null;
@@ -173,11 +144,9 @@ namespace UnityEngine
             try
             {
                 object result = m.Invoke(c, args);
-                if (runCoroutine && result is IEnumerator routine && c is MonoBehaviour mb && mb.gameObject.activeInHierarchy)
+                if (result is IEnumerator routine && c is MonoBehaviour mb && mb.gameObject.activeInHierarchy)
                 {
-                    Coroutine co = mb.StartCoroutine(routine);
-                    co.methodName = name;
-                    return routine;
+                    mb.StartCoroutine(routine);
                 }
                 return result;
             }

@@ -13,9 +13,9 @@ namespace UnityEngine
         internal static readonly List<GameObject> gameObjects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly HashSet<Object> keptOnLoad = new HashSet<Object>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> pendingDestroys = new List<Object>();
 
-        internal static void ScheduleDestroy(Object obj, float when) { pendingDestroys.Add(new KeyValuePair<Object, float>(obj, when)); }
+        internal static void ScheduleDestroy(Object obj) { pendingDestroys.Add(obj); }
 
         static List<MonoBehaviour> LiveBehaviours()
         {
@@ -58,12 +58,11 @@ namespace UnityEngine
             Broadcast(live, "LateUpdate");
             ResumeCoroutines(true);
             Broadcast(live, "OnGUI");
-            foreach (KeyValuePair<Object, float> d in pendingDestroys.ToList())
-                if (d.Value <= Time.time)
-                {
-                    pendingDestroys.Remove(d);
-                    Object.DestroyImmediate(d.Key);
-                }
+            foreach (Object obj in pendingDestroys.ToList())
+            {
+                pendingDestroys.Remove(obj);
+                Object.DestroyImmediate(obj);
+            }
         }
 
         public static void Run(int frames, float deltaTime)

@@ -32,10 +32,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
         // Destroy waits for the end of the current frame, as the engine does.
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float delay)
+        public static void Destroy(Object obj)
         {
-            if (!IsNull(obj)) EngineLoop.ScheduleDestroy(obj, Time.time + delay);
+            if (!IsNull(obj)) EngineLoop.ScheduleDestroy(obj);
         }
         public static void DestroyImmediate(Object obj)
         {
@@ -45,22 +44,10 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { EngineLoop.keptOnLoad.Add(target); }
 
-        public static Object Instantiate(Object original)
-        {
-            return Instantiate(original, null);
-        }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = Instantiate(original);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
-            if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
-            return copy;
-        }
 
         // Copies a game object's hierarchy with its components; references inside the copy that pointed at
         // the original hierarchy point at the copy's own objects. A plain asset is copied field by field.
-        static Object Instantiate(Object original, Transform parent)
+        public static Object Instantiate(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var component = original as Component;
@@ -84,7 +71,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(source.name, source.activeSelf);
             copy.layer = source.layer;
-            copy.tag = source.tag;
             map[source] = copy;
             map[source.transform] = copy.transform;
             Transform t = copy.transform;
@@ -122,8 +108,7 @@ namespace UnityEngine
                 }
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectsOfType(typeof(T)).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
 
         // Returns an array of the asked type, holding the live objects of active game objects.
