@@ -133,27 +133,22 @@ namespace UnityEngine
         public static bool Has(Component c, string name) { return Find(c.GetType(), name).Length > 0; }
 
         // Calls the message; a message that returns IEnumerator runs as a coroutine. Errors are logged, as the engine does.
-        public static object Call(Component c, string name, object value = null)
+        public static void Call(Component c, string name, object value = null)
         {
             MethodInfo[] methods = Find(c.GetType(), name);
-            if (methods.Length == 0) return null;
+            if (methods.Length == 0) return;
             MethodInfo m = methods.FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1)) ?? methods[0];
             object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
             if (args != null && value == null && m.GetParameters()[0].ParameterType.IsValueType)
                 args[0] = Activator.CreateInstance(m.GetParameters()[0].ParameterType);
             try
             {
-                object result = m.Invoke(c, args);
-                if (result is IEnumerator routine && c is MonoBehaviour mb && mb.gameObject.activeInHierarchy)
-                {
+                if (m.Invoke(c, args) is IEnumerator routine && c is MonoBehaviour mb && mb.gameObject.activeInHierarchy)
                     mb.StartCoroutine(routine);
-                }
-                return result;
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
-                return null;
             }
         }
 
