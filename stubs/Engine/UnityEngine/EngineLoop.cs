@@ -33,10 +33,7 @@ namespace UnityEngine
         static void ResumeCoroutines(bool endOfFrame)
         {
             foreach (Coroutine co in coroutines.ToList())
-            {
-                if (co.done) { coroutines.Remove(co); continue; }
                 if (co.Ready(endOfFrame)) co.Advance();
-            }
             coroutines.RemoveAll(co => co.done);
         }
 

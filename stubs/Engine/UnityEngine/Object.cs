@@ -44,7 +44,6 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { EngineLoop.keptOnLoad.Add(target); }
 
-
         // Copies a game object's hierarchy with its components; references inside the copy that pointed at
         // the original hierarchy point at the copy's own objects. A plain asset is copied field by field.
         public static Object Instantiate(Object original)
