@@ -20,7 +20,7 @@ namespace UnityEngine
         readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
-        internal bool atEndOfFrame;
+        bool atEndOfFrame;
         Coroutine waitingFor;
         int yieldFrame;
         float resumeTime;

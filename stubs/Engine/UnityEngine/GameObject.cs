@@ -1,5 +1,5 @@
 // Stand-in for the engine's GameObject (UnityEngine): components, active state through the hierarchy,
-// layer, tag and messages sent by name.
+// layer and messages sent by name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +57,6 @@ namespace UnityEngine
             foreach (Transform child in transform.Children())
                 if (child.gameObject.activeSelf) child.gameObject.Deactivated();
         }
-        internal void AwakeNew() { if (activeInHierarchy) Activated(); }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)

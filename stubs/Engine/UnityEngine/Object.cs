@@ -60,9 +60,9 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyHierarchy(source, map);
             copy.name = source.name + "(Clone)";
-            foreach (KeyValuePair<Object, Object> pair in map.ToList())
-                if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
-            copy.AwakeNew();
+            foreach (Object value in map.Values)
+                if (value is Component c && !(c is Transform)) Remap(c, map);
+            if (copy.activeInHierarchy) copy.Activated();
             return component != null ? map[component] : copy;
         }
 
