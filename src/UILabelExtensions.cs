@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class UILabelExtensions
 {
-	public static void SafeSetText(UILabel label, string text)
+	public static void SafeSetText(this UILabel label, string text)
 	{
 		if (label != null)
 		{
@@ -13,7 +13,7 @@ public static class UILabelExtensions
 	/// <summary>
 	/// ToString is called on text, so a null object throws even when the label is null.
 	/// </summary>
-	public static void SafeSetText(UILabel label, object text)
+	public static void SafeSetText(this UILabel label, object text)
 	{
 		SafeSetText(label, text.ToString());
 	}

@@ -58,7 +58,7 @@ public class UISpriteTexture : MonoBehaviour
 		if(_referenceSprite != null)
 		{
 			// When disabled, the sprite is shown again unless this component is an overlay.
-			_referenceSprite.enabled = _isOverlay;
+			_referenceSprite.enabled = !_isOverlay;
 		}
 	}
 	
@@ -75,6 +75,6 @@ public class UISpriteTexture : MonoBehaviour
 		// The texture is hidden while the sprite has no texture.
 		_uiTexture.enabled = _referenceSprite.mainTexture != null;
 		// In overlay mode both draw. Otherwise the sprite is hidden and the texture replaces it.
-		_referenceSprite.enabled = !_isOverlay;
+		_referenceSprite.enabled = _isOverlay;
 	}
 }

@@ -11,6 +11,14 @@ namespace UnityEngine
         private float _width;
         private float _height;
 
+        public Rect(float x, float y, float width, float height)
+        {
+            _x = x;
+            _y = y;
+            _width = width;
+            _height = height;
+        }
+
         public float width { get { return _width; } set { _width = value; } }
         public float height { get { return _height; } set { _height = value; } }
 

@@ -1,0 +1,11 @@
+// Stand-in for the engine's physics components (UnityEngine): colliders and rigidbodies keep their
+// settings; there is no physics simulation.
+namespace UnityEngine
+{
+    public class Collider : Behaviour { }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = Vector3.one;
+    }
+}
