@@ -42,6 +42,7 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
+            Graphics.drawnThisFrame.Clear();
             List<MonoBehaviour> pending;
             while ((pending = LiveBehaviours().Where(mb => !mb.started).ToList()).Count > 0)
                 foreach (MonoBehaviour mb in pending)

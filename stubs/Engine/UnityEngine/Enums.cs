@@ -1,9 +1,10 @@
-// Stand-in for the engine's small enums (UnityEngine): SendMessageOptions and HideFlags.
+// Stand-in for the engine's small enums (UnityEngine): SendMessageOptions, HideFlags and PrimitiveType.
 using System;
 
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum PrimitiveType { Cylinder }
 
     [Flags]
     public enum HideFlags

@@ -26,6 +26,16 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return (Transform)components[0]; } }
         public int layer { get; set; }
+        public string tag { get; set; } = "Untagged";
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            var go = new GameObject(type.ToString());
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
+            go.AddComponent<CapsuleCollider>();
+            return go;
+        }
 
         public bool activeSelf { get { return activeSelfFlag; } }
         public bool activeInHierarchy

@@ -8,4 +8,9 @@ namespace UnityEngine
     {
         public Vector3 size = Vector3.one;
     }
+
+    public class CapsuleCollider : Collider
+    {
+        public float radius = 0.5f;
+    }
 }

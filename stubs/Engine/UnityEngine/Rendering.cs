@@ -1,10 +1,21 @@
-// Stand-in for the engine's rendering types (UnityEngine): cameras, materials, shaders and textures keep
-// their settings; nothing is drawn. A shader asked for by name is a blank placeholder of that name.
+// Stand-in for the engine's rendering types (UnityEngine): cameras, lights, renderers, materials, shaders,
+// textures and meshes keep their settings; nothing is drawn, but Graphics keeps the meshes drawn this
+// frame. A shader asked for by name is a blank placeholder of that name.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
-    public class Camera : Behaviour { }
+    public class Camera : Behaviour
+    {
+        // The first enabled camera tagged "MainCamera", as the engine finds it.
+        public static Camera main
+        {
+            get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera"); }
+        }
+    }
+
+    public class Light : Behaviour { }
 
     public class Texture : Object
     {
@@ -38,18 +49,100 @@ namespace UnityEngine
         }
     }
 
+    // Properties are kept by name: "_MainTex" is mainTexture and "_Color" is color, as in the engine.
     public class Material : Object
     {
+        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
             shader = source.shader;
-            mainTexture = source.mainTexture;
+            properties = new Dictionary<string, object>(source.properties);
             name = source.name;
         }
 
         public Shader shader { get; set; }
-        public Texture mainTexture { get; set; }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Color color { get { return properties.TryGetValue("_Color", out object c) ? (Color)c : Color.white; } set { properties["_Color"] = value; } }
+
+        public void SetFloat(string propertyName, float value) { properties[propertyName] = value; }
+        public float GetFloat(string propertyName) { return properties.TryGetValue(propertyName, out object f) ? (float)f : 0f; }
+        public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
+        public Texture GetTexture(string propertyName) { return properties.TryGetValue(propertyName, out object t) ? (Texture)t : null; }
+    }
+
+    public class Renderer : Component
+    {
+        Material instance;
+
+        public Material sharedMaterial { get; set; }
+
+        // Reading material gives this renderer its own copy of the shared material, as the engine does.
+        public Material material
+        {
+            get
+            {
+                if (instance == null && sharedMaterial != null)
+                {
+                    instance = new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" };
+                    sharedMaterial = instance;
+                }
+                return instance;
+            }
+            set { sharedMaterial = instance = value; }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices = new Vector3[0];
+        public int[] triangles = new int[0];
+        public Vector2[] uv = new Vector2[0];
+        public Vector3[] normals = new Vector3[0];
+        public Bounds bounds { get; private set; }
+
+        public void RecalculateBounds()
+        {
+            var b = new Bounds();
+            if (vertices.Length > 0)
+                b.SetMinMax(new Vector3(vertices.Min(v => v.x), vertices.Min(v => v.y), vertices.Min(v => v.z)),
+                    new Vector3(vertices.Max(v => v.x), vertices.Max(v => v.y), vertices.Max(v => v.z)));
+            bounds = b;
+        }
+    }
+
+    public static class Graphics
+    {
+        public struct DrawnMesh
+        {
+            public Mesh mesh;
+            public Vector3 position;
+            public Quaternion rotation;
+            public Material material;
+        }
+
+        // The meshes drawn since the frame began; the stand-in's record of what the renderer would show.
+        public static readonly List<DrawnMesh> drawnThisFrame = new List<DrawnMesh>();
+
+        public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer)
+        {
+            drawnThisFrame.Add(new DrawnMesh { mesh = mesh, position = position, rotation = rotation, material = material });
+        }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Play() { Play(true); }
+        public void Play(bool withChildren)
+        {
+            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }) ps.isPlaying = true;
+        }
+        public void Stop() { isPlaying = false; }
     }
 
     public static class SystemInfo
