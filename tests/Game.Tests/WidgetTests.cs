@@ -200,6 +200,47 @@ public class WidgetTests : EngineTest
     }
 
     [Fact]
+    public void JumpToCellSpringsToTheCellsPageThenCancelsTheNudgeAndRefreshesItems()
+    {
+        var view = new GameObject("scroll").AddComponent<UIScrollView>();
+        view.movement = UIScrollView.Movement.Vertical;
+        view.gameObject.AddComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 300f, 400f);
+        var wrap = new GameObject("wrap").AddComponent<UIWrapContentExtended>();
+        new GameObject("row").transform.parent = wrap.transform;
+        int refreshed = 0;
+        wrap.onInitializeItem = (go, wrapIndex, realIndex) => refreshed++;
+
+        view.JumpToCell(6, 100f, 20, 1, 0f, wrap);
+        Assert.Equal(new Vector3(0f, 0.01f, 0f), view.currentMomentum);
+        EngineLoop.Step(0.1f);
+        Assert.Equal(new Vector3(0f, 400f, 0f), view.transform.localPosition);
+        EngineLoop.Run(3, 0.1f);
+        Assert.Equal(new Vector3(0f, -0.01f, 0f), view.currentMomentum);
+        Assert.Equal(1, refreshed);
+    }
+
+    [Fact]
+    public void GridExtensionsMoveEntriesInAndOutAndRelayTheLayout()
+    {
+        var grid = new GameObject("grid").AddComponent<UIGrid>();
+        grid.transform.parent = new GameObject("screen").transform;
+        grid.cellHeight = 50f;
+        grid.arrangement = UIGrid.Arrangement.Vertical;
+        var a = new GameObject("a").transform;
+        var b = new GameObject("b").transform;
+        grid.SafeAddToHierarchy(a);
+        grid.SafeAddToHierarchy(b);
+        grid.SafeReposition();
+        Assert.Equal(new Vector3(0f, -50f, 0f), b.localPosition);
+
+        grid.SafeRemoveFromHierarchy(a);
+        grid.SafeReposition();
+        Assert.Same(grid.transform.parent, a.parent);
+        Assert.Equal(Vector3.zero, b.localPosition);
+        ((UIGrid)null).SafeReposition();
+    }
+
+    [Fact]
     public void ImageEffectTurnsItselfOffWithoutAShader()
     {
         var plain = new GameObject("camera").AddComponent<ImageEffectBase>();
