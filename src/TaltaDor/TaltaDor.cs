@@ -2,7 +2,44 @@
 
 namespace TaltaDor {
 
+namespace Common {
+
+  public enum DisplayedCharacterStat : int {
+    Empty = 0,
+    Level = 1,
+    Attack = 2,
+    Speed = 3,
+    Stamina = 4,
+  }
+}
+
+namespace Configs {
+}
+
 namespace DataModel {
+
+  public enum AllyType : int {
+  }
+
+  public enum CharacterClass : int {
+    Bruiser = 0,
+  }
+
+  public enum CharacterSize : int {
+  }
+
+  public enum CharacterType : int {
+    BossEnemy = 0,
+  }
+
+  public enum DamageAffinity : int {
+  }
+
+  public enum EffectType : int {
+  }
+
+  public enum EnemyTargetType : int {
+  }
 
   /// <summary>
   /// Values are exchanged as plain ints, so existing numbers must stay fixed; append new ease types
