@@ -8,6 +8,10 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
+        // Half the height of the view, in world units; the width follows from the screen's aspect.
+        public float orthographicSize { get; set; } = 5f;
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
         // The first enabled camera tagged "MainCamera", as the engine finds it.
         public static Camera main
         {

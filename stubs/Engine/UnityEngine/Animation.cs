@@ -1,0 +1,38 @@
+// Stand-in for the engine's legacy Animation (UnityEngine): an Animation holds a clip and the playing
+// state of that clip; the state keeps what it is set to, as nothing is posed.
+namespace UnityEngine
+{
+    public class AnimationClip : Object { }
+
+    public class AnimationState
+    {
+        public bool enabled { get; set; }
+        public float weight { get; set; }
+        public float time { get; set; }
+        public float speed { get; set; } = 1f;
+    }
+
+    public class Animation : Behaviour
+    {
+        AnimationState state;
+
+        public AnimationClip clip { get; set; }
+
+        // The state of the clip by that clip's name; null for a clip this animation does not hold.
+        public AnimationState this[string name]
+        {
+            get
+            {
+                if (clip == null || clip.name != name) return null;
+                return state ?? (state = new AnimationState());
+            }
+        }
+
+        // A copy starts with its clip stopped.
+        internal override void ResetForCopy(GameObject go)
+        {
+            base.ResetForCopy(go);
+            state = null;
+        }
+    }
+}
