@@ -583,9 +583,8 @@ namespace BridaFen.Generic
 
 		private void SetListBounds(int @where, int rowIndex, bool force)
 		{
-			// Row index 0 or -1 means the leading bound; any positive index means the trailing
-			// bound.
-			bool leading = (rowIndex <= 0);
+			// Row index -1 means the leading bound; any other index means the trailing bound.
+			bool leading = (rowIndex < 0);
 			// Only need to set index if we're anchoring to the leading edge
 			UIWidget w = leading ? leadingBounds : trailingBounds;
 			int oldWhere = leadingPositionOf(w);
@@ -603,8 +602,7 @@ namespace BridaFen.Generic
 			}
 			else
 			{
-				// Uses camSize.y whatever the orientation.
-				scroller.maxValue = @where - scroller.camSize.y;
+				scroller.maxValue = @where - (isHorizontal ? scroller.camSize.x : scroller.camSize.y);
 				if (scroller.maxValue < 0) scroller.maxValue = 0;
 			}
 		}
