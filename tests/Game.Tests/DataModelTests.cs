@@ -166,6 +166,7 @@ public class DataModelTests : EngineTest
         SetField(TranslateManager.Instance, "strings", new Dictionary<string, string>
         {
             { "heroknightname", "Knight" }, { "heroclassbruiser", "Bruiser" }, { "heroknight01name", "Sir Knight" }, { "currencygolddroidname", "Gold" },
+            { "upgradecharacterprestigemessage", "Prestige {0}?" },
         });
         CharacterSkin skin = KnightSkin();
         skin.IconSprite = "knight_icon";
@@ -175,6 +176,9 @@ public class DataModelTests : EngineTest
         Assert.Equal("Knight", Knight().name);
         Assert.Equal("Bruiser", Knight().ClassName);
         Assert.Equal("prestigeBruiser", Knight().PrestigeItemIcon.spriteName);
+        Assert.Equal("Prestige Knight?", UpgradeCharacterPopupSettings.PrestigeMessageFormat("knight_01"));
+        Assert.StartsWith("This boosts Knight's", UpgradeCharacterPopupSettings.TranscendMessageFormat("knight_01"));
+        Assert.Equal("", UpgradeCharacterPopupSettings.PrestigeMessageFormat("wizard_01"));
         Assert.Equal("Sir Knight", skin.name);
         Assert.Same(model.Characters["knight_01"], skin.Character);
         Assert.Equal("Assets/Asset Bundles/Heroes/Knight/Knight icon Atlas.prefab", skin.Icon.assetName.path);
@@ -233,5 +237,29 @@ public class DataModelTests : EngineTest
         EngineLoop.Run(10, 0.02f);
         Assert.Equal(1f, sprite.alpha);
         Assert.True(proxy.isReady);
+    }
+}
+
+public class HelpTests : EngineTest
+{
+    [Fact]
+    public void HelpButtonShowsTheSceneHelpTextOrItsDefault()
+    {
+        SetField(TranslateManager.Instance, "strings", new Dictionary<string, string> { { "helpheroes", "Pick a hero." } });
+        UILabel content = new GameObject("help text").AddComponent<UILabel>();
+        SceneHelpButton button = new GameObject("help").AddComponent<SceneHelpButton>();
+        button.content = content;
+        SimpleHelpResponse screen = new GameObject("screen").AddComponent<SimpleHelpResponse>();
+        EngineLoop.Step(0.1f);
+        Assert.False(content.gameObject.activeSelf);
+
+        screen.localizationKey = "help_heroes";
+        button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Equal("Pick a hero.", content.text);
+        Assert.True(content.gameObject.activeSelf);
+
+        screen.localizationKey = "help_missing";
+        button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Equal("No help is available at this time.", content.text);
     }
 }

@@ -31,6 +31,30 @@ public class PoolTests : EngineTest
     }
 
     [Fact]
+    public void XpEmitterShowsPooledLabelsAndTakesThemBackWhenDone()
+    {
+        var prefab = new GameObject("xp");
+        SetField(prefab.AddComponent<XpItemParticle>(), "_label", prefab.AddComponent<UILabel>());
+        var pool = new GameObject("xp pool").AddComponent<GameObjectSyncPool>();
+        pool.Prefab = prefab;
+        pool.InitPool(1);
+        var holder = new GameObject("emitter");
+        holder.SetActive(false);
+        SetField(holder.AddComponent<XpItemParticleEmitter>(), "_pool", pool);
+        holder.SetActive(true);
+
+        holder.GetComponent<XpItemParticleEmitter>().Emit(25);
+        XpItemParticle shown = pool.GetComponentsInChildren<XpItemParticle>().Single();
+        Assert.Equal("+25 XP", shown.GetComponent<UILabel>().text);
+        holder.GetComponent<XpItemParticleEmitter>().Emit(5);
+        Assert.Equal("+25 XP", shown.GetComponent<UILabel>().text);
+
+        shown.Done();
+        Assert.False(shown.gameObject.activeSelf);
+        Assert.Same(shown.gameObject, pool.GetObject());
+    }
+
+    [Fact]
     public void GameQueueRunsWorkInTheBackgroundAndAnswersOnTheMainThread()
     {
         int main = Thread.CurrentThread.ManagedThreadId, worker = main, answeredOn = 0;
