@@ -67,10 +67,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void ReadOfModelWithoutRequiredFieldsThrows()
     {
-        var stream = new MemoryStream();
-        new Rewards().Write(new TBinaryProtocol(new TStreamTransport(stream, stream)));
-        stream.Position = 0;
-        var ex = Assert.Throws<TProtocolException>(() => new Model().Read(new TBinaryProtocol(new TStreamTransport(stream, stream))));
+        var ex = Assert.Throws<TProtocolException>(() => RoundTrip<Model>(new Rewards()));
         Assert.Equal(TProtocolException.INVALID_DATA, ex.Type);
     }
 
