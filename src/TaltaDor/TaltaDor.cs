@@ -2,6 +2,15 @@
 
 namespace TaltaDor {
 
+namespace Clock {
+
+  public enum MessageType : int {
+    HeartbeatRequest = 0,
+    HeartbeatResponse = 1,
+  }
+
+}
+
 namespace Common {
 
   public enum DisplayedCharacterStat : int {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,5 +41,40 @@ public class ComponentTests : EngineTest
 
         EngineLoop.Step(0.1f);
         Assert.Equal("(3, -2)", go.GetComponent<TextMesh>().text);
+    }
+
+    // With the setting on, the counter shows the rate over each half second: green from 60, between red
+    // and yellow below 30.
+    [Fact]
+    public void FpsShowsTheFrameRateInItsColour()
+    {
+        AppConfig.enableFPS = true;
+        try
+        {
+            FPS fps = new GameObject("fps").AddComponent<FPS>();
+            EngineLoop.Run(40, 1f / 60f);
+            Assert.True(fps.Current > 60f);
+            Assert.Equal(new KeyValuePair<string, Color>(string.Format("{0:F2} FPS", fps.Current), Color.green), GUILayout.labelsThisFrame.Single());
+            EngineLoop.Run(10, 0.1f);
+            Assert.Equal(10f, fps.Current, 1);
+            Color shown = GUILayout.labelsThisFrame.Single().Value;
+            Assert.Equal(Color.Lerp(Color.red, Color.yellow, fps.Current / 30f).g, shown.g, 3);
+            Assert.Equal(1f, shown.r);
+        }
+        finally
+        {
+            AppConfig.enableFPS = false;
+        }
+    }
+
+    [Fact]
+    public void MusicManagerTurnsItsObjectOffWhenMusicIsDisabled()
+    {
+        AppConfig.disableMusic = true;
+        var music = new GameObject("music");
+        music.AddComponent<MusicManager>();
+        EngineLoop.Step(0.1f);
+        AppConfig.disableMusic = false;
+        Assert.False(music.activeSelf);
     }
 }

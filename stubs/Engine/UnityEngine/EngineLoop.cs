@@ -43,6 +43,7 @@ namespace UnityEngine
         {
             Time.Advance(deltaTime);
             Graphics.drawnThisFrame.Clear();
+            GUILayout.labelsThisFrame.Clear();
             List<MonoBehaviour> pending;
             while ((pending = LiveBehaviours().Where(mb => !mb.started).ToList()).Count > 0)
                 foreach (MonoBehaviour mb in pending)

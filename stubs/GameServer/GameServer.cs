@@ -1,0 +1,163 @@
+// Stand-in for the game's server, which is not here: a console program on loopback. It reads and writes
+// the client's frames (MessageRegistry), answers each request it has a handler for, can push a message to
+// the connected clients, and serves its files over HTTP.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using TaltaDor.Clock;
+using Thrift.Protocol;
+
+public class GameServer
+{
+    public class Client
+    {
+        internal Stream stream;
+
+        public void Send(TBase body)
+        {
+            lock (this)
+                MessageRegistry.Write(stream, body);
+        }
+    }
+
+    private readonly TcpListener listener;
+    private readonly HttpListener http = new HttpListener();
+    private readonly List<Client> clients = new List<Client>();
+    private readonly Dictionary<Type, Action<Client, object>> handlers = new Dictionary<Type, Action<Client, object>>();
+
+    // What the HTTP server serves, by file name.
+    public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+    public readonly int port;
+    public readonly string httpUrl;
+
+    // Port 0 takes a free port.
+    public GameServer(int port, int httpPort)
+    {
+        listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        this.port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        if (httpPort == 0)
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            httpPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+        }
+        httpUrl = "http://" + IPAddress.Loopback + ":" + httpPort + "/";
+        http.Prefixes.Add(httpUrl);
+        http.Start();
+        On<HeartbeatRequest>((client, request) => client.Send(new HeartbeatResponse { ClientTime = request.ClientTime, ServerTime = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond }));
+        Background(Accept);
+        Background(Serve);
+    }
+
+    public void On<T>(Action<Client, T> handler)
+    {
+        handlers[typeof(T)] = (client, body) => handler(client, (T)body);
+    }
+
+    // Sends the message to every connected client.
+    public void Push(TBase body)
+    {
+        lock (clients)
+            foreach (Client client in clients)
+                client.Send(body);
+    }
+
+    public void Stop()
+    {
+        listener.Stop();
+        http.Close();
+        lock (clients)
+            foreach (Client client in clients)
+                client.stream.Close();
+    }
+
+    private static void Background(ThreadStart run)
+    {
+        new Thread(run) { IsBackground = true }.Start();
+    }
+
+    private void Accept()
+    {
+        while (true)
+        {
+            TcpClient tcp;
+            try
+            {
+                tcp = listener.AcceptTcpClient();
+            }
+            catch (SocketException)
+            {
+                return;
+            }
+            var client = new Client { stream = tcp.GetStream() };
+            lock (clients)
+                clients.Add(client);
+            Background(() => Receive(client));
+        }
+    }
+
+    // Answers the client's requests in turn, one client at a time, until it leaves.
+    private void Receive(Client client)
+    {
+        try
+        {
+            while (true)
+            {
+                MessageRegistry.Message message = MessageRegistry.Read(client.stream);
+                Action<Client, object> handler;
+                lock (handlers)
+                {
+                    Console.WriteLine("GameServer: {0}", message.body ?? message.messageType);
+                    if (message.body != null && handlers.TryGetValue(message.body.GetType(), out handler))
+                        handler(client, message.body);
+                    else
+                        Console.WriteLine("GameServer: no answer for {0}", message.messageType);
+                }
+            }
+        }
+        catch (Exception)
+        {
+        }
+        lock (clients)
+            clients.Remove(client);
+    }
+
+    private void Serve()
+    {
+        while (true)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = http.GetContext();
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            byte[] file;
+            lock (files)
+                files.TryGetValue(context.Request.Url.AbsolutePath.TrimStart('/'), out file);
+            context.Response.StatusCode = file == null ? 404 : 200;
+            if (file != null)
+                context.Response.OutputStream.Write(file, 0, file.Length);
+            context.Response.Close();
+        }
+    }
+
+    // GameServer [port [httpPort]]: the port defaults to the client's (AppConfig.serverPort, which
+    // GAME_SERVER_PORT sets), the HTTP port to GAME_SERVER_HTTP_PORT, else a free one.
+    static void Main(string[] args)
+    {
+        int port = args.Length > 0 ? int.Parse(args[0]) : AppConfig.serverPort;
+        int httpPort = int.Parse(args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("GAME_SERVER_HTTP_PORT") ?? "0");
+        var server = new GameServer(port, httpPort);
+        Console.WriteLine("GameServer: listening on port {0}, files at {1}", server.port, server.httpUrl);
+        Thread.Sleep(Timeout.Infinite);
+    }
+}
