@@ -18,16 +18,18 @@ public class ResponseProcessor
 
     public void AddHandler<T>(int moduleId, T messageType, Handler handler)
     {
+        long key = Key(moduleId, messageType);
         Handler existing;
-        handlers.TryGetValue(Key(moduleId, messageType), out existing);
-        handlers[Key(moduleId, messageType)] = existing + handler;
+        handlers.TryGetValue(key, out existing);
+        handlers[key] = existing + handler;
     }
 
     public void RemoveHandler<T>(int moduleId, T messageType, Handler handler)
     {
+        long key = Key(moduleId, messageType);
         Handler existing;
-        if (handlers.TryGetValue(Key(moduleId, messageType), out existing))
-            handlers[Key(moduleId, messageType)] = existing - handler;
+        if (handlers.TryGetValue(key, out existing))
+            handlers[key] = existing - handler;
     }
 
     // Called on the main thread by the connection, for each message it has received.
