@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The boot object: starts the game, and runs the callbacks once start-up is done.
+/// The boot object: starts the session, and runs the callbacks once start-up is done: once the data
+/// model, the strings and the player's profile are in.
 /// </summary>
 public class StartupManager : Singleton<StartupManager>
 {
@@ -23,6 +24,16 @@ public class StartupManager : Singleton<StartupManager>
 
     void Start()
     {
+        DontDestroyOnLoad(gameObject);
+        SessionManager.Instance.ConnectToLobby();
+        NewHeroManager.Instance.Init();
+    }
+
+    void Update()
+    {
+        SessionManager session = SessionManager.Instance;
+        if (done || session.DataModel == null || session.UserProfile == null || !TranslateManager.Instance.StringsLoaded)
+            return;
         Log.Info("Start-up done");
         done = true;
         var pending = callbacks;

@@ -1,6 +1,7 @@
 // Stand-in for the game's server, which is not here: a console program on loopback. It reads and writes
 // the client's frames (MessageRegistry), answers each request it has a handler for, can push a message to
-// the connected clients, and serves its files over HTTP.
+// the connected clients, and serves its files over HTTP. The lobby lets any sign-in in, announces the data
+// model it serves, and answers a profile request with the profile it holds for that player.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +9,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using TaltaDor.Clock;
+using TaltaDor.DataModel;
+using TaltaDor.Lobby;
+using TaltaDor.Profile;
 using Thrift.Protocol;
 
 public class GameServer
@@ -32,6 +36,8 @@ public class GameServer
     public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
     public readonly int port;
     public readonly string httpUrl;
+    // The players' profiles, by player id: at first only the player the client's settings name.
+    public readonly Dictionary<long, Profile> profiles = new Dictionary<long, Profile> { { AppConfig.playerId, GameData.NewPlayer(AppConfig.playerId) } };
 
     // Port 0 takes a free port.
     public GameServer(int port, int httpPort)
@@ -50,6 +56,19 @@ public class GameServer
         http.Prefixes.Add(httpUrl);
         http.Start();
         On<HeartbeatRequest>((client, request) => client.Send(new HeartbeatResponse { ClientTime = request.ClientTime, ServerTime = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond }));
+        files["data_model.bin"] = GameData.ModelFile();
+        files[TranslateManager.StringsFile] = GameData.StringsFile();
+        On<JoinLobbyRequest>((client, request) =>
+        {
+            client.Send(new JoinLobbyResponse { Success = true });
+            client.Send(new AnnounceDataModel { Url = httpUrl + "data_model.bin", ServerVersion = "1" });
+        });
+        On<ProfileSubscriptionRequest>((client, request) =>
+        {
+            Profile profile;
+            profiles.TryGetValue(request.PlayerId, out profile);
+            client.Send(new ProfileSubscriptionResponse { Success = profile != null, Profile = profile });
+        });
         Background(Accept);
         Background(Serve);
     }

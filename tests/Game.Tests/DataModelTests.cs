@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using TaltaDor.DataModel;
 using TaltaDor.Game;
 using TaltaDor.Matchmaking;
@@ -13,13 +12,6 @@ using Xunit;
 
 public class DataModelTests : EngineTest
 {
-    // A model with every required field present and empty, as the required-field constructor takes them.
-    static Model NewModel()
-    {
-        ConstructorInfo ctor = typeof(Model).GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
-        return (Model)ctor.Invoke(ctor.GetParameters().Select(p => Activator.CreateInstance(p.ParameterType)).ToArray());
-    }
-
     static T RoundTrip<T>(TBase value) where T : TBase, new()
     {
         var stream = new MemoryStream();
@@ -43,7 +35,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void ModelSurvivesWriteThenRead()
     {
-        Model model = NewModel();
+        Model model = GameData.EmptyModel();
         model.Version = 7;
         model.Characters["knight_01"] = Knight();
         model.Skins["knight_01_r2"] = KnightSkin();
@@ -74,7 +66,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void LevelsAfterDecorate()
     {
-        Model model = NewModel();
+        Model model = GameData.EmptyModel();
         model.Levels[1] = new LevelEntry { Level = 1, XpMax = 100 };
         model.Levels[2] = new LevelEntry { Level = 2, XpMax = 250 };
         model.Decorate();
@@ -91,7 +83,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void GetSkinFallsBackToFirstSkinStartingWithId()
     {
-        Model model = NewModel();
+        Model model = GameData.EmptyModel();
         model.Skins["knight_01_r2"] = KnightSkin();
         model.Skins["knight"] = new CharacterSkin { SkinId = "knight" };
 
@@ -104,7 +96,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void SettingsIgnoreCaseAndUnderscoresAndKeepTheDefault()
     {
-        Model model = NewModel();
+        Model model = GameData.EmptyModel();
         model.NumericalSettings["SMALLASSETSIZE_DROID"] = 5.7;
         model.StringSettings["update_link_android"] = "market://game";
         model.ArraySettings = new Dictionary<string, StringArraySetting> { { "Default_Planets", new StringArraySetting { Value = new List<string> { "mars" } } } };
@@ -121,7 +113,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void MissionUnlocksAndMaxPrestige()
     {
-        Model model = NewModel();
+        Model model = GameData.EmptyModel();
         model.MissionUnlocks.Add(new MissionUnlock { SeasonId = "s1", MasteryLevel = 1, PlanetIds = new List<string> { "mars" }, BossPlanetId = "moon" });
         model.MissionUnlocks.Add(new MissionUnlock { SeasonId = "s1", MasteryLevel = 1, PlanetIds = new List<string> { "venus" }, BossPlanetId = "sun" });
         model.SuitAdvertisingStats = new Dictionary<string, SuitAdvertisingStats> { { "knight_01", new SuitAdvertisingStats { MaxDuplicateSkins = 4 } } };
@@ -157,7 +149,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void NamesIconsAndArtPaths()
     {
-        Model model = NewModel();
+        Model model = GameData.EmptyModel();
         model.Characters["knight_01"] = Knight();
         SessionManager.Instance.DataModel = model;
         SetField(TranslateManager.Instance, "strings", new Dictionary<string, string>
@@ -195,7 +187,7 @@ public class DataModelTests : EngineTest
     [Fact]
     public void GetDefinitionFindsStoryMissions()
     {
-        Model model = NewModel();
+        Model model = GameData.EmptyModel();
         model.Missions["m1"] = new Mission("m1", "mars", "Mars", "w1", "s1", "map1", "", "", 2);
         model.StoryMissions = new Dictionary<string, StoryMission>
         {

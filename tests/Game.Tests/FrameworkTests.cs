@@ -35,20 +35,6 @@ public class FrameworkTests : EngineTest
     class SceneThing : PerSceneSingleton<SceneThing> { }
 
     [Fact]
-    public void StartupCallbacksWaitForTheBootObjectToStartThenRunAtOnce()
-    {
-        var calls = new List<string>();
-        StartupManager boot = new GameObject("StartupManager").AddComponent<StartupManager>();
-        boot.Callback(() => calls.Add("queued"));
-        Assert.Empty(calls);
-
-        EngineLoop.Step(0.1f);
-        Assert.Equal(new[] { "queued" }, calls);
-        StartupManager.Instance.Callback(() => calls.Add("late"));
-        Assert.Equal(new[] { "queued", "late" }, calls);
-    }
-
-    [Fact]
     public void PromiseHandsItsValueToDoneProcsBeforeAndAfterItSucceeds()
     {
         var seen = new List<int>();

@@ -1,4 +1,5 @@
-// Stand-in for the engine's Application (UnityEngine): data paths, platform and frame rate settings.
+// Stand-in for the engine's Application (UnityEngine): data paths, platform, frame rate settings and level
+// loading (there are no scene files: a level is its name, and loading one clears the last one's objects).
 using System;
 using System.IO;
 
@@ -21,6 +22,10 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
+        public static string loadedLevelName { get; internal set; } = "";
+
+        // At the end of the frame, every object not kept with DontDestroyOnLoad goes.
+        public static void LoadLevel(string name) { EngineLoop.levelToLoad = name; }
     }
 
     public enum RuntimePlatform

@@ -1,5 +1,5 @@
 // The host's frame loop for the engine stand-in: what the engine's player does each frame (Start, Update,
-// coroutines, LateUpdate, OnGUI, end-of-frame destroys), stepped by the host or a test.
+// coroutines, LateUpdate, OnGUI, end-of-frame destroys and level loads), stepped by the host or a test.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -14,6 +14,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly HashSet<Object> keptOnLoad = new HashSet<Object>();
         static readonly List<Object> pendingDestroys = new List<Object>();
+        internal static string levelToLoad;
 
         internal static void ScheduleDestroy(Object obj) { pendingDestroys.Add(obj); }
 
@@ -62,6 +63,13 @@ namespace UnityEngine
                 pendingDestroys.Remove(obj);
                 Object.DestroyImmediate(obj);
             }
+            if (levelToLoad != null)
+            {
+                foreach (GameObject go in gameObjects.ToList())
+                    if (go.transform.parent == null && !keptOnLoad.Contains(go) && !go.components.Any(keptOnLoad.Contains)) Object.DestroyImmediate(go);
+                Application.loadedLevelName = levelToLoad;
+                levelToLoad = null;
+            }
         }
 
         public static void Run(int frames, float deltaTime)
@@ -92,6 +100,8 @@ namespace UnityEngine
             coroutines.Clear();
             pendingDestroys.Clear();
             keptOnLoad.Clear();
+            levelToLoad = null;
+            Application.loadedLevelName = "";
             Time.Restart();
         }
     }
