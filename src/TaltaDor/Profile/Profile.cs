@@ -48,7 +48,8 @@ namespace TaltaDor.Profile
     }
 
     /// <summary>
-    /// The characters keyed by id: a view that can't be changed. UpdateCharacter changes them.
+    /// The characters keyed by id as they are now, in a copy that can't be changed; UpdateCharacter
+    /// changes the characters.
     /// </summary>
     public ReadOnlyDictionary<TaltaDor.DataModel.CharacterId, CharacterState> CharactersReadOnly {
       get {
