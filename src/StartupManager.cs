@@ -25,6 +25,7 @@ public class StartupManager : Singleton<StartupManager>
     void Start()
     {
         DontDestroyOnLoad(gameObject);
+        gameObject.AddComponent<AudioManager>();
         SessionManager.Instance.ConnectToLobby();
         NewHeroManager.Instance.Init();
     }

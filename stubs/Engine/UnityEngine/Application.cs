@@ -1,6 +1,8 @@
-// Stand-in for the engine's Application (UnityEngine): data paths, platform, frame rate settings and level
-// loading (there are no scene files: a level is its name, and loading one clears the last one's objects).
+// Stand-in for the engine's Application (UnityEngine): data paths, platform, frame rate settings, quitting
+// and level loading. There are no scene files: a level is built by the builder the host registers under its
+// name in `levels`, and a level with no builder loads empty.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -24,8 +26,22 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
 
-        // At the end of the frame, every object not kept with DontDestroyOnLoad goes.
+        public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
+
+        // At the end of the frame, every object not kept with DontDestroyOnLoad goes, then the level is built.
         public static void LoadLevel(string name) { EngineLoop.levelToLoad = name; }
+
+        // Builds the level over the current one, at once.
+        public static void LoadLevelAdditive(string name) { Build(name); }
+
+        internal static void Build(string name)
+        {
+            Action builder;
+            if (levels.TryGetValue(name, out builder)) builder();
+        }
+
+        // The player stops: the frame loop runs no further frames.
+        public static void Quit() { EngineLoop.quit = true; }
     }
 
     public enum RuntimePlatform

@@ -1,5 +1,5 @@
 // Stand-in for the engine's AudioSource and AudioClip (UnityEngine): a source keeps the clip it is
-// given; no sound is played, as there is no audio device.
+// given and whether it is playing; no sound is heard, as there is no audio device.
 namespace UnityEngine
 {
     public class AudioClip : Object { }
@@ -7,5 +7,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
+        public bool isPlaying { get; private set; }
+
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
     }
 }

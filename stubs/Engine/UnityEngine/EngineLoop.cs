@@ -15,6 +15,10 @@ namespace UnityEngine
         internal static readonly HashSet<Object> keptOnLoad = new HashSet<Object>();
         static readonly List<Object> pendingDestroys = new List<Object>();
         internal static string levelToLoad;
+        internal static bool quit;
+
+        // Whether Application.Quit has ended the program.
+        public static bool hasQuit { get { return quit; } }
 
         internal static void ScheduleDestroy(Object obj) { pendingDestroys.Add(obj); }
 
@@ -69,29 +73,30 @@ namespace UnityEngine
                     if (go.transform.parent == null && !keptOnLoad.Contains(go) && !go.components.Any(keptOnLoad.Contains)) Object.DestroyImmediate(go);
                 Application.loadedLevelName = levelToLoad;
                 levelToLoad = null;
+                Application.Build(Application.loadedLevelName);
             }
         }
 
         public static void Run(int frames, float deltaTime)
         {
-            for (int i = 0; i < frames; i++) Step(deltaTime);
+            for (int i = 0; i < frames && !quit; i++) Step(deltaTime);
         }
 
-        // Steps frames, letting background threads work between them, until the condition holds or the
-        // real time runs out; returns whether it held.
+        // Steps frames, letting background threads work between them, until the condition holds, the real
+        // time runs out or the program quits; returns whether it held.
         public static bool RunUntil(Func<bool> condition, float timeoutSeconds, float deltaTime = 1f / 30f)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (watch.Elapsed.TotalSeconds > timeoutSeconds) return false;
+                if (quit || watch.Elapsed.TotalSeconds > timeoutSeconds) return false;
                 Step(deltaTime);
                 Thread.Sleep(1);
             }
             return true;
         }
 
-        // Destroys every object and restarts time.
+        // Destroys every object, forgets the registered levels and restarts time.
         public static void Reset()
         {
             foreach (GameObject go in gameObjects.ToList())
@@ -101,6 +106,8 @@ namespace UnityEngine
             pendingDestroys.Clear();
             keptOnLoad.Clear();
             levelToLoad = null;
+            quit = false;
+            Application.levels.Clear();
             Application.loadedLevelName = "";
             Time.Restart();
         }

@@ -22,6 +22,7 @@ namespace UnityEngine
             get { return parentTransform; }
             set { SetParent(value, true); }
         }
+        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The game's sounds and music. A sound group is an instance of a DynamicSoundGroupCreator, played by the
+/// creator's name on the AudioSource beside it; the music plays on the manager's own AudioSource. The boot
+/// object creates it.
+/// </summary>
+public class AudioManager : MonoBehaviour
+{
+    public static AudioManager Instance { get; private set; }
+
+    private static readonly Dictionary<string, DynamicSoundGroupCreator> groups = new Dictionary<string, DynamicSoundGroupCreator>();
+
+    public AudioSource music;
+
+    void Awake()
+    {
+        Instance = this;
+        music = gameObject.AddComponent<AudioSource>();
+    }
+
+    // Copies the sound group under the parent, where it lives and goes with it; it plays by the
+    // original's name.
+    public static DynamicSoundGroupCreator CreateInstance(DynamicSoundGroupCreator creator, Transform parent)
+    {
+        var instance = (DynamicSoundGroupCreator)Instantiate(creator);
+        instance.transform.parent = parent;
+        groups[creator.name] = instance;
+        return instance;
+    }
+
+    // Plays the group where its instance stands.
+    public void PlaySoundPositional(string group)
+    {
+        DynamicSoundGroupCreator instance;
+        if (groups.TryGetValue(group, out instance) && instance != null && instance.GetComponent<AudioSource>() != null)
+            instance.GetComponent<AudioSource>().Play();
+        else
+            Log.Warning("No sound group {0}", group);
+    }
+
+    // Readies the song on the music source.
+    public void InitializeMusic(string songId)
+    {
+        if (music.clip != null && music.clip.name == songId)
+            return;
+        music.Stop();
+        music.clip = new AudioClip { name = songId };
+    }
+
+    public void PlayMusic(string songId)
+    {
+        InitializeMusic(songId);
+        if (!music.isPlaying)
+            music.Play();
+    }
+}
