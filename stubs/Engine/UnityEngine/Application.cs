@@ -41,7 +41,7 @@ namespace UnityEngine
         }
 
         // The player stops: the frame loop runs no further frames.
-        public static void Quit() { EngineLoop.quit = true; }
+        public static void Quit() { EngineLoop.hasQuit = true; }
     }
 
     public enum RuntimePlatform

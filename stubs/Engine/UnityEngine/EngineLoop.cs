@@ -15,10 +15,8 @@ namespace UnityEngine
         internal static readonly HashSet<Object> keptOnLoad = new HashSet<Object>();
         static readonly List<Object> pendingDestroys = new List<Object>();
         internal static string levelToLoad;
-        internal static bool quit;
-
         // Whether Application.Quit has ended the program.
-        public static bool hasQuit { get { return quit; } }
+        public static bool hasQuit { get; internal set; }
 
         internal static void ScheduleDestroy(Object obj) { pendingDestroys.Add(obj); }
 
@@ -79,7 +77,7 @@ namespace UnityEngine
 
         public static void Run(int frames, float deltaTime)
         {
-            for (int i = 0; i < frames && !quit; i++) Step(deltaTime);
+            for (int i = 0; i < frames && !hasQuit; i++) Step(deltaTime);
         }
 
         // Steps frames, letting background threads work between them, until the condition holds, the real
@@ -89,7 +87,7 @@ namespace UnityEngine
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (quit || watch.Elapsed.TotalSeconds > timeoutSeconds) return false;
+                if (hasQuit || watch.Elapsed.TotalSeconds > timeoutSeconds) return false;
                 Step(deltaTime);
                 Thread.Sleep(1);
             }
@@ -106,7 +104,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             keptOnLoad.Clear();
             levelToLoad = null;
-            quit = false;
+            hasQuit = false;
             Application.levels.Clear();
             Application.loadedLevelName = "";
             Time.Restart();
