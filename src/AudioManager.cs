@@ -34,8 +34,9 @@ public class AudioManager : MonoBehaviour
     public void PlaySoundPositional(string group)
     {
         DynamicSoundGroupCreator instance;
-        if (groups.TryGetValue(group, out instance) && instance != null && instance.GetComponent<AudioSource>() != null)
-            instance.GetComponent<AudioSource>().Play();
+        AudioSource source = groups.TryGetValue(group, out instance) && instance != null ? instance.GetComponent<AudioSource>() : null;
+        if (source != null)
+            source.Play();
         else
             Log.Warning("No sound group {0}", group);
     }
