@@ -10,7 +10,11 @@ public class AudioManager : MonoBehaviour
 {
     public static AudioManager Instance { get; private set; }
 
+    // The pool of the mission's sound groups, loaded for the mission and destroyed after it.
+    public const string missionSoundPoolId = "mission";
+
     private static readonly Dictionary<string, DynamicSoundGroupCreator> groups = new Dictionary<string, DynamicSoundGroupCreator>();
+    private readonly Dictionary<string, List<string>> soundPools = new Dictionary<string, List<string>>();
 
     public AudioSource music;
 
@@ -55,5 +59,36 @@ public class AudioManager : MonoBehaviour
         InitializeMusic(songId);
         if (!music.isPlaying)
             music.Play();
+    }
+
+    public void AddSoundToPool(string poolId, string soundGroup)
+    {
+        List<string> pool;
+        if (!soundPools.TryGetValue(poolId, out pool))
+            soundPools[poolId] = pool = new List<string>();
+        if (!pool.Contains(soundGroup))
+            pool.Add(soundGroup);
+    }
+
+    // Starts loading the pool's sound groups, each by a proxy under the manager, which the caller waits on and destroys.
+    public List<PrefabProxy> LoadAudioPool(string poolId)
+    {
+        var proxies = new List<PrefabProxy>();
+        List<string> pool;
+        if (soundPools.TryGetValue(poolId, out pool))
+            foreach (string soundGroup in pool)
+            {
+                var proxy = new GameObject("sound - " + soundGroup).AddComponent<PrefabProxy>();
+                proxy.transform.parent = transform;
+                proxy.AsyncLoadingMode = BaseProxy.AllowAsync.Always;
+                proxy.ChangeAsset("Assets/Asset Bundles/Audio/" + soundGroup + ".prefab");
+                proxies.Add(proxy);
+            }
+        return proxies;
+    }
+
+    public void DestroySoundPool(string poolId)
+    {
+        soundPools.Remove(poolId);
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LCDSDK;
 using TaltaDor;
 using TaltaDor.DataModel;
 using TaltaDor.Matchmaking;
@@ -278,6 +277,7 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
         if (!Model.Instance.Maps.TryGetValue(mapId, out map))
         {
             Log.Error("LoadArena: Failed to find map {0}", mapId);
+            loadingError = true;
             yield break;
         }
         Log.Info("LoadArena - map.MapAsset:{0}", map.MapAsset);

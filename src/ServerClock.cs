@@ -18,6 +18,10 @@ public class ServerClock : MonoBehaviour
     // How long the oldest unanswered heartbeat has been out; 0 when all are answered.
     public float NextLatency { get { return unansweredSince < 0 ? 0 : Now() - unansweredSince; } }
 
+    // The server's time now, in milliseconds, from the latest answer; this machine's until one has come.
+    public long ServerTime { get { return Now() + offset; } }
+
+    private long offset;
     private long unansweredSince = -1;
     private bool beating;
 
@@ -44,11 +48,12 @@ public class ServerClock : MonoBehaviour
     {
         var response = (HeartbeatResponse)m.body;
         CurrentLatency = Now() - response.ClientTime;
+        offset = response.ServerTime + (long)CurrentLatency / 2 - Now();
         if (response.ClientTime >= unansweredSince)
             unansweredSince = -1;
     }
 
-    private static long Now()
+    internal static long Now()
     {
         return DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond;
     }

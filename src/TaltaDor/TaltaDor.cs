@@ -20,6 +20,11 @@ namespace Common {
     Speed = 3,
     Stamina = 4,
   }
+
+  public enum DisplayedSkillStat : int {
+    Cooldown = 0,
+    DamageMultiplier = 1,
+  }
 }
 
 namespace Configs {
@@ -38,7 +43,9 @@ namespace DataModel {
   }
 
   public enum CharacterType : int {
-    BossEnemy = 0,
+    Hero = 0,
+    Enemy = 1,
+    BossEnemy = 2,
   }
 
   public enum DamageAffinity : int {

@@ -1,6 +1,6 @@
 // Part of the game server's stand-in: what it serves. The data model, built in code (a few heroes, skins,
-// skills, a mission, a currency and levels, with every required field present), the strings file beside it,
-// and the profile of a new player.
+// skills, a season, a mission and a story mission with their map and enemies, a currency and levels, with
+// every required field present), the strings file beside it, and the profile of a new player.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,18 +28,27 @@ public static class GameData
     {
         Model model = EmptyModel();
         model.Version = 1;
-        model.Seasons["season_1"] = new Season { SeasonId = "season_1" };
-        foreach (string hero in heroes)
+        // The season runs from a day ago for thirty days, in the clock's milliseconds.
+        long now = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond;
+        model.Seasons["season_1"] = new Season { SeasonId = "season_1", PlanetIds = new List<string> { "mars" }, StartTime = now - 86400000L, EndTime = now + 30 * 86400000L };
+        foreach (string hero in heroes.Concat(new[] { "grunt", "warlord" }))
         {
             string skill = hero + "_attack";
             model.Characters[hero + "_01"] = new Character(hero + "_01", CharacterClass.Bruiser, 1.5, 1, 0, 10, 100, new List<string> { skill }, "roll", 5, 0.25);
-            model.Skins[hero + "_01_r1"] = new CharacterSkin(hero + "_01_r1", hero + "_01", new List<string>(), hero, Rarity.R1, 0, 0, new List<string> { skill }) { ModelAsset = "Heroes/" + hero + "/" + hero };
-            model.Skills[skill] = new Skill();
+            model.Skins[hero + "_01_r1"] = new CharacterSkin(hero + "_01_r1", hero + "_01", new List<string>(), hero, Rarity.R1, 0, 0, new List<string> { skill }) { ModelAsset = "Heroes/" + hero + "/" + hero, VfxGeneric = new List<string> { hero + "_swap_in" } };
+            model.Skills[skill] = new Skill { Vfx = skill + "_fx", TargetVfx = skill + "_target_fx", RangeMin = 0.5, RangeMax = 3, AngleWideRadius = 0.5, AngleTallRadius = 0.3 };
         }
-        model.Skills["roll"] = new Skill();
+        model.Characters["grunt_01"].CharacterType = CharacterType.Enemy;
+        model.Characters["warlord_01"].CharacterType = CharacterType.BossEnemy;
+        model.Skins["grunt_01_r1"].LootGroupId = "grunt_loot";
+        model.Skills["roll"] = new Skill { Vfx = "roll_fx" };
+        model.Interactives["medkit"] = new Interactive("medkit", 0, 1, InteractorType.Player, 1, 1, 1, 0, "Props/medkit");
+        model.LootGroups["grunt_loot"] = new List<Loot> { new Loot { InteractiveId = "medkit" } };
+        model.Destructibles["crate"] = new Destructible("crate", 0, 1, 20, 1, "Props/crate", 0);
         model.Planets["mars"] = new Planet("mars", "Mars", "Planets/mars");
         model.Missions["mars_1"] = new Mission("mars_1", "mars", "mission_mars_1_name", "mars_1_waves", "mars_1_spawns", "mars_map", "Missions/mars_1", "mission_mars_1", 3);
-        model.Maps["mars_map"] = new MissionMap();
+        model.StoryMissions = new Dictionary<string, StoryMission> { { "story_1", new StoryMission { StoryMissionId = "story_1", Name = "mission_story_1_name", WaveGroupId = "story_1_waves", SpawnGroupId = "story_1_spawns", MapId = "mars_map" } } };
+        model.Maps["mars_map"] = new MissionMap { MapAsset = "mars_arena" };
         model.Currencies["gold"] = new Currency("gold", 500, 0, 0);
         for (int level = 1; level <= 3; level++)
             model.Levels[level] = new LevelEntry { Level = level, XpMax = level * 100 };
@@ -68,6 +77,7 @@ public static class GameData
         var state = new CharacterState
         {
             CharacterId = hero,
+            ActiveSkinId = hero + "_r1",
             Skills = new List<SkillState> { new SkillState(heroes[0] + "_attack", 1, 5) },
             Stats = new Dictionary<DisplayedCharacterStat, double> { { DisplayedCharacterStat.Level, 1 }, { DisplayedCharacterStat.Attack, 10 }, { DisplayedCharacterStat.Stamina, 100 } }
         };

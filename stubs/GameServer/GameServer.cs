@@ -1,10 +1,12 @@
 // Stand-in for the game's server, which is not here: a console program on loopback. It reads and writes
 // the client's frames (MessageRegistry), answers each request it has a handler for, can push a message to
 // the connected clients, and serves its files over HTTP. The lobby lets any sign-in in, announces the data
-// model it serves, and answers a profile request with the profile it holds for that player.
+// model it serves, and answers a profile request with the profile it holds for that player. A file asked
+// for with gzip among the accepted encodings comes gzipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -163,7 +165,13 @@ public class GameServer
             lock (files)
                 files.TryGetValue(context.Request.Url.AbsolutePath.TrimStart('/'), out file);
             context.Response.StatusCode = file == null ? 404 : 200;
-            if (file != null)
+            if (file != null && (context.Request.Headers["Accept-Encoding"] ?? "").Contains("gzip"))
+            {
+                context.Response.AddHeader("Content-Encoding", "gzip");
+                using (var gzip = new GZipStream(context.Response.OutputStream, CompressionMode.Compress))
+                    gzip.Write(file, 0, file.Length);
+            }
+            else if (file != null)
                 context.Response.OutputStream.Write(file, 0, file.Length);
             context.Response.Close();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using Thrift;
 using Thrift.Collections;
@@ -10,11 +11,14 @@ namespace TaltaDor.DataModel
   [Serializable]
   public class Loot : TAbstractBase, TBase
   {
+    public string InteractiveId { get; set; }
+
     public Loot() {
     }
 
     public void Read (TProtocol iprot)
     {
+      bool isset_interactiveId = false;
       TField field;
       iprot.ReadStructBegin();
       while (true)
@@ -25,6 +29,14 @@ namespace TaltaDor.DataModel
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.String) {
+              InteractiveId = iprot.ReadString();
+              isset_interactiveId = true;
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -32,18 +44,28 @@ namespace TaltaDor.DataModel
         iprot.ReadFieldEnd();
       }
       iprot.ReadStructEnd();
+      if (!isset_interactiveId)
+        throw new TProtocolException(TProtocolException.INVALID_DATA);
     }
 
     public void Write(TProtocol oprot) {
       TStruct struc = new TStruct("Loot");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      field.Name = "interactiveId";
+      field.Type = TType.String;
+      field.ID = 1;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteString(InteractiveId);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
 
     public override string ToString() {
       StringBuilder __sb = new StringBuilder("Loot(");
+      __sb.Append("InteractiveId: ");
+      __sb.Append(InteractiveId);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using Thrift;
 using Thrift.Collections;
@@ -10,6 +11,118 @@ namespace TaltaDor.DataModel
   [Serializable]
   public class Skill : TAbstractBase, TBase
   {
+    private string _vfx;
+    private string _persistActivationVfx;
+    private string _targetVfx;
+    private double _rangeMin;
+    private double _rangeMax;
+    private double _angleWideRadius;
+    private double _angleTallRadius;
+
+    public string Vfx
+    {
+      get
+      {
+        return _vfx;
+      }
+      set
+      {
+        __isset.vfx = true;
+        this._vfx = value;
+      }
+    }
+
+    public string PersistActivationVfx
+    {
+      get
+      {
+        return _persistActivationVfx;
+      }
+      set
+      {
+        __isset.persistActivationVfx = true;
+        this._persistActivationVfx = value;
+      }
+    }
+
+    public string TargetVfx
+    {
+      get
+      {
+        return _targetVfx;
+      }
+      set
+      {
+        __isset.targetVfx = true;
+        this._targetVfx = value;
+      }
+    }
+
+    public double RangeMin
+    {
+      get
+      {
+        return _rangeMin;
+      }
+      set
+      {
+        __isset.rangeMin = true;
+        this._rangeMin = value;
+      }
+    }
+
+    public double RangeMax
+    {
+      get
+      {
+        return _rangeMax;
+      }
+      set
+      {
+        __isset.rangeMax = true;
+        this._rangeMax = value;
+      }
+    }
+
+    public double AngleWideRadius
+    {
+      get
+      {
+        return _angleWideRadius;
+      }
+      set
+      {
+        __isset.angleWideRadius = true;
+        this._angleWideRadius = value;
+      }
+    }
+
+    public double AngleTallRadius
+    {
+      get
+      {
+        return _angleTallRadius;
+      }
+      set
+      {
+        __isset.angleTallRadius = true;
+        this._angleTallRadius = value;
+      }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool vfx;
+      public bool persistActivationVfx;
+      public bool targetVfx;
+      public bool rangeMin;
+      public bool rangeMax;
+      public bool angleWideRadius;
+      public bool angleTallRadius;
+    }
+
     public Skill() {
     }
 
@@ -25,6 +138,55 @@ namespace TaltaDor.DataModel
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.String) {
+              Vfx = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String) {
+              PersistActivationVfx = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String) {
+              TargetVfx = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.Double) {
+              RangeMin = iprot.ReadDouble();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.Double) {
+              RangeMax = iprot.ReadDouble();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.Double) {
+              AngleWideRadius = iprot.ReadDouble();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.Double) {
+              AngleTallRadius = iprot.ReadDouble();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -38,12 +200,82 @@ namespace TaltaDor.DataModel
       TStruct struc = new TStruct("Skill");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (Vfx != null && __isset.vfx) {
+        field.Name = "vfx";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Vfx);
+        oprot.WriteFieldEnd();
+      }
+      if (PersistActivationVfx != null && __isset.persistActivationVfx) {
+        field.Name = "persistActivationVfx";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(PersistActivationVfx);
+        oprot.WriteFieldEnd();
+      }
+      if (TargetVfx != null && __isset.targetVfx) {
+        field.Name = "targetVfx";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(TargetVfx);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rangeMin) {
+        field.Name = "rangeMin";
+        field.Type = TType.Double;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteDouble(RangeMin);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rangeMax) {
+        field.Name = "rangeMax";
+        field.Type = TType.Double;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteDouble(RangeMax);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.angleWideRadius) {
+        field.Name = "angleWideRadius";
+        field.Type = TType.Double;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteDouble(AngleWideRadius);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.angleTallRadius) {
+        field.Name = "angleTallRadius";
+        field.Type = TType.Double;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteDouble(AngleTallRadius);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
 
     public override string ToString() {
       StringBuilder __sb = new StringBuilder("Skill(");
+      __sb.Append("Vfx: ");
+      __sb.Append(Vfx);
+      __sb.Append(",PersistActivationVfx: ");
+      __sb.Append(PersistActivationVfx);
+      __sb.Append(",TargetVfx: ");
+      __sb.Append(TargetVfx);
+      __sb.Append(",RangeMin: ");
+      __sb.Append(RangeMin);
+      __sb.Append(",RangeMax: ");
+      __sb.Append(RangeMax);
+      __sb.Append(",AngleWideRadius: ");
+      __sb.Append(AngleWideRadius);
+      __sb.Append(",AngleTallRadius: ");
+      __sb.Append(AngleTallRadius);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -14,6 +14,7 @@ namespace TaltaDor.Profile
   {
     private List<SkillState> _skills;
     private Dictionary<DisplayedCharacterStat, double> _stats;
+    private string _activeSkinId;
 
     public Isset __isset;
 
@@ -41,14 +42,38 @@ namespace TaltaDor.Profile
       }
     }
 
+    // The skin the character wears.
+    public string ActiveSkinId
+    {
+      get {
+        return _activeSkinId;
+      }
+      set {
+        __isset.activeSkinId = true;
+        this._activeSkinId = value;
+      }
+    }
+
 
     [Serializable]
     public struct Isset {
       public bool skills;
       public bool stats;
+      public bool activeSkinId;
     }
 
     public CharacterState() {
+    }
+
+    // The skills the character fights with.
+    public IEnumerable<string> ActiveSkillIds {
+      get {
+        var ids = new List<string>();
+        if (Skills != null)
+          foreach (SkillState skill in Skills)
+            ids.Add(skill.SkillId);
+        return ids;
+      }
     }
 
     // The character's stats on one line, for the log.
@@ -119,6 +144,13 @@ namespace TaltaDor.Profile
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 4:
+            if (field.Type == TType.String) {
+              ActiveSkinId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -171,6 +203,14 @@ namespace TaltaDor.Profile
         }
         oprot.WriteFieldEnd();
       }
+      if (ActiveSkinId != null && __isset.activeSkinId) {
+        field.Name = "activeSkinId";
+        field.Type = TType.String;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(ActiveSkinId);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -183,6 +223,8 @@ namespace TaltaDor.Profile
       __sb.Append(Skills);
       __sb.Append(",Stats: ");
       __sb.Append(Stats);
+      __sb.Append(",ActiveSkinId: ");
+      __sb.Append(ActiveSkinId);
       __sb.Append(")");
       return __sb.ToString();
     }

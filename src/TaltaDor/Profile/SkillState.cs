@@ -5,6 +5,8 @@ using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
 using Thrift.Transport;
+using TaltaDor.Common;
+using TaltaDor.DataModel;
 
 namespace TaltaDor.Profile
 {
@@ -17,7 +19,34 @@ namespace TaltaDor.Profile
 
     public int MaxLevel { get; set; }
 
+    private Dictionary<DisplayedSkillStat, double> _stats;
+
+    public Dictionary<DisplayedSkillStat, double> Stats
+    {
+      get {
+        return _stats;
+      }
+      set {
+        __isset.stats = true;
+        this._stats = value;
+      }
+    }
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool stats;
+    }
+
     public SkillState() {
+    }
+
+    // The skill at its first level; null for an id the data model lacks.
+    public static explicit operator SkillState(string skillId)
+    {
+      if (string.IsNullOrEmpty(skillId) || Model.Instance == null || !Model.Instance.Skills.ContainsKey(skillId))
+        return null;
+      return new SkillState(skillId, 1, 1);
     }
 
     public SkillState(string skillId, int level, int maxLevel) : this() {
@@ -65,6 +94,25 @@ namespace TaltaDor.Profile
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 4:
+            if (field.Type == TType.Map) {
+              {
+                Stats = new Dictionary<DisplayedSkillStat, double>();
+                TMap _map1 = iprot.ReadMapBegin();
+                for( int _i1 = 0; _i1 < _map1.Count; ++_i1)
+                {
+                  DisplayedSkillStat _key1;
+                  double _val1;
+                  _key1 = (DisplayedSkillStat)iprot.ReadI32();
+                  _val1 = iprot.ReadDouble();
+                  Stats[_key1] = _val1;
+                }
+                iprot.ReadMapEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -102,6 +150,22 @@ namespace TaltaDor.Profile
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(MaxLevel);
       oprot.WriteFieldEnd();
+      if (Stats != null && __isset.stats) {
+        field.Name = "stats";
+        field.Type = TType.Map;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.Double, Stats.Count));
+          foreach (DisplayedSkillStat _iter1 in Stats.Keys)
+          {
+            oprot.WriteI32((int)_iter1);
+            oprot.WriteDouble(Stats[_iter1]);
+          }
+          oprot.WriteMapEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -114,6 +178,8 @@ namespace TaltaDor.Profile
       __sb.Append(Level);
       __sb.Append(",MaxLevel: ");
       __sb.Append(MaxLevel);
+      __sb.Append(",Stats: ");
+      __sb.Append(Stats);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -1,5 +1,8 @@
 // Stand-in for the engine's legacy Animation (UnityEngine): an Animation holds a clip and the playing
-// state of that clip; the state keeps what it is set to, as nothing is posed.
+// state of that clip; the state keeps what it is set to, as nothing is posed. An Animator keeps the
+// triggers set on it, as no state machine runs.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class AnimationClip : Object { }
@@ -34,5 +37,12 @@ namespace UnityEngine
             base.ResetForCopy(go);
             state = null;
         }
+    }
+
+    public class Animator : Behaviour
+    {
+        public readonly HashSet<string> triggers = new HashSet<string>();
+
+        public void SetTrigger(string name) { triggers.Add(name); }
     }
 }

@@ -4,6 +4,11 @@ namespace UnityEngine
 {
     public class Collider : Behaviour { }
 
+    public class Rigidbody : Component
+    {
+        public bool isKinematic { get; set; }
+    }
+
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;

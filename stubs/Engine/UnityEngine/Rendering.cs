@@ -12,6 +12,12 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
+        // World to the camera's space, which looks down its negative z axis.
+        public Matrix4x4 worldToCameraMatrix
+        {
+            get { return Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix; }
+        }
+
         // The first enabled camera tagged "MainCamera", as the engine finds it.
         public static Camera main
         {
@@ -100,6 +106,11 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+    }
+
     public class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0];
@@ -147,6 +158,12 @@ namespace UnityEngine
             foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }) ps.isPlaying = true;
         }
         public void Stop() { isPlaying = false; }
+    }
+
+    // Assets are placeholders that nothing holds apart from their users: there is nothing to unload.
+    public static class Resources
+    {
+        public static void UnloadUnusedAssets() { }
     }
 
     public static class SystemInfo
