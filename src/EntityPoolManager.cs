@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -10,64 +9,38 @@ public class EntityPoolManager : Singleton<EntityPoolManager>
 {
     public static bool usePooling = true;
 
-    private readonly Dictionary<string, PrefabProxy> instanceProxies = new Dictionary<string, PrefabProxy>();
-    private readonly Dictionary<string, List<GameObject>> pools = new Dictionary<string, List<GameObject>>();
+    private PrefabPool pool;
+
+    private PrefabPool Pool
+    {
+        get { return pool ?? (pool = new PrefabPool(transform)); }
+    }
 
     // Loads the model, then adds copies to its pool until it holds count; a model that doesn't load adds none.
     public IEnumerator CreateEntityModelInPool(string model, int count)
     {
-        PrefabProxy proxy;
-        if (!instanceProxies.TryGetValue(model, out proxy))
-        {
-            proxy = new GameObject("model - " + model).AddComponent<PrefabProxy>();
-            proxy.transform.parent = transform;
-            proxy.AsyncLoadingMode = BaseProxy.AllowAsync.Always;
-            instanceProxies[model] = proxy;
-            proxy.ChangeAsset(string.IsNullOrEmpty(model) ? null : string.Format("Assets/Asset Bundles/{0}_in_game_model.prefab", model));
-        }
-        yield return StartCoroutine(proxy.WaitForLoad());
-
-        List<GameObject> pool;
-        if (!pools.TryGetValue(model, out pool))
-            pools[model] = pool = new List<GameObject>();
-        while (proxy.transform.childCount > 0 && pool.Count < count)
-        {
-            var copy = (GameObject)Instantiate(proxy.transform.GetChild(0).gameObject);
-            copy.SetActive(false);
-            copy.transform.parent = transform;
-            pool.Add(copy);
-        }
+        Pool.Load(model, string.IsNullOrEmpty(model) ? null : string.Format("Assets/Asset Bundles/{0}_in_game_model.prefab", model));
+        yield return StartCoroutine(Pool.Fill(model, count));
     }
 
     public int numPooledAssets(string model)
     {
-        List<GameObject> pool;
-        return pools.TryGetValue(model, out pool) ? pool.Count : 0;
+        return Pool.Count(model);
     }
 
     // Takes a copy of the model out of its pool; null when none is left.
     public GameObject TakeModel(string model)
     {
-        List<GameObject> pool;
-        if (!pools.TryGetValue(model, out pool) || pool.Count == 0)
-            return null;
-        GameObject copy = pool[pool.Count - 1];
-        pool.RemoveAt(pool.Count - 1);
-        return copy;
+        return Pool.Take(model);
     }
 
     public void DestroyInstanceProxies()
     {
-        foreach (PrefabProxy proxy in instanceProxies.Values)
-            Destroy(proxy.gameObject);
-        instanceProxies.Clear();
+        Pool.DestroyProxies();
     }
 
     public void DestroyPooledModelObjects()
     {
-        foreach (List<GameObject> pool in pools.Values)
-            foreach (GameObject copy in pool)
-                Destroy(copy);
-        pools.Clear();
+        Pool.DestroyCopies();
     }
 }
