@@ -62,7 +62,7 @@ public class HeroUpgradeAnimationPopupController : MyStandardPopup
     {
         base.Start();
 
-		_popupModel = base.Model as Model;
+		_popupModel = sceneModel as Model;
 
 		this._modelDisplay.SetCharacter(_popupModel.characterState);
 		// Star animators are collected from the upgraded character's rarity icons, so the number

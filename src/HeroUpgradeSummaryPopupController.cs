@@ -64,7 +64,7 @@ public class HeroUpgradeSummaryPopupController : MyStandardPopup
     void StartImpl()
     {
         base.Start();
-        _popupModel = base.Model as Model;
+        _popupModel = sceneModel as Model;
 
         // The two displays are filled with the states before and after the upgrade, so they sit
         // side by side for comparison.

@@ -28,8 +28,8 @@ public class LevelValueDisplay : ColoredValueDisplay
             return;
         }
         // The level format carries " {0}/{1}" placeholders; stripping that tail leaves only the
-        // word, so "Level {0}/{1}" becomes "Level".
-        prefix = translateManager.Get("level_format").Replace(" {0}/{1}", string.Empty);
+        // word, and the space the other prefixes have follows it, so "Level {0}/{1}" becomes "Level ".
+        prefix = translateManager.Get("level_format").Replace(" {0}/{1}", string.Empty) + " ";
     }
 }
 

@@ -32,6 +32,8 @@ public class SessionManager : Singleton<SessionManager>
     public ServerConnection LobbyServerConnection { get; private set; }
     public LobbyResponseProcessor lobbyResponseProcessor;
     public ServerClock LobbyServerTime { get; private set; }
+    public SkillRepository skillRepository;
+    public SkinRepository skinRepository;
 
     // The mission server's connection, opened for a match.
     public ServerConnection GameServerConnection { get; private set; }
@@ -41,6 +43,8 @@ public class SessionManager : Singleton<SessionManager>
         LobbyServerConnection = gameObject.AddComponent<ServerConnection>();
         lobbyResponseProcessor = new LobbyResponseProcessor(this, LobbyServerConnection);
         LobbyServerConnection.processor = lobbyResponseProcessor;
+        skillRepository = new SkillRepository(LobbyServerConnection, lobbyResponseProcessor);
+        skinRepository = new SkinRepository(LobbyServerConnection, lobbyResponseProcessor);
         LobbyServerTime = gameObject.AddComponent<ServerClock>();
         LobbyServerTime.connection = LobbyServerConnection;
         LobbyServerConnection.Connect(AppConfig.serverHost, AppConfig.serverPort);

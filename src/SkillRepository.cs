@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MarvelClient;
 using TaltaDor.Skills;
 
 /// <summary>

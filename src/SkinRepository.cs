@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using MarvelClient;
 using TaltaDor.DataModel;
 using TaltaDor.Skills;
 using UnityEngine;
 using TaltaDor.Profile;
+using MessageType = TaltaDor.Skills.MessageType;
 
 public class SkinRepository : System.IDisposable
 {

@@ -28,6 +28,7 @@ public class StartupManager : Singleton<StartupManager>
         gameObject.AddComponent<AudioManager>();
         SessionManager.Instance.ConnectToLobby();
         NewHeroManager.Instance.Init();
+        TimeCache.Instance.Init();
         Callback(MissionLoadManager.Instance.BackgroundDownloadAllMissions);
     }
 

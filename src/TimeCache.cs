@@ -116,6 +116,13 @@ public class TimeCache : Singleton<TimeCache>
 
         foreach (var key in keys)
         {
+            // A hero that has left the profile (a transcended hero gets a new id) is dropped.
+            if (!profile.Characters.ContainsKey(CharacterIdFromKey(key)))
+            {
+                toRemove.Add(key);
+                continue;
+            }
+
             float time = _localTimes[key] - Time.deltaTime;
             time = Mathf.Max(0, time);
 

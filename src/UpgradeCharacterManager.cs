@@ -27,8 +27,9 @@ public class UpgradeCharacterManager
         onPrestigeSuccessCallbacks.Add(onSuccess);
         onPrestigeFailCallbacks.Add(onFail);
 
-        // The handler is registered on every call, before the request is sent so the reply cannot
-        // arrive unhandled.
+        // The handler is registered before the request is sent so the reply cannot arrive unhandled,
+        // once: the one an earlier call added is taken off first.
+        Singleton<SessionManager>.Instance.lobbyResponseProcessor.RemoveHandler(prestigeConstants.moduleId, MessageType.PrestigeResponse, OnPrestigeResponse);
         Singleton<SessionManager>.Instance.lobbyResponseProcessor.AddHandler(prestigeConstants.moduleId, MessageType.PrestigeResponse, OnPrestigeResponse);
         Singleton<SessionManager>.Instance.LobbyServerConnection.SendServerMessageAsync(new PrestigeRequest((string)characterId));
     }
@@ -43,9 +44,11 @@ public class UpgradeCharacterManager
         }
 
         // The lambda captures this call's id and callbacks, unlike prestige, which uses the shared
-        // lists.
-        Singleton<SessionManager>.Instance.lobbyResponseProcessor.AddHandler(prestigeConstants.moduleId, MessageType.transcendResponse, m =>
+        // lists; it takes itself off on the first response, so it runs once.
+        ResponseProcessor.Handler handler = null;
+        handler = m =>
             {
+                Singleton<SessionManager>.Instance.lobbyResponseProcessor.RemoveHandler(prestigeConstants.moduleId, MessageType.transcendResponse, handler);
                 TranscendResponse response = m.body as TranscendResponse;
 
                 if (response.Success)
@@ -77,8 +80,8 @@ public class UpgradeCharacterManager
                 {
                     HeroTranscended(characterId, response);
                 }
-            }
-        );
+            };
+        Singleton<SessionManager>.Instance.lobbyResponseProcessor.AddHandler(prestigeConstants.moduleId, MessageType.transcendResponse, handler);
         Singleton<SessionManager>.Instance.LobbyServerConnection.SendServerMessageAsync(new TranscendRequest((string)characterId));
     }
 

@@ -100,7 +100,7 @@ public class UpgradeCharacterPopupController : MyStandardPopup
             newCharacterState.MaxLevel = characterState.TranscendInfo.NewMaxLevel;
             // The max prestige comes from the character the hero transcends into, since the new
             // rarity can have a different tier cap.
-            newCharacterState.MaxPrestige = Model.Instance.GetMaxPrestigeForCharacter(characterState.NextTranscendCharacterId);
+            newCharacterState.MaxPrestige = TaltaDor.DataModel.Model.Instance.GetMaxPrestigeForCharacter(characterState.NextTranscendCharacterId);
             costToUpgrade = characterState.TranscendInfo.CostToTranscend;
             currencyLeft = Singleton<SessionManager>.Instance.UserProfile.GetCurrency((CurrencyId)characterState.TranscendItem.CurrencyId, false);
             currencySprite = characterState.TranscendItemIcon;
@@ -122,7 +122,7 @@ public class UpgradeCharacterPopupController : MyStandardPopup
     {
         base.Start();
 
-        _popupModel = popupModel as UpgradeCharacterModel;
+        _popupModel = sceneModel as UpgradeCharacterModel;
 
         _currentCharacterInfo.SetCharacter(_popupModel.characterState);
         _newCharacterInfo.SetCharacter(_popupModel.newCharacterState);
@@ -192,7 +192,7 @@ public class UpgradeCharacterPopupController : MyStandardPopup
 
             // Max prestige is filled in from local data before the celebration, because the
             // transcended character may have a new cap.
-            response.UpdateCharacter.MaxPrestige = Model.Instance.GetMaxPrestigeForCharacter((CharacterId)response.UpdateCharacter.CharacterId);
+            response.UpdateCharacter.MaxPrestige = TaltaDor.DataModel.Model.Instance.GetMaxPrestigeForCharacter((CharacterId)response.UpdateCharacter.CharacterId);
             HeroUpgradeAnimationPopupController.OpenPopup(_popupModel.characterState, response.UpdateCharacter, OnSubscreensFinished, _popupModel.isPrestige);
         } else {
             OnSubscreensFinished();

@@ -1,6 +1,7 @@
 // Part of the game server's stand-in: what it serves. The data model, built in code (a few heroes, skins,
-// skills, a season, a mission and a story mission with their map and enemies, a currency and levels, with
-// every required field present), the strings file beside it, and the profile of a new player.
+// skills and their levels, a hero's next character, a season, a mission and a story mission with their map
+// and enemies, currencies and levels, with every required field present), the strings file beside it, and
+// the profile of a new player.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,11 +37,20 @@ public static class GameData
             string skill = hero + "_attack";
             model.Characters[hero + "_01"] = new Character(hero + "_01", CharacterClass.Bruiser, 1.5, 1, 0, 10, 100, new List<string> { skill }, "roll", 5, 0.25);
             model.Skins[hero + "_01_r1"] = new CharacterSkin(hero + "_01_r1", hero + "_01", new List<string>(), hero, Rarity.R1, 0, 0, new List<string> { skill }) { ModelAsset = "Heroes/" + hero + "/" + hero, VfxGeneric = new List<string> { hero + "_swap_in" } };
-            model.Skills[skill] = new Skill { Vfx = skill + "_fx", TargetVfx = skill + "_target_fx", RangeMin = 0.5, RangeMax = 3, AngleWideRadius = 0.5, AngleTallRadius = 0.3 };
+            model.Skills[skill] = new Skill { DefaultCharacterId = hero + "_01", IconAsset = skill, Vfx = skill + "_fx", TargetVfx = skill + "_target_fx", RangeMin = 0.5, RangeMax = 3, AngleWideRadius = 0.5, AngleTallRadius = 0.3 };
         }
         model.Characters["grunt_01"].CharacterType = CharacterType.Enemy;
         model.Characters["warlord_01"].CharacterType = CharacterType.BossEnemy;
         model.Skins["grunt_01_r1"].LootGroupId = "grunt_loot";
+        // The knight's next character, which it turns into when it transcends, and the items that pay for it.
+        model.Characters["knight_01_r2"] = new Character("knight_01_r2", CharacterClass.Bruiser, 1.5, 1, 0, 12, 120, new List<string> { "knight_attack" }, "roll", 5, 0.25);
+        model.Skins["knight_01_r2"] = new CharacterSkin("knight_01_r2", "knight_01_r2", new List<string>(), "knight", Rarity.R2, 0, 0, new List<string> { "knight_attack" }) { ModelAsset = "Heroes/knight/knight" };
+        model.Currencies["prestigeBruiser"] = new Currency("prestigeBruiser", 0, 0, 0);
+        model.Currencies["transcendBruiser"] = new Currency("transcendBruiser", 0, 0, 0);
+        // A skill's levels: up to 5 at R1, up to 10 at R2.
+        model.SkillLeveling = new Dictionary<int, SkillLeveling>();
+        for (int level = 1; level <= 10; level++)
+            model.SkillLeveling[level] = new SkillLeveling { Level = level, Rarity = level <= 5 ? Rarity.R1 : Rarity.R2 };
         model.Skills["roll"] = new Skill { Vfx = "roll_fx" };
         model.Interactives["medkit"] = new Interactive("medkit", 0, 1, InteractorType.Player, 1, 1, 1, 0, "Props/medkit");
         model.LootGroups["grunt_loot"] = new List<Loot> { new Loot { InteractiveId = "medkit" } };
@@ -77,7 +87,6 @@ public static class GameData
         var state = new CharacterState
         {
             CharacterId = hero,
-            ActiveSkinId = hero + "_r1",
             Skills = new List<SkillState> { new SkillState(heroes[0] + "_attack", 1, 5) },
             Stats = new Dictionary<DisplayedCharacterStat, double> { { DisplayedCharacterStat.Level, 1 }, { DisplayedCharacterStat.Attack, 10 }, { DisplayedCharacterStat.Stamina, 100 } }
         };
@@ -87,6 +96,7 @@ public static class GameData
             GamerTag = "Player" + playerId,
             Characters = new Dictionary<string, CharacterState> { { hero, state } },
             Squad = new List<string> { hero },
+            Skills = new Dictionary<string, SkillState> { { heroes[0] + "_attack", state.Skills[0] } },
             Currencies = new Dictionary<string, CurrencyValue> { { "gold", new CurrencyValue { CurrencyId = "gold", Amount = 500 } } }
         };
     }

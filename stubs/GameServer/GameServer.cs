@@ -1,19 +1,25 @@
 // Stand-in for the game's server, which is not here: a console program on loopback. It reads and writes
 // the client's frames (MessageRegistry), answers each request it has a handler for, can push a message to
 // the connected clients, and serves its files over HTTP. The lobby lets any sign-in in, announces the data
-// model it serves, and answers a profile request with the profile it holds for that player. A file asked
-// for with gzip among the accepted encodings comes gzipped.
+// model it serves, and answers a profile request with the profile it holds for that player. It tells which
+// skins can use a skill and which skills a skin has, and upgrades a hero that can prestige or transcend for
+// its upgrade items, sending the hero and the changed profile; it refuses one that can't. A file asked for
+// with gzip among the accepted encodings comes gzipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using TaltaDor.Clock;
+using TaltaDor.Common;
 using TaltaDor.DataModel;
 using TaltaDor.Lobby;
+using TaltaDor.Prestige;
 using TaltaDor.Profile;
+using TaltaDor.Skills;
 using Thrift.Protocol;
 
 public class GameServer
@@ -21,6 +27,8 @@ public class GameServer
     public class Client
     {
         internal Stream stream;
+        // The player who joined the lobby on this connection.
+        internal long playerId;
 
         public void Send(TBase body)
         {
@@ -33,6 +41,7 @@ public class GameServer
     private readonly HttpListener http = new HttpListener();
     private readonly List<Client> clients = new List<Client>();
     private readonly Dictionary<Type, Action<Client, object>> handlers = new Dictionary<Type, Action<Client, object>>();
+    private readonly Model model = GameData.Model();
 
     // What the HTTP server serves, by file name.
     public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
@@ -62,6 +71,7 @@ public class GameServer
         files[TranslateManager.StringsFile] = GameData.StringsFile();
         On<JoinLobbyRequest>((client, request) =>
         {
+            client.playerId = request.PlayerId;
             client.Send(new JoinLobbyResponse { Success = true });
             client.Send(new AnnounceDataModel { Url = httpUrl + "data_model.bin", ServerVersion = "1" });
         });
@@ -71,8 +81,68 @@ public class GameServer
             profiles.TryGetValue(request.PlayerId, out profile);
             client.Send(new ProfileSubscriptionResponse { Success = profile != null, Profile = profile });
         });
+        // Which skins can use a skill, and which skills a skin has.
+        On<SkillInfoRequest>((client, request) => client.Send(new SkillInfoResponse { SkillId = request.SkillId, Skins = model.Skins.Values.Where(skin => skin.SkillIds.Contains(request.SkillId)).Select(skin => skin.SkinId).ToList() }));
+        On<SkinInfoRequest>((client, request) =>
+        {
+            CharacterSkin skin;
+            model.Skins.TryGetValue(request.SkinId, out skin);
+            client.Send(new SkinInfoResponse { SkinId = request.SkinId, Skills = skin != null ? skin.SkillIds : new List<string>() });
+        });
+        On<PrestigeRequest>((client, request) =>
+        {
+            Profile profile = profiles[client.playerId];
+            CharacterState hero;
+            string error = Upgrade(profile, request.CharacterId, "prestige", out hero);
+            if (error != null)
+            {
+                client.Send(new PrestigeResponse { Success = false, Error = error });
+                return;
+            }
+            hero.CurrentPrestige += 1;
+            hero.MaxLevel = hero.PrestigeInfo.NewMaxLevel;
+            hero.Stats[DisplayedCharacterStat.Level] = 1;
+            client.Send(new PrestigeResponse { Success = true, UpdateCharacter = hero });
+            client.Send(profile);
+        });
+        // A transcended hero becomes its next character, at the next rarity, in the old one's place.
+        On<TranscendRequest>((client, request) =>
+        {
+            Profile profile = profiles[client.playerId];
+            CharacterState hero;
+            string error = Upgrade(profile, request.CharacterId, "transcend", out hero);
+            if (error != null)
+            {
+                client.Send(new TranscendResponse { Success = false, Error = error });
+                return;
+            }
+            hero.Stats[DisplayedCharacterStat.Level] = 1;
+            var next = new CharacterState { CharacterId = hero.NextTranscendCharacterId, Skills = hero.Skills, Stats = hero.Stats, Rarity = hero.Rarity + 1, MaxLevel = hero.TranscendInfo.NewMaxLevel, CurrentPrestige = Prestige.Basic, MaxPrestige = hero.MaxPrestige, PrestigeInfo = hero.PrestigeInfo };
+            profile.Characters.Remove(hero.CharacterId);
+            profile.Characters[next.CharacterId] = next;
+            int inSquad = profile.Squad.IndexOf(hero.CharacterId);
+            if (inSquad >= 0)
+                profile.Squad[inSquad] = next.CharacterId;
+            client.Send(new TranscendResponse { Success = true, UpdateCharacter = next });
+            client.Send(profile);
+        });
         Background(Accept);
         Background(Serve);
+    }
+
+    // Spends what the hero's prestige or transcend costs in its upgrade items ("prestige" or "transcend"
+    // and its class); the error, or null once spent.
+    private string Upgrade(Profile profile, string characterId, string kind, out CharacterState hero)
+    {
+        if (!profile.Characters.TryGetValue(characterId, out hero) || !(kind == "prestige" ? hero.CanPrestige : hero.CanTranscend))
+            return characterId + " cannot " + kind;
+        string itemId = kind + model.Characters[characterId].CharacterClass;
+        int cost = kind == "prestige" ? hero.PrestigeInfo.CostToPrestige : hero.TranscendInfo.CostToTranscend;
+        CurrencyValue items;
+        if (!profile.Currencies.TryGetValue(itemId, out items) || items.Amount < cost)
+            return "not enough " + itemId + " to " + kind + " " + characterId;
+        items.Amount -= cost;
+        return null;
     }
 
     public void On<T>(Action<Client, T> handler)
@@ -111,7 +181,7 @@ public class GameServer
             {
                 tcp = listener.AcceptTcpClient();
             }
-            catch (SocketException)
+            catch (Exception)
             {
                 return;
             }

@@ -95,8 +95,7 @@ public class MissionLoadTests : EngineTest
     [Fact]
     public void AMultiplayerMissionAddsTheMultiplayerTotalWithTheBotsSquads()
     {
-        CharacterState bot = GameData.NewPlayer(2).Characters.Values.Single();
-        bot.ActiveSkinId = "ogre_01_r1";
+        var bot = new CharacterState { CharacterId = "ogre_01" };
         SessionManager.Instance.CurrGameTokenResponse = new MatchResult { MissionId = "mars_1", Squads = new Dictionary<long, List<CharacterState>> { { 1, SessionManager.Instance.UserProfile.Squad.Select(id => SessionManager.Instance.UserProfile.Characters[id]).ToList() } } };
         AddChild<DynamicSoundGroupCreator>(Bundle("Assets/Asset Bundles/Effects/ogre_attack_fx.prefab"), "ogre_hit");
         GameManager.Instance.botSquads = new MatchResult { Squads = new Dictionary<long, List<CharacterState>> { { -1, new List<CharacterState> { bot } } } };

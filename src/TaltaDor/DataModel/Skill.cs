@@ -9,8 +9,11 @@ using Thrift.Transport;
 namespace TaltaDor.DataModel
 {
   [Serializable]
-  public class Skill : TAbstractBase, TBase
+  public partial class Skill : TAbstractBase, TBase
   {
+    private string _defaultCharacterId;
+    private string _iconAsset;
+    private SharedSkillClass _sharedSkillClass;
     private string _vfx;
     private string _persistActivationVfx;
     private string _targetVfx;
@@ -18,6 +21,45 @@ namespace TaltaDor.DataModel
     private double _rangeMax;
     private double _angleWideRadius;
     private double _angleTallRadius;
+
+    public string DefaultCharacterId
+    {
+      get
+      {
+        return _defaultCharacterId;
+      }
+      set
+      {
+        __isset.defaultCharacterId = true;
+        this._defaultCharacterId = value;
+      }
+    }
+
+    public string IconAsset
+    {
+      get
+      {
+        return _iconAsset;
+      }
+      set
+      {
+        __isset.iconAsset = true;
+        this._iconAsset = value;
+      }
+    }
+
+    public SharedSkillClass SharedSkillClass
+    {
+      get
+      {
+        return _sharedSkillClass;
+      }
+      set
+      {
+        __isset.sharedSkillClass = true;
+        this._sharedSkillClass = value;
+      }
+    }
 
     public string Vfx
     {
@@ -114,6 +156,9 @@ namespace TaltaDor.DataModel
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool defaultCharacterId;
+      public bool iconAsset;
+      public bool sharedSkillClass;
       public bool vfx;
       public bool persistActivationVfx;
       public bool targetVfx;
@@ -140,47 +185,68 @@ namespace TaltaDor.DataModel
         {
           case 1:
             if (field.Type == TType.String) {
-              Vfx = iprot.ReadString();
+              DefaultCharacterId = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 2:
             if (field.Type == TType.String) {
-              PersistActivationVfx = iprot.ReadString();
+              IconAsset = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 3:
+            if (field.Type == TType.I32) {
+              SharedSkillClass = (SharedSkillClass)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.String) {
+              Vfx = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.String) {
+              PersistActivationVfx = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
             if (field.Type == TType.String) {
               TargetVfx = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 4:
+          case 7:
             if (field.Type == TType.Double) {
               RangeMin = iprot.ReadDouble();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 5:
+          case 8:
             if (field.Type == TType.Double) {
               RangeMax = iprot.ReadDouble();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 6:
+          case 9:
             if (field.Type == TType.Double) {
               AngleWideRadius = iprot.ReadDouble();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 7:
+          case 10:
             if (field.Type == TType.Double) {
               AngleTallRadius = iprot.ReadDouble();
             } else { 
@@ -200,10 +266,34 @@ namespace TaltaDor.DataModel
       TStruct struc = new TStruct("Skill");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (DefaultCharacterId != null && __isset.defaultCharacterId) {
+        field.Name = "defaultCharacterId";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DefaultCharacterId);
+        oprot.WriteFieldEnd();
+      }
+      if (IconAsset != null && __isset.iconAsset) {
+        field.Name = "iconAsset";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(IconAsset);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.sharedSkillClass) {
+        field.Name = "sharedSkillClass";
+        field.Type = TType.I32;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)SharedSkillClass);
+        oprot.WriteFieldEnd();
+      }
       if (Vfx != null && __isset.vfx) {
         field.Name = "vfx";
         field.Type = TType.String;
-        field.ID = 1;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Vfx);
         oprot.WriteFieldEnd();
@@ -211,7 +301,7 @@ namespace TaltaDor.DataModel
       if (PersistActivationVfx != null && __isset.persistActivationVfx) {
         field.Name = "persistActivationVfx";
         field.Type = TType.String;
-        field.ID = 2;
+        field.ID = 5;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(PersistActivationVfx);
         oprot.WriteFieldEnd();
@@ -219,7 +309,7 @@ namespace TaltaDor.DataModel
       if (TargetVfx != null && __isset.targetVfx) {
         field.Name = "targetVfx";
         field.Type = TType.String;
-        field.ID = 3;
+        field.ID = 6;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(TargetVfx);
         oprot.WriteFieldEnd();
@@ -227,7 +317,7 @@ namespace TaltaDor.DataModel
       if (__isset.rangeMin) {
         field.Name = "rangeMin";
         field.Type = TType.Double;
-        field.ID = 4;
+        field.ID = 7;
         oprot.WriteFieldBegin(field);
         oprot.WriteDouble(RangeMin);
         oprot.WriteFieldEnd();
@@ -235,7 +325,7 @@ namespace TaltaDor.DataModel
       if (__isset.rangeMax) {
         field.Name = "rangeMax";
         field.Type = TType.Double;
-        field.ID = 5;
+        field.ID = 8;
         oprot.WriteFieldBegin(field);
         oprot.WriteDouble(RangeMax);
         oprot.WriteFieldEnd();
@@ -243,7 +333,7 @@ namespace TaltaDor.DataModel
       if (__isset.angleWideRadius) {
         field.Name = "angleWideRadius";
         field.Type = TType.Double;
-        field.ID = 6;
+        field.ID = 9;
         oprot.WriteFieldBegin(field);
         oprot.WriteDouble(AngleWideRadius);
         oprot.WriteFieldEnd();
@@ -251,7 +341,7 @@ namespace TaltaDor.DataModel
       if (__isset.angleTallRadius) {
         field.Name = "angleTallRadius";
         field.Type = TType.Double;
-        field.ID = 7;
+        field.ID = 10;
         oprot.WriteFieldBegin(field);
         oprot.WriteDouble(AngleTallRadius);
         oprot.WriteFieldEnd();
@@ -262,7 +352,13 @@ namespace TaltaDor.DataModel
 
     public override string ToString() {
       StringBuilder __sb = new StringBuilder("Skill(");
-      __sb.Append("Vfx: ");
+      __sb.Append("DefaultCharacterId: ");
+      __sb.Append(DefaultCharacterId);
+      __sb.Append(",IconAsset: ");
+      __sb.Append(IconAsset);
+      __sb.Append(",SharedSkillClass: ");
+      __sb.Append(SharedSkillClass);
+      __sb.Append(",Vfx: ");
       __sb.Append(Vfx);
       __sb.Append(",PersistActivationVfx: ");
       __sb.Append(PersistActivationVfx);

@@ -6,15 +6,24 @@ using Thrift.Collections;
 using Thrift.Protocol;
 using Thrift.Transport;
 using TaltaDor.Common;
+using TaltaDor.DataModel;
 
 namespace TaltaDor.Profile
 {
   [Serializable]
-  public class CharacterState : TAbstractBase, TBase
+  public partial class CharacterState : TAbstractBase, TBase
   {
     private List<SkillState> _skills;
     private Dictionary<DisplayedCharacterStat, double> _stats;
-    private string _activeSkinId;
+    private TaltaDor.DataModel.Prestige _currentPrestige;
+    private TaltaDor.DataModel.Prestige _maxPrestige;
+    private Rarity _rarity;
+    private int _maxLevel;
+    private PrestigeInfo _prestigeInfo;
+    private TranscendInfo _transcendInfo;
+    private string _nextTranscendCharacterId;
+    private CharacterRole _role;
+    private long _sideMissionTimeLeft;
 
     public Isset __isset;
 
@@ -42,15 +51,102 @@ namespace TaltaDor.Profile
       }
     }
 
-    // The skin the character wears.
-    public string ActiveSkinId
+    public TaltaDor.DataModel.Prestige CurrentPrestige
     {
       get {
-        return _activeSkinId;
+        return _currentPrestige;
       }
       set {
-        __isset.activeSkinId = true;
-        this._activeSkinId = value;
+        __isset.currentPrestige = true;
+        this._currentPrestige = value;
+      }
+    }
+
+    public TaltaDor.DataModel.Prestige MaxPrestige
+    {
+      get {
+        return _maxPrestige;
+      }
+      set {
+        __isset.maxPrestige = true;
+        this._maxPrestige = value;
+      }
+    }
+
+    public Rarity Rarity
+    {
+      get {
+        return _rarity;
+      }
+      set {
+        __isset.rarity = true;
+        this._rarity = value;
+      }
+    }
+
+    public int MaxLevel
+    {
+      get {
+        return _maxLevel;
+      }
+      set {
+        __isset.maxLevel = true;
+        this._maxLevel = value;
+      }
+    }
+
+    public PrestigeInfo PrestigeInfo
+    {
+      get {
+        return _prestigeInfo;
+      }
+      set {
+        __isset.prestigeInfo = true;
+        this._prestigeInfo = value;
+      }
+    }
+
+    public TranscendInfo TranscendInfo
+    {
+      get {
+        return _transcendInfo;
+      }
+      set {
+        __isset.transcendInfo = true;
+        this._transcendInfo = value;
+      }
+    }
+
+    public string NextTranscendCharacterId
+    {
+      get {
+        return _nextTranscendCharacterId;
+      }
+      set {
+        __isset.nextTranscendCharacterId = true;
+        this._nextTranscendCharacterId = value;
+      }
+    }
+
+    public CharacterRole Role
+    {
+      get {
+        return _role;
+      }
+      set {
+        __isset.role = true;
+        this._role = value;
+      }
+    }
+
+    public long SideMissionTimeLeft
+    {
+      get {
+        return _sideMissionTimeLeft;
+      }
+      set {
+        __isset.sideMissionTimeLeft = true;
+        this._sideMissionTimeLeft = value;
       }
     }
 
@@ -59,21 +155,18 @@ namespace TaltaDor.Profile
     public struct Isset {
       public bool skills;
       public bool stats;
-      public bool activeSkinId;
+      public bool currentPrestige;
+      public bool maxPrestige;
+      public bool rarity;
+      public bool maxLevel;
+      public bool prestigeInfo;
+      public bool transcendInfo;
+      public bool nextTranscendCharacterId;
+      public bool role;
+      public bool sideMissionTimeLeft;
     }
 
     public CharacterState() {
-    }
-
-    // The skills the character fights with.
-    public IEnumerable<string> ActiveSkillIds {
-      get {
-        var ids = new List<string>();
-        if (Skills != null)
-          foreach (SkillState skill in Skills)
-            ids.Add(skill.SkillId);
-        return ids;
-      }
     }
 
     // The character's stats on one line, for the log.
@@ -85,6 +178,7 @@ namespace TaltaDor.Profile
         stats.Add(pair.Key + " " + pair.Value);
       return CharacterId + ": " + string.Join(", ", stats.ToArray());
     }
+
 
     public void Read (TProtocol iprot)
     {
@@ -145,8 +239,66 @@ namespace TaltaDor.Profile
             }
             break;
           case 4:
+            if (field.Type == TType.I32) {
+              CurrentPrestige = (TaltaDor.DataModel.Prestige)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.I32) {
+              MaxPrestige = (TaltaDor.DataModel.Prestige)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.I32) {
+              Rarity = (Rarity)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.I32) {
+              MaxLevel = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.Struct) {
+              PrestigeInfo = new PrestigeInfo();
+              PrestigeInfo.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
+            if (field.Type == TType.Struct) {
+              TranscendInfo = new TranscendInfo();
+              TranscendInfo.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 10:
             if (field.Type == TType.String) {
-              ActiveSkinId = iprot.ReadString();
+              NextTranscendCharacterId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 11:
+            if (field.Type == TType.I32) {
+              Role = (CharacterRole)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 12:
+            if (field.Type == TType.I64) {
+              SideMissionTimeLeft = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -203,12 +355,76 @@ namespace TaltaDor.Profile
         }
         oprot.WriteFieldEnd();
       }
-      if (ActiveSkinId != null && __isset.activeSkinId) {
-        field.Name = "activeSkinId";
-        field.Type = TType.String;
+      if (__isset.currentPrestige) {
+        field.Name = "currentPrestige";
+        field.Type = TType.I32;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteString(ActiveSkinId);
+        oprot.WriteI32((int)CurrentPrestige);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.maxPrestige) {
+        field.Name = "maxPrestige";
+        field.Type = TType.I32;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)MaxPrestige);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rarity) {
+        field.Name = "rarity";
+        field.Type = TType.I32;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Rarity);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.maxLevel) {
+        field.Name = "maxLevel";
+        field.Type = TType.I32;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(MaxLevel);
+        oprot.WriteFieldEnd();
+      }
+      if (PrestigeInfo != null && __isset.prestigeInfo) {
+        field.Name = "prestigeInfo";
+        field.Type = TType.Struct;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        PrestigeInfo.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (TranscendInfo != null && __isset.transcendInfo) {
+        field.Name = "transcendInfo";
+        field.Type = TType.Struct;
+        field.ID = 9;
+        oprot.WriteFieldBegin(field);
+        TranscendInfo.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (NextTranscendCharacterId != null && __isset.nextTranscendCharacterId) {
+        field.Name = "nextTranscendCharacterId";
+        field.Type = TType.String;
+        field.ID = 10;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(NextTranscendCharacterId);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.role) {
+        field.Name = "role";
+        field.Type = TType.I32;
+        field.ID = 11;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Role);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.sideMissionTimeLeft) {
+        field.Name = "sideMissionTimeLeft";
+        field.Type = TType.I64;
+        field.ID = 12;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(SideMissionTimeLeft);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -223,8 +439,24 @@ namespace TaltaDor.Profile
       __sb.Append(Skills);
       __sb.Append(",Stats: ");
       __sb.Append(Stats);
-      __sb.Append(",ActiveSkinId: ");
-      __sb.Append(ActiveSkinId);
+      __sb.Append(",CurrentPrestige: ");
+      __sb.Append(CurrentPrestige);
+      __sb.Append(",MaxPrestige: ");
+      __sb.Append(MaxPrestige);
+      __sb.Append(",Rarity: ");
+      __sb.Append(Rarity);
+      __sb.Append(",MaxLevel: ");
+      __sb.Append(MaxLevel);
+      __sb.Append(",PrestigeInfo: ");
+      __sb.Append(PrestigeInfo);
+      __sb.Append(",TranscendInfo: ");
+      __sb.Append(TranscendInfo);
+      __sb.Append(",NextTranscendCharacterId: ");
+      __sb.Append(NextTranscendCharacterId);
+      __sb.Append(",Role: ");
+      __sb.Append(Role);
+      __sb.Append(",SideMissionTimeLeft: ");
+      __sb.Append(SideMissionTimeLeft);
       __sb.Append(")");
       return __sb.ToString();
     }

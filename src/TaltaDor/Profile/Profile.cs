@@ -11,9 +11,10 @@ using TaltaDor.Division;
 namespace TaltaDor.Profile
 {
   [Serializable]
-  public class Profile : TAbstractBase, TBase
+  public partial class Profile : TAbstractBase, TBase
   {
     private DivisionInfo _divisionInfo;
+    private Dictionary<string, SkillState> _skills;
 
     public Isset __isset;
 
@@ -38,10 +39,22 @@ namespace TaltaDor.Profile
       }
     }
 
+    public Dictionary<string, SkillState> Skills
+    {
+      get {
+        return _skills;
+      }
+      set {
+        __isset.skills = true;
+        this._skills = value;
+      }
+    }
+
 
     [Serializable]
     public struct Isset {
       public bool divisionInfo;
+      public bool skills;
     }
 
     public Profile() {
@@ -176,6 +189,26 @@ namespace TaltaDor.Profile
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 7:
+            if (field.Type == TType.Map) {
+              {
+                Skills = new Dictionary<string, SkillState>();
+                TMap _map3 = iprot.ReadMapBegin();
+                for( int _i3 = 0; _i3 < _map3.Count; ++_i3)
+                {
+                  string _key3;
+                  SkillState _val3;
+                  _key3 = iprot.ReadString();
+                  _val3 = new SkillState();
+                  _val3.Read(iprot);
+                  Skills[_key3] = _val3;
+                }
+                iprot.ReadMapEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -260,6 +293,22 @@ namespace TaltaDor.Profile
         DivisionInfo.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (Skills != null && __isset.skills) {
+        field.Name = "skills";
+        field.Type = TType.Map;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteMapBegin(new TMap(TType.String, TType.Struct, Skills.Count));
+          foreach (string _iter3 in Skills.Keys)
+          {
+            oprot.WriteString(_iter3);
+            Skills[_iter3].Write(oprot);
+          }
+          oprot.WriteMapEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -278,6 +327,8 @@ namespace TaltaDor.Profile
       __sb.Append(Currencies);
       __sb.Append(",DivisionInfo: ");
       __sb.Append(DivisionInfo);
+      __sb.Append(",Skills: ");
+      __sb.Append(Skills);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -6,20 +6,21 @@ using Thrift.Collections;
 using Thrift.Protocol;
 using Thrift.Transport;
 using TaltaDor.Common;
-using TaltaDor.DataModel;
 
 namespace TaltaDor.Profile
 {
   [Serializable]
-  public class SkillState : TAbstractBase, TBase
+  public partial class SkillState : TAbstractBase, TBase
   {
+    private Dictionary<DisplayedSkillStat, double> _stats;
+
+    public Isset __isset;
+
     public string SkillId { get; set; }
 
     public int Level { get; set; }
 
     public int MaxLevel { get; set; }
-
-    private Dictionary<DisplayedSkillStat, double> _stats;
 
     public Dictionary<DisplayedSkillStat, double> Stats
     {
@@ -32,21 +33,13 @@ namespace TaltaDor.Profile
       }
     }
 
-    public Isset __isset;
+
     [Serializable]
     public struct Isset {
       public bool stats;
     }
 
     public SkillState() {
-    }
-
-    // The skill at its first level; null for an id the data model lacks.
-    public static explicit operator SkillState(string skillId)
-    {
-      if (string.IsNullOrEmpty(skillId) || Model.Instance == null || !Model.Instance.Skills.ContainsKey(skillId))
-        return null;
-      return new SkillState(skillId, 1, 1);
     }
 
     public SkillState(string skillId, int level, int maxLevel) : this() {
@@ -98,14 +91,14 @@ namespace TaltaDor.Profile
             if (field.Type == TType.Map) {
               {
                 Stats = new Dictionary<DisplayedSkillStat, double>();
-                TMap _map1 = iprot.ReadMapBegin();
-                for( int _i1 = 0; _i1 < _map1.Count; ++_i1)
+                TMap _map0 = iprot.ReadMapBegin();
+                for( int _i0 = 0; _i0 < _map0.Count; ++_i0)
                 {
-                  DisplayedSkillStat _key1;
-                  double _val1;
-                  _key1 = (DisplayedSkillStat)iprot.ReadI32();
-                  _val1 = iprot.ReadDouble();
-                  Stats[_key1] = _val1;
+                  DisplayedSkillStat _key0;
+                  double _val0;
+                  _key0 = (DisplayedSkillStat)iprot.ReadI32();
+                  _val0 = iprot.ReadDouble();
+                  Stats[_key0] = _val0;
                 }
                 iprot.ReadMapEnd();
               }
@@ -157,10 +150,10 @@ namespace TaltaDor.Profile
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteMapBegin(new TMap(TType.I32, TType.Double, Stats.Count));
-          foreach (DisplayedSkillStat _iter1 in Stats.Keys)
+          foreach (DisplayedSkillStat _iter0 in Stats.Keys)
           {
-            oprot.WriteI32((int)_iter1);
-            oprot.WriteDouble(Stats[_iter1]);
+            oprot.WriteI32((int)_iter0);
+            oprot.WriteDouble(Stats[_iter0]);
           }
           oprot.WriteMapEnd();
         }
