@@ -65,10 +65,10 @@ public static class GameData
         return model;
     }
 
-    public static byte[] ModelFile()
+    public static byte[] ModelFile(Model model)
     {
         var stream = new MemoryStream();
-        Model().Write(new TBinaryProtocol(new TStreamTransport(stream, stream)));
+        model.Write(new TBinaryProtocol(new TStreamTransport(stream, stream)));
         return stream.ToArray();
     }
 

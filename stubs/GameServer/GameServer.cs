@@ -67,7 +67,7 @@ public class GameServer
         http.Prefixes.Add(httpUrl);
         http.Start();
         On<HeartbeatRequest>((client, request) => client.Send(new HeartbeatResponse { ClientTime = request.ClientTime, ServerTime = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond }));
-        files["data_model.bin"] = GameData.ModelFile();
+        files["data_model.bin"] = GameData.ModelFile(model);
         files[TranslateManager.StringsFile] = GameData.StringsFile();
         On<JoinLobbyRequest>((client, request) =>
         {

@@ -10,19 +10,27 @@ namespace TaltaDor.Profile
     // model.
     public static CharacterState Alloc(CharacterId characterId) {
       var state = new CharacterState { CharacterId = characterId, Skills = new List<SkillState>(), Stats = new Dictionary<DisplayedCharacterStat, double>() };
-      foreach (CharacterSkin skin in Model.Instance.Skins.Values)
-        if (skin.CharacterId == state.CharacterId)
-          state.Rarity = skin.Rarity;
+      CharacterSkin skin = state.Skin;
+      if (skin != null)
+        state.Rarity = skin.Rarity;
       return state;
     }
 
-    // The suit the character wears: its suit in the data model.
-    public string ActiveSkinId {
+    // The character's suit in the data model; null when it has none.
+    private CharacterSkin Skin {
       get {
         foreach (CharacterSkin skin in Model.Instance.Skins.Values)
           if (skin.CharacterId == CharacterId)
-            return skin.SkinId;
+            return skin;
         return null;
+      }
+    }
+
+    // The suit the character wears.
+    public string ActiveSkinId {
+      get {
+        CharacterSkin skin = Skin;
+        return skin != null ? skin.SkinId : null;
       }
     }
 
