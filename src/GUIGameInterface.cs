@@ -23,7 +23,7 @@ public abstract class GUIGameInterface : MonoBehaviour
     /// </summary>
     public event PauseProc ChangePause;
     
-    public Profile.Profile GetDataSource()
+    public TaltaDor.Profile.Profile GetDataSource()
 	{
 		return SessionManager.Instance.UserProfile;
 	}
@@ -43,7 +43,7 @@ public abstract class GUIGameInterface : MonoBehaviour
 	public abstract GUISkillInterface AddSkill();
 	public abstract void ClearSkills();
 
-	public abstract void ShowGameComplete(Game.MissionEnds situation);
+	public abstract void ShowGameComplete(TaltaDor.Game.MissionEnds situation);
     public abstract void SetMissionProgress(float proportion);
     public abstract void SetMissionTimeLeft(long seconds);
 

@@ -37,7 +37,7 @@ public class GameResponseProcessor : ResponseProcessor
     private ServerConnection serverConnection;
     /// <summary>
     /// Tracks the last pause state raised, so MissionPauseForPlayerInput fires only on a change
-    /// between Waiting and Alive and never twice in a row with the same value.
+    /// between Waiting and Playing and never twice in a row with the same value.
     /// </summary>
     private bool isMissionPaused = false;
 
@@ -327,7 +327,7 @@ public class GameResponseProcessor : ResponseProcessor
                     MissionPauseForPlayerInput( isMissionPaused );
                 }
             }
-            else if( playerStatus.State == PlayerState.Alive )
+            else if( playerStatus.State == PlayerState.Playing )
             {
                 if( isMissionPaused == true )
                 {

@@ -283,6 +283,20 @@ public class LobbyResponseProcessor : ResponseProcessor
 		serverConnection.SendServerMessageAsync(joinLobby);
     }
 
+    public void RequestStoryMission( string missionId )
+    {
+        Log.Debug("MV2 Game - StartStoryMissionRequest " + missionId);
+        sessionMgr.lastGameType = GameSessionType.StoryMode;
+        serverConnection.SendServerMessageAsync(new StartStoryMissionRequest { MissionId = missionId });
+    }
+
+    public void RequestMatchmaking( string missionId )
+    {
+        Log.Debug("MV2 Game - MatchmakingRequest " + missionId);
+        sessionMgr.lastGameType = GameSessionType.EventMultiplayer;
+        serverConnection.SendServerMessageAsync(new MatchmakingRequest { MissionId = missionId });
+    }
+
     /// <summary>
     /// The id is passed in as an int, while RequestJoinLobby takes a long player id.
     /// </summary>

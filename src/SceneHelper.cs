@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class SceneHelper
 {
-    private static readonly List<SceneRegistry.Scene> stack = new List<SceneRegistry.Scene>();
+    internal static readonly List<SceneRegistry.Scene> stack = new List<SceneRegistry.Scene>();
 
     public static void PushToScene(SceneRegistry.Scene scene)
     {
@@ -24,5 +25,25 @@ public static class SceneHelper
         else
             stack.RemoveRange(index, stack.Count - index);
         PushToScene(scene);
+    }
+
+    // Pushes the scene, then runs the action once the scene has loaded.
+    public static void PushToSceneAndDo(SceneRegistry.Scene scene, Action action)
+    {
+        PushToScene(scene);
+        var go = new GameObject("PushToSceneAndDo");
+        UnityEngine.Object.DontDestroyOnLoad(go);
+        go.AddComponent<AfterLoad>().action = action;
+    }
+
+    private class AfterLoad : MonoBehaviour
+    {
+        public Action action;
+
+        void Start()
+        {
+            action();
+            Destroy(gameObject);
+        }
     }
 }

@@ -35,8 +35,13 @@ public class SessionManager : Singleton<SessionManager>
     public SkillRepository skillRepository;
     public SkinRepository skinRepository;
 
-    // The mission server's connection, opened for a match.
+    // The mission server's connection, opened for a match, with its UDP side, its clock and its processor.
     public ServerConnection GameServerConnection { get; private set; }
+    public UdpGameServerConnection UdpGameServerConnection { get; private set; }
+    public ServerClock ServerTime { get; private set; }
+    public GameResponseProcessor gameResponseProcessor;
+    // The kind of game last asked for.
+    public GameSessionType lastGameType;
 
     public void ConnectToLobby()
     {
@@ -109,10 +114,26 @@ public class SessionManager : Singleton<SessionManager>
     public void ConnectToMissionServer()
     {
         Log.Info("Joining game {0} of mission {1}", CurrGameTokenResponse.GameId, CurrGameTokenResponse.MissionId);
-        if (GameServerConnection != null)
-            Destroy(GameServerConnection);
+        RequestQuitGame();
         GameServerConnection = gameObject.AddComponent<ServerConnection>();
+        UdpGameServerConnection = new UdpGameServerConnection(GameServerConnection, AppConfig.serverHost);
+        ServerTime = gameObject.AddComponent<ServerClock>();
+        ServerTime.connection = GameServerConnection;
+        gameResponseProcessor = new GameResponseProcessor(this, GameServerConnection);
+        GameServerConnection.processor = gameResponseProcessor;
         GameServerConnection.Connect(AppConfig.serverHost, AppConfig.serverPort);
+        gameResponseProcessor.RequestJoinGame();
+    }
+
+    // Leaves the mission server: its connection, clock and UDP side end.
+    public void RequestQuitGame()
+    {
+        if (GameServerConnection == null)
+            return;
+        Log.Info("Leaving the mission server");
+        Destroy(GameServerConnection);
+        Destroy(ServerTime);
+        UdpGameServerConnection.Close();
     }
 
     public void UpdateGameInfo(GameInfo info)
