@@ -1,11 +1,13 @@
 // The host's part: what the engine's player does with the boot scene. It creates the boot object, then
-// runs the frame loop until start-up is done; the program's log shows on the console.
+// runs the frame loop until start-up is done; given a mission id, it then asks for that story mission, as
+// the player's choice on the mission-select screen would, and runs the frame loop until the mission ends.
+// The program's log shows on the console.
 using System;
 using UnityEngine;
 
 static class Program
 {
-    static int Main()
+    static int Main(string[] args)
     {
         bool started = false;
         StartupManager boot = new GameObject("StartupManager").AddComponent<StartupManager>();
@@ -13,6 +15,14 @@ static class Program
         if (!EngineLoop.RunUntil(() => started, 30f))
         {
             Console.WriteLine("Start-up did not finish.");
+            return 1;
+        }
+        if (args.Length == 0)
+            return 0;
+        SessionManager.Instance.lobbyResponseProcessor.RequestStoryMission(args[0]);
+        if (!EngineLoop.RunUntil(() => GUIGameImp.Instance != null && GUIGameImp.Instance.missionCompleted, 60f))
+        {
+            Console.WriteLine("The mission did not end.");
             return 1;
         }
         return 0;

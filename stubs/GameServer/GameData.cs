@@ -1,6 +1,6 @@
 // Part of the game server's stand-in: what it serves. The data model, built in code (a few heroes, skins,
-// skills and their levels, a hero's next character, a season, a mission and a story mission with their map
-// and enemies, currencies and levels, with every required field present), the strings file beside it, and
+// skills and their levels, a hero's next character, a season, a mission and a story mission with their map,
+// waves and enemies, currencies and levels, with every required field present), the strings file beside it, and
 // the profile of a new player.
 using System;
 using System.Collections.Generic;
@@ -59,6 +59,17 @@ public static class GameData
         model.Missions["mars_1"] = new Mission("mars_1", "mars", "mission_mars_1_name", "mars_1_waves", "mars_1_spawns", "mars_map", "Missions/mars_1", "mission_mars_1", 3);
         model.StoryMissions = new Dictionary<string, StoryMission> { { "story_1", new StoryMission { StoryMissionId = "story_1", Name = "mission_story_1_name", WaveGroupId = "story_1_waves", SpawnGroupId = "story_1_spawns", MapId = "mars_map" } } };
         model.Maps["mars_map"] = new MissionMap { MapAsset = "mars_arena" };
+        // Each mission's waves: grunts, then the warlord.
+        foreach (string mission in new[] { "mars_1", "story_1" })
+        {
+            var waves = new List<MissionWave> {
+                new MissionWave(mission + "_waves", mission + "_wave_1", new List<string> { "grunt_01_r1" }, 2, 2, 1, "spawns", SpawnType.SpawnPoint, WaveType.EnemyWave),
+                new MissionWave(mission + "_waves", mission + "_wave_2", new List<string> { "warlord_01_r1" }, 1, 1, 1, "spawns", SpawnType.SpawnPoint, WaveType.EnemyWave) };
+            if (mission == "story_1")
+                model.StoryMissionWaves = new Dictionary<string, List<MissionWave>> { { mission + "_waves", waves } };
+            else
+                model.MissionWaves[mission + "_waves"] = waves;
+        }
         model.Currencies["gold"] = new Currency("gold", 500, 0, 0);
         for (int level = 1; level <= 3; level++)
             model.Levels[level] = new LevelEntry { Level = level, XpMax = level * 100 };

@@ -22,7 +22,7 @@ using TaltaDor.Profile;
 using TaltaDor.Skills;
 using Thrift.Protocol;
 
-public class GameServer
+public partial class GameServer
 {
     public class Client
     {
@@ -126,6 +126,7 @@ public class GameServer
             client.Send(new TranscendResponse { Success = true, UpdateCharacter = next });
             client.Send(profile);
         });
+        ServeMissions();
         Background(Accept);
         Background(Serve);
     }
@@ -162,6 +163,7 @@ public class GameServer
     {
         listener.Stop();
         http.Close();
+        udp.Close();
         lock (clients)
             foreach (Client client in clients)
                 client.stream.Close();
