@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using TaltaDor.Profile;
 using TaltaDor.DataModel;
 
-public class LootRewardsRowPoolManager : MonoBehaviour
+public class LootRewardsRowPoolManager : MonoBehaviour, RowPool.DataSource
 {
 	public RowPool rowPool
 	{

@@ -105,6 +105,25 @@ public class SessionManager : Singleton<SessionManager>
             ProfileUpdated(UserProfile);
     }
 
+    // The profile as SaveProfile last copied it: as it was before the latest rewards.
+    private Profile cachedProfile;
+
+    // Copies the profile as it is now, before a request whose rewards change it.
+    public void SaveProfile()
+    {
+        var stream = new MemoryStream();
+        var protocol = new TBinaryProtocol(new TStreamTransport(stream, stream));
+        UserProfile.Write(protocol);
+        stream.Position = 0;
+        cachedProfile = new Profile();
+        cachedProfile.Read(protocol);
+    }
+
+    public Profile GetCachedProfile()
+    {
+        return cachedProfile;
+    }
+
     // Opens a connection for the match in CurrGameTokenResponse, closing the one before.
     public void ConnectToMissionServer()
     {

@@ -373,9 +373,9 @@ public class StepUpGachaDisplay : MonoBehaviour
 			OnNotEnough
 		);
 
-		// If validation is canceled, the success handler never runs, so input blocking is lifted
-		// here.
-		if (status == PurchaseTracker.Status.Canceled)
+		// If validation does not succeed, the success handler never runs, so input blocking is
+		// lifted here.
+		if (status != PurchaseTracker.Status.Success)
 		{
 			//cancel blocking input.
 			UICamera.StopBlockingInput();
@@ -387,9 +387,8 @@ public class StepUpGachaDisplay : MonoBehaviour
 		var translations = PerSceneSingleton<TranslateScene>.Instance;
 
 		var prefix = string.Format("gacha_not_enough_{0}", currencyInfo.CurrencyId);
-		// The message key is translated once, and that result is then translated again before
-		// being used as the format string.
-		var message = string.Format(translations.Get(translations.Get(prefix + "_message")), currencyInfo.name.ToLower());
+		// The message key is translated once and used as the format string.
+		var message = string.Format(translations.Get(prefix + "_message"), currencyInfo.name.ToLower());
 		var title = string.Format(translations.Get(prefix + "_title"), currencyInfo.name);
 		var bigIcon = currencyInfo.BigIcon;
 

@@ -6,6 +6,9 @@ namespace TaltaDor.DataModel
   public static class DataModelConstants
   {
     public const int moduleId = 1;
+    public const string Asc = "ASC";
+    public const string LowGradeGachaTicket = "lowGradeGachaTicket";
+    public const string HighGradeGachaTicket = "highGradeGachaTicket";
   }
 }
 
@@ -78,5 +81,13 @@ namespace TaltaDor.Prestige
   public static class prestigeConstants
   {
     public const int moduleId = 10;
+  }
+}
+
+namespace TaltaDor.Gacha
+{
+  public static class GachaConstants
+  {
+    public const int moduleId = 11;
   }
 }

@@ -57,6 +57,11 @@ namespace DataModel {
   public enum EnemyTargetType : int {
   }
 
+  public enum FirstGachaOffer : int {
+    FALSE = 0,
+    TRUE = 1,
+  }
+
   /// <summary>
   /// Values are exchanged as plain ints, so existing numbers must stay fixed; append new ease types
   /// at the end rather than renumbering.

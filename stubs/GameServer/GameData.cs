@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Text;
 using TaltaDor.Common;
 using TaltaDor.DataModel;
+using TaltaDor.Gacha;
 using TaltaDor.Profile;
 using Thrift.Protocol;
 using Thrift.Transport;
@@ -62,6 +63,7 @@ public static class GameData
         model.Currencies["gold"] = new Currency("gold", 500, 0, 0);
         for (int level = 1; level <= 3; level++)
             model.Levels[level] = new LevelEntry { Level = level, XpMax = level * 100 };
+        Gachas(model, now);
         return model;
     }
 
@@ -75,10 +77,36 @@ public static class GameData
     public static byte[] StringsFile()
     {
         var strings = new StringBuilder("hero_class_Bruiser\tBruiser\ncurrency_gold_name\tGold\nmission_mars_1_name\tFirst landing\n");
+        strings.Append(GachaStrings);
         foreach (string hero in heroes)
             strings.AppendFormat("hero_{0}_name\t{1}\n", hero, char.ToUpper(hero[0]) + hero.Substring(1));
         return Encoding.UTF8.GetBytes(strings.ToString());
     }
+
+    // The step-up gacha: three offers in a loop, the first featuring the ogre's suit and its skill, the
+    // second three skills, the third the knight's next suit, paid in tickets; it ends in two days.
+    static void Gachas(Model model, long now)
+    {
+        model.Currencies[DataModelConstants.LowGradeGachaTicket] = new Currency(DataModelConstants.LowGradeGachaTicket, 0, 0, 0);
+        model.Gacha["stepup"] = new Gacha { EndAt = now + 2 * 86400000L };
+        for (int step = 1; step <= 3; step++)
+            model.GachaOffers["stepup_" + step] = new GachaOffer { GachaOfferId = "stepup_" + step, GachaId = "stepup", NextOfferId = "stepup_" + (step % 3 + 1), StartItem = step == 1 ? FirstGachaOffer.TRUE : FirstGachaOffer.FALSE };
+        model.GachaGuarantee["stepup_1"] = new GachaGuarantee { RewardType = new List<RewardType> { RewardType.Currency, RewardType.XpCharacterItem }, RewardValue = new List<int> { 50, 2 } };
+    }
+
+    // The offers the store shows, by offer id, as the server sends them.
+    public static Dictionary<string, PremiumGachaOffer> Offers()
+    {
+        var featured = new[] { new List<string> { "ogre_01_r1", "ogre_attack" }, new List<string> { "ogre_attack", "knight_attack", "warlord_attack" }, new List<string> { "knight_01_r2" } };
+        var prices = new[] { new OfferCurrencyOption { CurrencyId = "gold", Cost = 100, Sale = "-50%" }, new OfferCurrencyOption { CurrencyId = "gold", Cost = 200 }, new OfferCurrencyOption { CurrencyId = DataModelConstants.LowGradeGachaTicket, Cost = 1 } };
+        var offers = new Dictionary<string, PremiumGachaOffer>();
+        for (int step = 1; step <= 3; step++)
+            offers["stepup_" + step] = new PremiumGachaOffer { OfferId = "stepup_" + step, NextOfferId = "stepup_" + (step % 3 + 1), IsActive = true, CcyOption = prices[step - 1], Basics = new GeneralOfferDisplay { GachaId = "stepup", PrefabAsset = "Gacha/stepup", Title = "gacha_stepup_title", Description = "gacha_stepup_desc", SkinsAndSkills = featured[step - 1] } };
+        return offers;
+    }
+
+    const string GachaStrings = "gacha_stepup_title\tStep-up summon\ngacha_stepup_step_left_label\t{0} steps left\ngacha_stepup_last_step_label\tLast step\n" +
+        "gacha_not_enough_gold_title\tNot enough {0}\ngacha_not_enough_gold_message\tYou need more {0} for this spin.\ngacha_not_enough_gold_add_label\tGet more\ndefault_cancel_label\tCancel\n";
 
     // A new player has the first hero in the squad, and the currency's starting amount.
     public static Profile NewPlayer(long playerId)

@@ -3,8 +3,9 @@
 // the connected clients, and serves its files over HTTP. The lobby lets any sign-in in, announces the data
 // model it serves, and answers a profile request with the profile it holds for that player. It tells which
 // skins can use a skill and which skills a skin has, and upgrades a hero that can prestige or transcend for
-// its upgrade items, sending the hero and the changed profile; it refuses one that can't. A file asked for
-// with gzip among the accepted encodings comes gzipped.
+// its upgrade items, sending the hero and the changed profile; it refuses one that can't. A gacha spin is
+// charged in its offer's currency and gives the suits and skills the offer features; it refuses one that
+// the balance doesn't cover. A file asked for with gzip among the accepted encodings comes gzipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +17,7 @@ using System.Threading;
 using TaltaDor.Clock;
 using TaltaDor.Common;
 using TaltaDor.DataModel;
+using TaltaDor.Gacha;
 using TaltaDor.Lobby;
 using TaltaDor.Prestige;
 using TaltaDor.Profile;
@@ -126,8 +128,92 @@ public class GameServer
             client.Send(new TranscendResponse { Success = true, UpdateCharacter = next });
             client.Send(profile);
         });
+        // A spin of a step-up offer, paid in tickets or in another currency.
+        On<SpinPremiumGacha>((client, request) => Spin(client, request.OfferId));
+        On<SpinTicketedGacha>((client, request) => Spin(client, request.OfferId));
         Background(Accept);
         Background(Serve);
+    }
+
+    // The gacha offers the store shows, by offer id.
+    public readonly Dictionary<string, PremiumGachaOffer> offers = GameData.Offers();
+
+    // Charges the offer's cost in its currency (sending the balance), gives the player the suits and
+    // skills it features (sending the heroes that changed), then sends the rewards. A spin that the
+    // balance doesn't cover is refused.
+    private void Spin(Client client, string offerId)
+    {
+        Profile profile = profiles[client.playerId];
+        PremiumGachaOffer offer;
+        CurrencyValue balance;
+        if (!offers.TryGetValue(offerId, out offer) || !profile.Currencies.TryGetValue(offer.CcyOption.CurrencyId, out balance) || balance.Amount < offer.CcyOption.Cost)
+        {
+            Console.WriteLine("GameServer: spin of {0} refused", offerId);
+            return;
+        }
+        balance.Amount -= offer.CcyOption.Cost;
+        client.Send(balance);
+        var rewards = new GachaRewards { Rewards = new List<Reward>(), SkillToCharacters = new Dictionary<string, List<string>>() };
+        var changed = new List<CharacterState>();
+        foreach (string id in offer.Basics.SkinsAndSkills)
+        {
+            if (model.Skins.ContainsKey(id))
+            {
+                rewards.Rewards.Add(GiveSuit(profile, model.Skins[id], changed));
+                continue;
+            }
+            rewards.Rewards.Add(GiveSkill(profile, id, changed));
+            rewards.SkillToCharacters[id] = model.Skins.Values.Where(skin => skin.SkillIds.Contains(id)).Select(skin => skin.SkinId).ToList();
+        }
+        client.Send(new UpdateCharacterResponse { Success = true, Characters = changed });
+        client.Send(rewards);
+    }
+
+    // The suit's hero joins the player's at level 1, unless the player has it already.
+    private Reward GiveSuit(Profile profile, CharacterSkin skin, List<CharacterState> changed)
+    {
+        var reward = new Reward { RewardType = RewardType.Suit, RewardId = skin.SkinId, RewardValue = 1, MainSituation = RewardSituation.DuplicateNoUpgrade };
+        if (profile.Characters.ContainsKey(skin.CharacterId))
+            return reward;
+        var hero = new CharacterState { CharacterId = skin.CharacterId, Rarity = skin.Rarity, Skills = skin.SkillIds.Select(id => new SkillState(id, 1, MaxLevel(1))).ToList(), Stats = new Dictionary<DisplayedCharacterStat, double> { { DisplayedCharacterStat.Level, 1 } } };
+        profile.Characters[hero.CharacterId] = hero;
+        changed.Add(hero);
+        reward.MainSituation = RewardSituation.NewChar;
+        return reward;
+    }
+
+    // A new skill comes at level 1. One the player has goes up a level, and past its rarity's last level
+    // up a rarity; one at the last level of all stays as it is. The heroes holding it change with it.
+    private Reward GiveSkill(Profile profile, string skillId, List<CharacterState> changed)
+    {
+        SkillState state;
+        var reward = new Reward { RewardType = RewardType.Skill, RewardId = skillId, RewardValue = 1, MainSituation = RewardSituation.NewSkill };
+        if (!profile.Skills.TryGetValue(skillId, out state))
+            state = new SkillState(skillId, 1, MaxLevel(1));
+        else if (!model.SkillLeveling.ContainsKey(state.Level + 1))
+            reward.MainSituation = RewardSituation.DuplicateNoUpgrade;
+        else
+        {
+            reward.MainSituation = state.Level < state.MaxLevel ? RewardSituation.SkillLevelUp : RewardSituation.SkillRarityIncrease;
+            state = new SkillState(skillId, state.Level + 1, MaxLevel(state.Level + 1));
+        }
+        profile.Skills[skillId] = state;
+        foreach (CharacterState hero in profile.Characters.Values)
+        {
+            int held = hero.Skills.FindIndex(skill => skill.SkillId == skillId);
+            if (held < 0)
+                continue;
+            hero.Skills[held] = state;
+            changed.Add(hero);
+        }
+        reward.SkillState = state;
+        return reward;
+    }
+
+    // The last level of the rarity that a skill has at this level.
+    private int MaxLevel(int level)
+    {
+        return model.SkillLeveling.Values.Where(entry => entry.Rarity == model.SkillLeveling[level].Rarity).Max(entry => entry.Level);
     }
 
     // Spends what the hero's prestige or transcend costs in its upgrade items ("prestige" or "transcend"

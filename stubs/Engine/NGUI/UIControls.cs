@@ -9,8 +9,10 @@ public class UICamera : MonoBehaviour
     public static GameObject hoveredObject;
     public static int currentTouchID = -1;
 
-    // The touch stand-in never blocks input, so there is nothing to lift.
-    public static void StopBlockingInput() { }
+    // Whether the game's camera ignores touches, as it does while a pressed button's request is under
+    // way; the stand-in only keeps the flag (a test sets it as the pressed button would).
+    public static bool blockingInput;
+    public static void StopBlockingInput() { blockingInput = false; }
 }
 
 public class EventDelegate
