@@ -105,7 +105,7 @@ public static class GameData
         return offers;
     }
 
-    const string GachaStrings = "gacha_stepup_title\tStep-up summon\ngacha_stepup_step_left_label\t{0} steps left\ngacha_stepup_last_step_label\tLast step\n" +
+    const string GachaStrings = "hero_ogre_01_name\tOgre\ngacha_stepup_title\tStep-up summon\ngacha_stepup_step_left_label\t{0} steps left\ngacha_stepup_last_step_label\tLast step\n" +
         "gacha_not_enough_gold_title\tNot enough {0}\ngacha_not_enough_gold_message\tYou need more {0} for this spin.\ngacha_not_enough_gold_add_label\tGet more\ndefault_cancel_label\tCancel\n";
 
     // A new player has the first hero in the squad, and the currency's starting amount.

@@ -128,9 +128,9 @@ public class GameServer
             client.Send(new TranscendResponse { Success = true, UpdateCharacter = next });
             client.Send(profile);
         });
-        // A spin of a step-up offer, paid in tickets or in another currency.
-        On<SpinPremiumGacha>((client, request) => Spin(client, request.OfferId));
-        On<SpinTicketedGacha>((client, request) => Spin(client, request.OfferId));
+        // A spin of a step-up offer: a ticketed spin for an offer paid in tickets, a premium one for another.
+        On<SpinPremiumGacha>((client, request) => Spin(client, request.OfferId, false));
+        On<SpinTicketedGacha>((client, request) => Spin(client, request.OfferId, true));
         Background(Accept);
         Background(Serve);
     }
@@ -140,13 +140,14 @@ public class GameServer
 
     // Charges the offer's cost in its currency (sending the balance), gives the player the suits and
     // skills it features (sending the heroes that changed), then sends the rewards. A spin that the
-    // balance doesn't cover is refused.
-    private void Spin(Client client, string offerId)
+    // balance doesn't cover, or that comes in the wrong form for the offer's currency, is refused.
+    private void Spin(Client client, string offerId, bool ticketed)
     {
         Profile profile = profiles[client.playerId];
         PremiumGachaOffer offer;
         CurrencyValue balance;
-        if (!offers.TryGetValue(offerId, out offer) || !profile.Currencies.TryGetValue(offer.CcyOption.CurrencyId, out balance) || balance.Amount < offer.CcyOption.Cost)
+        if (!offers.TryGetValue(offerId, out offer) || ticketed != (offer.CcyOption.CurrencyId == DataModelConstants.LowGradeGachaTicket || offer.CcyOption.CurrencyId == DataModelConstants.HighGradeGachaTicket)
+            || !profile.Currencies.TryGetValue(offer.CcyOption.CurrencyId, out balance) || balance.Amount < offer.CcyOption.Cost)
         {
             Console.WriteLine("GameServer: spin of {0} refused", offerId);
             return;
