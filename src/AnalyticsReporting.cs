@@ -1,3 +1,4 @@
+using TaltaDor.Gacha;
 using TaltaDor.Game;
 
 /// <summary>
@@ -28,5 +29,11 @@ public class AnalyticsReporting : Singleton<AnalyticsReporting>
     public void SwapUsedEvent(GUIHeroInterface hero)
     {
         Log.Info("Analytics: swapped to suit {0}", hero.GetSkinId().Value);
+    }
+
+    // The premium gacha the player spins.
+    public void SetPremiumGacha(PremiumGachaType gachaType, string gachaId)
+    {
+        Log.Info("Analytics: premium gacha {0} {1}", gachaType, gachaId);
     }
 }

@@ -6,3 +6,4 @@ namespace TaltaDor.AdminWeb.Entities { }
 namespace TaltaDor.Login { }
 namespace TaltaDor.RPC { }
 namespace TaltaDor.XProtocol { }
+namespace TaltaDor.Communication { }
