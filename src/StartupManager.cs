@@ -26,6 +26,7 @@ public class StartupManager : Singleton<StartupManager>
     {
         DontDestroyOnLoad(gameObject);
         gameObject.AddComponent<AudioManager>();
+        gameObject.AddComponent<LCDManager>();
         SessionManager.Instance.ConnectToLobby();
         NewHeroManager.Instance.Init();
         TimeCache.Instance.Init();

@@ -57,6 +57,7 @@ public static class GameData
         model.Destructibles["crate"] = new Destructible("crate", 0, 1, 20, 1, "Props/crate", 0);
         model.Planets["mars"] = new Planet("mars", "Mars", "Planets/mars");
         model.Missions["mars_1"] = new Mission("mars_1", "mars", "mission_mars_1_name", "mars_1_waves", "mars_1_spawns", "mars_map", "Missions/mars_1", "mission_mars_1", 3);
+        model.Missions["attilanB_test"] = new Mission("attilanB_test", "mars", "mission_mars_1_name", "mars_1_waves", "mars_1_spawns", "mars_map", "Missions/attilanB_test", "mission_mars_1", 0) { PreviewIds = new List<string> { "preview_1", "preview_2" } };
         model.StoryMissions = new Dictionary<string, StoryMission> { { "story_1", new StoryMission { StoryMissionId = "story_1", Name = "mission_story_1_name", WaveGroupId = "story_1_waves", SpawnGroupId = "story_1_spawns", MapId = "mars_map" } } };
         model.Maps["mars_map"] = new MissionMap { MapAsset = "mars_arena" };
         model.Currencies["gold"] = new Currency("gold", 500, 0, 0);

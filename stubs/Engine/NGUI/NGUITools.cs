@@ -1,5 +1,6 @@
 // Stand-in for NGUI's helpers: NGUITools, NGUIMath, BetterList and the example script LookAtTarget.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class NGUITools
@@ -17,6 +18,12 @@ public static class NGUITools
     }
 
     public static bool GetActive(GameObject go) { return go && go.activeInHierarchy; }
+
+    // The first enabled camera that draws the layer.
+    public static Camera FindCameraForLayer(int layer)
+    {
+        return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && (c.cullingMask & (1 << layer)) != 0);
+    }
 }
 
 public static class NGUIMath

@@ -38,6 +38,10 @@ public abstract class UIRect : MonoBehaviour
 
     protected virtual void Awake() { }
     protected virtual void OnAnchor() { }
+    protected virtual void OnStart() { }
+    protected virtual void OnDisable() { }
+
+    void Start() { OnStart(); }
 
     protected virtual void Update()
     {

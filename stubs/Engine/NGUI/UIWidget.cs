@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UIWidget: size, pivot, depth, colour and anchors. When it has changed, LateUpdate
 // calls OnFill, as NGUI's panel does before drawing; the geometry is not kept, as nothing is drawn.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -8,6 +9,10 @@ public class UIWidget : UIRect
     public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
     public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
 
+    public delegate void OnDimensionsChanged();
+
+    // Called when the widget's width or height changes.
+    public OnDimensionsChanged onChange;
     public AspectRatioSource keepAspectRatio;
     public bool hideIfOffScreen;
     public bool autoResizeBoxCollider;
@@ -19,8 +24,8 @@ public class UIWidget : UIRect
     Color mColor = Color.white;
     int mDepth;
 
-    public int width { get { return mWidth; } set { mWidth = Math.Max(value, minWidth); MarkAsChanged(); } }
-    public int height { get { return mHeight; } set { mHeight = Math.Max(value, minHeight); MarkAsChanged(); } }
+    public int width { get { return mWidth; } set { SetDimensions(Math.Max(value, minWidth), mHeight); } }
+    public int height { get { return mHeight; } set { SetDimensions(mWidth, Math.Max(value, minHeight)); } }
     public virtual int minWidth { get { return 2; } }
     public virtual int minHeight { get { return 2; } }
     public int depth { get { return mDepth; } set { mDepth = value; MarkAsChanged(); } }
@@ -40,6 +45,26 @@ public class UIWidget : UIRect
     }
 
     public void MarkAsChanged() { mChanged = true; }
+
+    void SetDimensions(int w, int h)
+    {
+        bool changed = w != mWidth || h != mHeight;
+        mWidth = w;
+        mHeight = h;
+        MarkAsChanged();
+        if (changed && onChange != null) onChange();
+    }
+
+    // Bottom-left, top-left, top-right and bottom-right, in world space.
+    public Vector3[] worldCorners
+    {
+        get
+        {
+            Vector3[] c = LocalCorners();
+            return new[] { new Vector3(c[0].x, c[0].y, 0f), new Vector3(c[0].x, c[1].y, 0f), new Vector3(c[1].x, c[1].y, 0f), new Vector3(c[1].x, c[0].y, 0f) }
+                .Select(transform.TransformPoint).ToArray();
+        }
+    }
 
     public void ResizeCollider()
     {

@@ -1,9 +1,11 @@
 // The host's frame loop for the engine stand-in: what the engine's player does each frame (Start, Update,
-// coroutines, LateUpdate, OnGUI, end-of-frame destroys and level loads), stepped by the host or a test.
+// coroutines, LateUpdate, image effects, OnGUI, end-of-frame destroys and level loads), stepped by the host
+// or a test.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 
 namespace UnityEngine
@@ -46,6 +48,7 @@ namespace UnityEngine
         {
             Time.Advance(deltaTime);
             Graphics.drawnThisFrame.Clear();
+            Graphics.blitsThisFrame.Clear();
             GUILayout.labelsThisFrame.Clear();
             List<MonoBehaviour> pending;
             while ((pending = LiveBehaviours().Where(mb => !mb.started).ToList()).Count > 0)
@@ -59,6 +62,7 @@ namespace UnityEngine
             ResumeCoroutines(false);
             Broadcast(live, "LateUpdate");
             ResumeCoroutines(true);
+            Render(live);
             Broadcast(live, "OnGUI");
             foreach (Object obj in pendingDestroys.ToList())
             {
@@ -72,6 +76,23 @@ namespace UnityEngine
                 Application.loadedLevelName = levelToLoad;
                 levelToLoad = null;
                 Application.Build(Application.loadedLevelName);
+            }
+        }
+
+        // Each enabled camera's image passes through the enabled image effects (OnRenderImage) on its object.
+        static void Render(List<MonoBehaviour> live)
+        {
+            foreach (Camera cam in live.Select(mb => mb.gameObject).Distinct().SelectMany(go => go.components.OfType<Camera>()).Where(c => c.enabled))
+            {
+                var image = new RenderTexture();
+                foreach (MonoBehaviour mb in live.Where(b => b.gameObject == cam.gameObject && b.started && b.enabled && !b.destroyed))
+                {
+                    MethodInfo m = mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (m == null) continue;
+                    var dest = new RenderTexture();
+                    m.Invoke(mb, new object[] { image, dest });
+                    image = dest;
+                }
             }
         }
 

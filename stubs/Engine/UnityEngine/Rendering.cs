@@ -11,11 +11,22 @@ namespace UnityEngine
         // Half the height of the view, in world units; the width follows from the screen's aspect.
         public float orthographicSize { get; set; } = 5f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
+        // The layers the camera draws, one bit a layer.
+        public int cullingMask { get; set; } = -1;
 
         // World to the camera's space, which looks down its negative z axis.
         public Matrix4x4 worldToCameraMatrix
         {
             get { return Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix; }
+        }
+
+        // Pixels from the screen's bottom-left corner, as the orthographic view shows the point; z is its
+        // distance in front of the camera.
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 p = worldToCameraMatrix.MultiplyPoint3x4(position);
+            return new Vector3((p.x / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width,
+                (p.y / orthographicSize + 1f) * 0.5f * Screen.height, -p.z);
         }
 
         // The first enabled camera tagged "MainCamera", as the engine finds it.
@@ -32,6 +43,9 @@ namespace UnityEngine
         public int width { get; protected set; }
         public int height { get; protected set; }
     }
+
+    // A camera's image, passed through its image effects.
+    public class RenderTexture : Texture { }
 
     public class Texture2D : Texture
     {
@@ -63,12 +77,14 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+        readonly HashSet<string> keywords = new HashSet<string>();
 
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
             shader = source.shader;
             properties = new Dictionary<string, object>(source.properties);
+            keywords = new HashSet<string>(source.keywords);
             name = source.name;
         }
 
@@ -80,6 +96,10 @@ namespace UnityEngine
         public float GetFloat(string propertyName) { return properties.TryGetValue(propertyName, out object f) ? (float)f : 0f; }
         public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
         public Texture GetTexture(string propertyName) { return properties.TryGetValue(propertyName, out object t) ? (Texture)t : null; }
+        public void SetColor(string propertyName, Color value) { properties[propertyName] = value; }
+        public void EnableKeyword(string keyword) { keywords.Add(keyword); }
+        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
+        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 
     public class Renderer : Component
@@ -141,6 +161,11 @@ namespace UnityEngine
 
         // The meshes drawn since the frame began; the stand-in's record of what the renderer would show.
         public static readonly List<DrawnMesh> drawnThisFrame = new List<DrawnMesh>();
+
+        // The materials blitted through since the frame began, in order.
+        public static readonly List<Material> blitsThisFrame = new List<Material>();
+
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { blitsThisFrame.Add(mat); }
 
         public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer)
         {
