@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using LCD;
@@ -11,7 +10,7 @@ public class SdkTests : EngineTest
 {
     LCDManager lcd;
 
-    void Start()
+    void OpenScene()
     {
         // The major-error popup's scene: its controller and the message it shows.
         Application.levels["StandardPopupScene"] = () =>
@@ -30,7 +29,7 @@ public class SdkTests : EngineTest
     [Fact]
     public void ASessionUpdateKeepsAValidTokenAndUserAndIgnoresAUserOfMinusOne()
     {
-        Start();
+        OpenScene();
         var user = new LCD.User.User { userId = 42 };
         LCDSDK.RaiseSessionUpdate("token-1", user);
         LCDSDK.RaiseSessionUpdate("token-2", new LCD.User.User { userId = -1 });
@@ -43,7 +42,7 @@ public class SdkTests : EngineTest
     [Fact]
     public void NetworkErrorsResumeTheSdkAndTheSixthIsFatal()
     {
-        Start();
+        OpenScene();
         for (int i = 0; i < 5; i++)
         {
             LCDSDK.Pause();
@@ -63,7 +62,7 @@ public class SdkTests : EngineTest
     [Fact]
     public void AnAuthenticationFailureIsFatalAtOnce()
     {
-        Start();
+        OpenScene();
         Error(LCDError.ErrorType.AuthenticationFailure, 401);
 
         Assert.Equal("lcd_session_auth_error_message (401)", Popup().message.text);
@@ -74,7 +73,7 @@ public class SdkTests : EngineTest
     [Fact]
     public void APausePausesTheSdkAndAResumeResumesItAndResetsTheRetries()
     {
-        Start();
+        OpenScene();
         for (int i = 0; i < 5; i++) Error(LCDError.ErrorType.NetworkError, 0);
         lcd.gameObject.SendMessage("OnApplicationPause", true);
         Assert.True(LCDSDK.paused);
