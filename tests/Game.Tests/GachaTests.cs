@@ -8,18 +8,11 @@ using Xunit;
 
 // The step-up gacha offer behind its purchase check, the reward reveal and the loot rewards list, against the
 // game server's stand-in on loopback.
-public class GachaTests : EngineTest
+public class GachaTests : ServerTest
 {
-    readonly GameServer server = new GameServer(0, 0);
-    readonly int clientPort = AppConfig.serverPort;
-
-    public GachaTests() { AppConfig.serverPort = server.port; }
-
     public override void Dispose()
     {
         base.Dispose();
-        server.Stop();
-        AppConfig.serverPort = clientPort;
         UICamera.blockingInput = false;
     }
 
@@ -27,27 +20,7 @@ public class GachaTests : EngineTest
 
     static Profile UserProfile { get { return SessionManager.Instance.UserProfile; } }
 
-    static void Boot()
-    {
-        bool done = false;
-        new GameObject("StartupManager").AddComponent<StartupManager>().Callback(() => done = true);
-        Assert.True(EngineLoop.RunUntil(() => done, 10f));
-    }
-
-    // A child of the parent holding the component, with its fields set as the scene holds them.
-    static T Add<T>(Transform parent, string name, params object[] fields) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent;
-        T component = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2)
-            SetField(component, (string)fields[i], fields[i + 1]);
-        return component;
-    }
-
     static UILabel Label(Transform parent, string name) { return Add<UILabel>(parent, name); }
-
-    static Transform Child(Transform parent, string name) { return Add<Transform>(parent, name); }
 
     static UISpriteProxy Proxy(Transform parent, string name)
     {

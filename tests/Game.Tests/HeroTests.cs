@@ -9,48 +9,11 @@ using Xunit;
 
 // Heroes and skills: the skill and skin repositories, the skill and suit lists, prestige and transcend with
 // their popups, badges and side-mission time, against the game server's stand-in on loopback.
-public class HeroTests : EngineTest
+public class HeroTests : ServerTest
 {
-    readonly GameServer server = new GameServer(0, 0);
-    readonly int clientPort = AppConfig.serverPort;
-
-    public HeroTests() { AppConfig.serverPort = server.port; }
-
-    public override void Dispose()
-    {
-        base.Dispose();
-        server.Stop();
-        AppConfig.serverPort = clientPort;
-    }
-
     Profile Player { get { return server.profiles[AppConfig.playerId]; } }
 
-    static void Boot()
-    {
-        bool done = false;
-        new GameObject("StartupManager").AddComponent<StartupManager>().Callback(() => done = true);
-        Assert.True(EngineLoop.RunUntil(() => done, 10f));
-    }
-
-    // A child of the parent holding the component, with its fields set as the scene holds them. Levels are
-    // built under an inactive root, which is then activated, so each Awake finds its fields set.
-    static T Add<T>(Transform parent, string name, params object[] fields) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent;
-        T component = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2)
-            SetField(component, (string)fields[i], fields[i + 1]);
-        return component;
-    }
-
-    static Transform Child(Transform parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent;
-        return go.transform;
-    }
-
+    // Levels are built under an inactive root, which is then activated, so each Awake finds its fields set.
     static Transform Root(string name)
     {
         var root = new GameObject(name);

@@ -6,28 +6,17 @@ using UnityEngine;
 using Xunit;
 
 // The mission, from the lobby's request to its end, against the game server's stand-in on loopback.
-public class MissionTests : EngineTest
+public class MissionTests : ServerTest
 {
-    readonly GameServer server = new GameServer(0, 0) { missionStepMs = 20 };
-    readonly int clientPort = AppConfig.serverPort;
     readonly List<PopupController> shown = new List<PopupController>();
     readonly SessionManager session;
 
     public MissionTests()
     {
-        AppConfig.serverPort = server.port;
+        server.missionStepMs = 20;
         Application.levels["StandardPopupScene"] = () => shown.Add(new GameObject("popup").AddComponent<PopupController>());
-        bool started = false;
-        new GameObject("StartupManager").AddComponent<StartupManager>().Callback(() => started = true);
-        Assert.True(EngineLoop.RunUntil(() => started, 10f));
+        Boot();
         session = SessionManager.Instance;
-    }
-
-    public override void Dispose()
-    {
-        base.Dispose();
-        server.Stop();
-        AppConfig.serverPort = clientPort;
     }
 
     StandardPopupDataModel Popup(int index)

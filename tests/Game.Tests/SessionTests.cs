@@ -7,20 +7,8 @@ using UnityEngine;
 using Xunit;
 
 // The start and the lobby's handlers, against the game server's stand-in on loopback.
-public class SessionTests : EngineTest
+public class SessionTests : ServerTest
 {
-    readonly GameServer server = new GameServer(0, 0);
-    readonly int clientPort = AppConfig.serverPort;
-
-    public SessionTests() { AppConfig.serverPort = server.port; }
-
-    public override void Dispose()
-    {
-        base.Dispose();
-        server.Stop();
-        AppConfig.serverPort = clientPort;
-    }
-
     StartupManager Boot(List<string> calls)
     {
         StartupManager boot = new GameObject("StartupManager").AddComponent<StartupManager>();
