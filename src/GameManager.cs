@@ -60,9 +60,7 @@ public class GameManager : Singleton<GameManager>
         if (loader.loadingError)
         {
             Log.Error("Mission {0} did not load", missionId);
-            SessionManager.Instance.RequestQuitGame();
-            QuitGame();
-            SceneHelper.PopToScene(SceneRegistry.Scene.Default);
+            OnQuitButton();
             yield break;
         }
         CurrentGameStatus = GameStatus.ArenaReady;
