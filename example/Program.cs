@@ -1,6 +1,7 @@
 // The host's part: what the engine's player does with the boot scene. It creates the boot object, then
 // runs the frame loop until start-up is done; given a mission id, it then asks for that story mission, as
-// the player's choice on the mission-select screen would, and runs the frame loop until the mission ends.
+// the player's choice on the mission-select screen would, and runs the frame loop until the mission ends,
+// with the mission's overlay, whose first skill button the player taps once it shows.
 // The program's log shows on the console.
 using System;
 using UnityEngine;
@@ -19,7 +20,10 @@ static class Program
         }
         if (args.Length == 0)
             return 0;
+        MissionOverlay.Register();
         SessionManager.Instance.lobbyResponseProcessor.RequestStoryMission(args[0]);
+        if (EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<GUISkillImp>() != null, 30f))
+            UnityEngine.Object.FindObjectOfType<GUISkillImp>().gameObject.SendMessage("OnSkillSelected", SendMessageOptions.RequireReceiver);
         if (!EngineLoop.RunUntil(() => GUIGameImp.Instance != null && GUIGameImp.Instance.missionCompleted, 60f))
         {
             Console.WriteLine("The mission did not end.");

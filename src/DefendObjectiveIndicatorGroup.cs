@@ -62,6 +62,7 @@ public class DefendObjectiveIndicatorGroup : OwnedIndicatorGroup {
 			entity.StaminaChanged -= HandleStaminaChanged;
 			HideIndicator(entity);
 		}
+		base.HandleEntityDestroyed(entityId, entity);
 	}
 
     private void HandleStaminaChanged(IntentEntity sender, float oldValue, float newValue, float maxValue)

@@ -1,11 +1,15 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using TaltaDor.DataModel;
 using TaltaDor.Game;
+using TaltaDor.Profile;
 using UnityEngine;
 
 /// <summary>
 /// The mission's GUI, as the mission's scene holds it: it asks the player what to do when the squad
-/// falls, shows the mission's result, and hands the rest to the overlay (GUIOverlayController).
+/// falls, shows the mission's result, and hands the rest to the overlay (GUIOverlayController): a button for
+/// each hero of the squad and the chosen hero's skill buttons, kept up with the entities' stamina and skills.
 /// </summary>
 public class GUIGameImp : GUIGameInterface
 {
@@ -16,9 +20,75 @@ public class GUIGameImp : GUIGameInterface
     private Promise<LocalPlayerAnswer> deathAnswer;
     private StandardPopupDataModel deathPopup;
 
+    private readonly List<GUISkillInterface> skillButtons = new List<GUISkillInterface>();
+    private CharacterState chosenState;
+    private int heroCount;
+
     void Awake()
     {
         Instance = this;
+        EntityManager.Instance.EntityCreated += AddSquadHero;
+    }
+
+    // A hero of the local player's squad gets a button; the first one's skills show.
+    private void AddSquadHero(short entityId, IntentEntity entity)
+    {
+        if (!entity.isLocalPlayer)
+            return;
+        GUIHeroInterface hero = AddHero();
+        if (hero == null)
+            return;
+        Log.Info("Hero button for entity {0} ({1})", entityId, entity.skinId);
+        hero.SetEntityId(entityId);
+        hero.SetSkinId(entity.skinId);
+        hero.StartPlay();
+        hero.SetHealth(entity.stamina, entity.maxStamina);
+        hero.HeroChosen += GameManager.Instance.OnHeroChosen;
+        hero.HeroChosen += sender => ShowSkills(entity);
+        entity.StaminaChanged += (sender, old, now, max) => { if (hero != null) hero.SetHealth(now, max); };
+        entity.SkillActivated += StartCooldown;
+        if (++heroCount == 1)
+            ShowSkills(entity);
+    }
+
+    private void ShowSkills(IntentEntity hero)
+    {
+        ClearSkills();
+        skillButtons.Clear();
+        GameManager.Instance.chosenHeroId = hero.entityId;
+        CharacterSkin skin;
+        if (!Model.Instance.TryGetSkin(hero.skinId, out skin))
+            return;
+        SessionManager.Instance.UserProfile.Characters.TryGetValue(skin.CharacterId, out chosenState);
+        foreach (string skillId in skin.SkillIds)
+        {
+            GUISkillInterface button = AddSkill();
+            if (button == null)
+                return;
+            Log.Info("Skill button {0} for entity {1}", skillId, hero.entityId);
+            button.SetSkillId(skillId);
+            button.SetCharacterState(chosenState);
+            button.StartPlay();
+            button.SkillChosen += GameManager.Instance.OnSkillChosen;
+            skillButtons.Add(button);
+        }
+    }
+
+    // The chosen hero's skill cools down for the Cooldown stat of its state in the player's profile.
+    private void StartCooldown(IntentEntity sender, Skill skill)
+    {
+        if (sender.entityId != GameManager.Instance.chosenHeroId || chosenState == null)
+            return;
+        foreach (GUISkillInterface button in skillButtons)
+        {
+            SkillState state = chosenState.Skills.FirstOrDefault(s => s.SkillId == button.GetSkillId());
+            double seconds;
+            if (button != null && Model.Instance.Skills[button.GetSkillId()] == skill && state != null && state.Stats != null && state.Stats.TryGetValue(TaltaDor.Common.DisplayedSkillStat.Cooldown, out seconds))
+            {
+                Log.Info("Skill {0} cools down for {1} s", button.GetSkillId(), seconds);
+                button.StartTimer((float)seconds, 0);
+            }
+        }
     }
 
     IEnumerator Start()
@@ -28,6 +98,9 @@ public class GUIGameImp : GUIGameInterface
 
     void OnDestroy()
     {
+        EntityManager manager = EntityManager.FindInstance();
+        if (manager != null)
+            manager.EntityCreated -= AddSquadHero;
         if (Instance == this)
             Instance = null;
     }
@@ -130,6 +203,7 @@ public class GUIGameImp : GUIGameInterface
 
     public override void SetStatusLine(string message)
     {
+        Log.Info("Status: {0}", message);
         if (Overlay != null)
             Overlay.SetStatusLine(message);
     }

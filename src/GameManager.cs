@@ -32,6 +32,8 @@ public class GameManager : Singleton<GameManager>
     public GameStatus CurrentGameStatus { get; private set; }
     public bool IsPvpGame { get; private set; }
     public bool Paused { get; private set; }
+    // The squad hero whose skills the HUD shows.
+    public short chosenHeroId;
 
     private readonly Dictionary<long, PlayerState> players = new Dictionary<long, PlayerState>();
 
@@ -46,7 +48,7 @@ public class GameManager : Singleton<GameManager>
         Paused = false;
         players.Clear();
         if (GUIGameImp.Instance == null)
-            new GameObject("GUIGameImp").AddComponent<GUIGameImp>();
+            new GameObject("GUIGameImp").AddComponent<GUIGameImp>().gameObject.AddComponent<WaveMessageController>();
         StartCoroutine(LoadMission(missionId, session.lastGameType, mission));
     }
 
@@ -138,6 +140,18 @@ public class GameManager : Singleton<GameManager>
         Paused = pause;
         if (MissionPaused != null)
             MissionPaused(pause);
+    }
+
+    // A tap on a squad hero's button asks to play that hero; a skill button's, to use the skill.
+    public void OnHeroChosen(GUIHeroInterface hero)
+    {
+        chosenHeroId = hero.GetEntityId();
+        SessionManager.Instance.GameServerConnection.SendServerMessageAsync(new PlayerSelectEntity { EntityId = chosenHeroId });
+    }
+
+    public void OnSkillChosen(GUISkillInterface skill)
+    {
+        SessionManager.Instance.GameServerConnection.SendServerMessageAsync(new PlayerSkill { EntityId = chosenHeroId, SkillId = skill.GetSkillId() });
     }
 
     public void ReceivedBotSquads(MatchResult match)

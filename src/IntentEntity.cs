@@ -1,3 +1,4 @@
+using TaltaDor.DataModel;
 using TaltaDor.Game;
 using UnityEngine;
 
@@ -32,6 +33,30 @@ public class IntentEntity : MonoBehaviour
 
     public delegate void StaminaChangedDelegate(IntentEntity sender, float oldValue, float newValue, float maxValue);
     public event StaminaChangedDelegate StaminaChanged;
+    public delegate void SkillActivatedDelegate(IntentEntity sender, Skill skill);
+    public event SkillActivatedDelegate SkillActivated;
+
+    // Whether the main camera saw it last frame, as told to the indicator manager named.
+    private bool onScreen;
+    private TargetIndicatorManager toldManager;
+
+    void Update()
+    {
+        Camera cam = Camera.main;
+        TargetIndicatorManager manager = TargetIndicatorManager.Instance;
+        if (cam == null || manager == null)
+            return;
+        Vector3 v = cam.WorldToViewportPoint(transform.position);
+        bool visible = v.z > 0 && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
+        if (manager == toldManager && visible == onScreen)
+            return;
+        toldManager = manager;
+        onScreen = visible;
+        if (visible)
+            manager.NowOnScreen(this);
+        else
+            manager.NowOffScreen(this);
+    }
 
     public void OnWorldSnapShot(Entity entity)
     {
@@ -64,6 +89,11 @@ public class IntentEntity : MonoBehaviour
                 isDead = true;
                 SetStamina(0, maxStamina);
                 Log.Debug("Entity {0} ({1}) defeated", entityId, skinId);
+                break;
+            case EventType.ActivateSkill:
+                Skill skill;
+                if (SkillActivated != null && e.__isset.skillId && Model.Instance.Skills.TryGetValue(e.SkillId, out skill))
+                    SkillActivated(this, skill);
                 break;
             case EventType.Despawn:
                 Destroy(gameObject);

@@ -148,7 +148,7 @@ public class TargetFollowerOverride : MonoBehaviour
 		}
 	}
 
-	private void Destroy()
+	private void OnDestroy()
 	{
 		Singleton<SessionManager>.Instance.gameResponseProcessor.MissionEnded -= HandleMissionEnd;
 		EntityManager.Instance.EntityCreated -= HandleEntityCreated;

@@ -69,7 +69,7 @@ public abstract class TargetIndicatorGroup : ITargetIndicatorGroup
 			}
 			else
 			{
-				Log.Warning("{0} has no TargetIndicator component", indicator.name);
+				Log.Warning("{0} has no TargetIndicator component", clone.name);
 			}
 		}
 	}

@@ -85,7 +85,7 @@ public static class GameData
 
     public static byte[] StringsFile()
     {
-        var strings = new StringBuilder("hero_class_Bruiser\tBruiser\ncurrency_gold_name\tGold\nmission_mars_1_name\tFirst landing\n");
+        var strings = new StringBuilder("hero_class_Bruiser\tBruiser\ncurrency_gold_name\tGold\nmission_mars_1_name\tFirst landing\nwave_announce_story_1_wave_1_message\tHere they come!\n");
         foreach (string hero in heroes)
             strings.AppendFormat("hero_{0}_name\t{1}\n", hero, char.ToUpper(hero[0]) + hero.Substring(1));
         return Encoding.UTF8.GetBytes(strings.ToString());
@@ -98,7 +98,7 @@ public static class GameData
         var state = new CharacterState
         {
             CharacterId = hero,
-            Skills = new List<SkillState> { new SkillState(heroes[0] + "_attack", 1, 5) },
+            Skills = new List<SkillState> { new SkillState(heroes[0] + "_attack", 1, 5) { Stats = new Dictionary<DisplayedSkillStat, double> { { DisplayedSkillStat.Cooldown, 3 } } } },
             Stats = new Dictionary<DisplayedCharacterStat, double> { { DisplayedCharacterStat.Level, 1 }, { DisplayedCharacterStat.Attack, 10 }, { DisplayedCharacterStat.Stamina, 100 } }
         };
         return new Profile

@@ -3,7 +3,8 @@
 // it on another connection with that token, is sent the bots' squads, and does the UDP handshake against
 // the server's UDP port. Once the player's arena is ready the mission plays itself out: warm-up, a
 // snapshot of the squad and of the enemies its waves bring, a wave announcement, then events in which the
-// squad hurts and defeats each enemy in turn, and MissionEnds with the damage done and the rewards.
+// squad hurts and defeats each enemy in turn, and MissionEnds with the damage done and the rewards. A hero
+// the player picks moves to the front, and a skill the player uses is activated.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,6 +100,9 @@ public partial class GameServer
                 Background(() => PlayMission(client, game));
         });
         On<ReviveSquadRequest>((client, request) => client.Send(new ReviveSquadResponse { Success = request.BattleEnergy > 0 }));
+        // The hero the player picks steps to the squad's front; a skill the player uses is activated.
+        On<PlayerSelectEntity>((client, request) => client.Send(new EventList { Events = new List<Event> { new Event { EntityId = request.EntityId, Type = EventType.Move, Position = At(450, 0) } } }));
+        On<PlayerSkill>((client, request) => client.Send(new EventList { Events = new List<Event> { new Event { EntityId = request.EntityId, Type = EventType.ActivateSkill, SkillId = request.SkillId } } }));
     }
 
     private MatchResult NewGame(Client client, string missionId, string waveGroupId, bool story, Dictionary<long, List<CharacterState>> squads)

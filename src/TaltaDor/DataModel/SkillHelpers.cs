@@ -14,6 +14,9 @@ namespace TaltaDor.DataModel
       get { return new UISpriteProxy.SpriteId { spriteName = IconAsset, assetName = IconAtlasPath }; }
     }
 
+    // The icon of an empty skill slot.
+    public static readonly UISpriteProxy.SpriteId NoSkillIconSprite = new UISpriteProxy.SpriteId { spriteName = "NoSkill", assetName = IconAtlasPath };
+
     // The badge of the skill's class (tech, cosmic or magic).
     public UISpriteProxy.SpriteId TechIconSprite {
       get { return new UISpriteProxy.SpriteId { spriteName = SharedSkillClass.ToString(), assetName = TechIconAtlasPath }; }

@@ -16,6 +16,7 @@ namespace TaltaDor.Game
     private int _stamina;
     private int _maxStamina;
     private Position _position;
+    private string _skillId;
 
     public short EntityId { get; set; }
 
@@ -86,6 +87,19 @@ namespace TaltaDor.Game
       }
     }
 
+    public string SkillId
+    {
+      get
+      {
+        return _skillId;
+      }
+      set
+      {
+        __isset.skillId = true;
+        this._skillId = value;
+      }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -95,6 +109,7 @@ namespace TaltaDor.Game
       public bool stamina;
       public bool maxStamina;
       public bool position;
+      public bool skillId;
     }
 
     public Event() {
@@ -162,6 +177,13 @@ namespace TaltaDor.Game
             if (field.Type == TType.Struct) {
               Position = new Position();
               Position.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.String) {
+              SkillId = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -235,6 +257,14 @@ namespace TaltaDor.Game
         Position.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (SkillId != null && __isset.skillId) {
+        field.Name = "skillId";
+        field.Type = TType.String;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(SkillId);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -255,6 +285,8 @@ namespace TaltaDor.Game
       __sb.Append(MaxStamina);
       __sb.Append(",Position: ");
       __sb.Append(Position);
+      __sb.Append(",SkillId: ");
+      __sb.Append(SkillId);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -1,6 +1,6 @@
 // Stand-in for the engine's legacy Animation (UnityEngine): an Animation holds a clip and the playing
 // state of that clip; the state keeps what it is set to, as nothing is posed. An Animator keeps the
-// triggers set on it, as no state machine runs.
+// triggers set on it, as no state machine runs; its current state is the one named by the last trigger.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -43,6 +43,16 @@ namespace UnityEngine
     {
         public readonly HashSet<string> triggers = new HashSet<string>();
 
-        public void SetTrigger(string name) { triggers.Add(name); }
+        string state = "";
+
+        public void SetTrigger(string name) { triggers.Add(name); state = name; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string name;
+        public AnimatorStateInfo(string name) { this.name = name; }
+        public bool IsName(string name) { return this.name == name; }
     }
 }

@@ -60,6 +60,7 @@ namespace UnityEngine
             Broadcast(live, "LateUpdate");
             ResumeCoroutines(true);
             Broadcast(live, "OnGUI");
+            Input.EndFrame();
             foreach (Object obj in pendingDestroys.ToList())
             {
                 pendingDestroys.Remove(obj);

@@ -1,11 +1,19 @@
 // Stand-in for the engine's IMGUI (UnityEngine): GUIContent, TextEditor copying its selection to a
-// clipboard kept in memory (GUIUtility.systemCopyBuffer), and the styles and layout that OnGUI uses;
+// clipboard kept in memory (GUIUtility.systemCopyBuffer), the legacy GUIText, and the styles and layout that OnGUI uses;
 // nothing is drawn, the labels laid out in a frame are kept with their colours (GUILayout.labelsThisFrame).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    // A legacy on-screen text: it keeps its text and its material's colour.
+    public class GUIText : Behaviour
+    {
+        Material mat;
+        public string text = "";
+        public Material material { get { return mat ?? (mat = new Material((Shader)null)); } set { mat = value; } }
+    }
 
     public class GUIStyle
     {

@@ -18,6 +18,18 @@ namespace UnityEngine
             get { return Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix; }
         }
 
+        // The camera is orthographic: a viewport point is (0..1, 0..1, distance ahead of the camera).
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 p = transform.InverseTransformPoint(position);
+            return new Vector3(p.x / (2 * orthographicSize * aspect) + 0.5f, p.y / (2 * orthographicSize) + 0.5f, p.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return transform.TransformPoint(new Vector3((position.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect, (position.y / Screen.height - 0.5f) * 2 * orthographicSize, position.z));
+        }
+
         // The first enabled camera tagged "MainCamera", as the engine finds it.
         public static Camera main
         {
