@@ -85,7 +85,7 @@ public static class GameData
 
     public static byte[] StringsFile()
     {
-        var strings = new StringBuilder("hero_class_Bruiser\tBruiser\ncurrency_gold_name\tGold\nmission_mars_1_name\tFirst landing\nwave_announce_story_1_wave_1_message\tHere they come!\n");
+        var strings = new StringBuilder("hero_class_Bruiser\tBruiser\ncurrency_gold_name\tGold\nmission_mars_1_name\tFirst landing\nwave_announce_story_1_wave_1_message\tHere they come!\nwave_announce_story_1_wave_2_message\tThe warlord!\n");
         foreach (string hero in heroes)
             strings.AppendFormat("hero_{0}_name\t{1}\n", hero, char.ToUpper(hero[0]) + hero.Substring(1));
         return Encoding.UTF8.GetBytes(strings.ToString());

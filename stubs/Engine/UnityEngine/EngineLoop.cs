@@ -98,8 +98,10 @@ namespace UnityEngine
         // Destroys every object, forgets the registered levels and restarts time.
         public static void Reset()
         {
-            foreach (GameObject go in gameObjects.ToList())
-                if (go.transform.parent == null) Object.DestroyImmediate(go);
+            // Objects that an OnDestroy creates go too.
+            while (gameObjects.Any(go => go.transform.parent == null))
+                foreach (GameObject go in gameObjects.ToList())
+                    if (go.transform.parent == null) Object.DestroyImmediate(go);
             gameObjects.Clear();
             coroutines.Clear();
             pendingDestroys.Clear();
