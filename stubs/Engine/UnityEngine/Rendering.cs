@@ -20,13 +20,23 @@ namespace UnityEngine
             get { return Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix; }
         }
 
-        // Pixels from the screen's bottom-left corner, as the orthographic view shows the point; z is its
-        // distance in front of the camera.
+        // The camera is orthographic: a viewport point is (0..1, 0..1, distance ahead of the camera).
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 p = transform.InverseTransformPoint(position);
+            return new Vector3(p.x / (2 * orthographicSize * aspect) + 0.5f, p.y / (2 * orthographicSize) + 0.5f, p.z);
+        }
+
+        // Pixels from the screen's bottom-left corner; z is the distance ahead of the camera.
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
-            Vector3 p = worldToCameraMatrix.MultiplyPoint3x4(position);
-            return new Vector3((p.x / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width,
-                (p.y / orthographicSize + 1f) * 0.5f * Screen.height, -p.z);
+            Vector3 p = WorldToViewportPoint(position);
+            return new Vector3(p.x * Screen.width, p.y * Screen.height, p.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return transform.TransformPoint(new Vector3((position.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect, (position.y / Screen.height - 0.5f) * 2 * orthographicSize, position.z));
         }
 
         // The first enabled camera tagged "MainCamera", as the engine finds it.
