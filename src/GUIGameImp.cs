@@ -81,9 +81,11 @@ public class GUIGameImp : GUIGameInterface
             return;
         foreach (GUISkillInterface button in skillButtons)
         {
+            if (button == null || Model.Instance.Skills[button.GetSkillId()] != skill)
+                continue;
             SkillState state = chosenState.Skills.FirstOrDefault(s => s.SkillId == button.GetSkillId());
             double seconds;
-            if (button != null && Model.Instance.Skills[button.GetSkillId()] == skill && state != null && state.Stats != null && state.Stats.TryGetValue(TaltaDor.Common.DisplayedSkillStat.Cooldown, out seconds))
+            if (state != null && state.Stats != null && state.Stats.TryGetValue(TaltaDor.Common.DisplayedSkillStat.Cooldown, out seconds))
             {
                 Log.Info("Skill {0} cools down for {1} s", button.GetSkillId(), seconds);
                 button.StartTimer((float)seconds, 0);
