@@ -21,11 +21,11 @@ public abstract class BaseProxy<T> : BaseProxy where T : Object
     protected AssetId assetPath;
     protected bool loadCompleted;
 
-    // An empty path clears the asset back to what the component showed first.
+    // An empty path clears the asset back to what the component showed first: a completed load of nothing.
     public void ChangeAsset(AssetId path)
     {
         assetPath = path;
-        loadCompleted = false;
+        loadCompleted = string.IsNullOrEmpty(path.path);
         if (string.IsNullOrEmpty(path.path))
             ClearAsset();
         else if (allowAsync == AllowAsync.Always && gameObject.activeInHierarchy)

@@ -163,7 +163,7 @@ public class EntityManager : Singleton<EntityManager>
     {
         IntentEntity closest = null;
         foreach (IntentEntity entity in activeEntities.Values)
-            if (entity != null && (closest == null || Vector3.Distance(point, entity.transform.position) < Vector3.Distance(point, closest.transform.position)))
+            if (entity != null && !entity.isDead && (closest == null || Vector3.Distance(point, entity.transform.position) < Vector3.Distance(point, closest.transform.position)))
                 closest = entity;
         return closest;
     }

@@ -16,6 +16,11 @@ public class PopupController : MonoBehaviour
 
     public Model sceneModel { get; internal set; }
 
+    void Awake()
+    {
+        PopupManager.Awoken(this);
+    }
+
     public virtual void Close()
     {
         PopupManager.Closed(this);

@@ -1,7 +1,7 @@
 // Part of the game server's stand-in: what it serves. The data model, built in code (a few heroes, skins,
-// skills and their levels, a hero's next character, a season, a mission and a story mission with their map,
-// waves and enemies, currencies and levels, with every required field present), the strings file beside it, and
-// the profile of a new player.
+// skills and their levels, a hero's next character, the heroes' prestige caps, a season, a mission and a
+// story mission with their map, waves and enemies, currencies and levels, with every required field
+// present), the strings file beside it, and the profile of a new player.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,7 +45,10 @@ public static class GameData
         model.Skins["grunt_01_r1"].LootGroupId = "grunt_loot";
         // The knight's next character, which it turns into when it transcends, and the items that pay for it.
         model.Characters["knight_01_r2"] = new Character("knight_01_r2", CharacterClass.Bruiser, 1.5, 1, 0, 12, 120, new List<string> { "knight_attack" }, "roll", 5, 0.25);
-        model.Skins["knight_01_r2"] = new CharacterSkin("knight_01_r2", "knight_01_r2", new List<string>(), "knight", Rarity.R2, 0, 0, new List<string> { "knight_attack" }) { ModelAsset = "Heroes/knight/knight" };
+        model.Skins["knight_01_r2"] = new CharacterSkin("knight_01_r2", "knight_01_r2", new List<string>(), "knight", Rarity.R2, 0, 0, new List<string> { "knight_attack" }) { ModelAsset = "Heroes/knight/knight", VfxGeneric = new List<string> { "knight_swap_in" } };
+        // The heroes' prestige caps: Silver at R1, Gold at R2.
+        model.SuitAdvertisingStats = heroes.ToDictionary(hero => hero + "_01", hero => new SuitAdvertisingStats { MaxDuplicateSkins = (int)Prestige.Silver });
+        model.SuitAdvertisingStats["knight_01_r2"] = new SuitAdvertisingStats { MaxDuplicateSkins = (int)Prestige.Gold };
         model.Currencies["prestigeBruiser"] = new Currency("prestigeBruiser", 0, 0, 0);
         model.Currencies["transcendBruiser"] = new Currency("transcendBruiser", 0, 0, 0);
         // A skill's levels: up to 5 at R1, up to 10 at R2.

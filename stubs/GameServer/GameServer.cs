@@ -119,7 +119,7 @@ public partial class GameServer
                 return;
             }
             hero.Stats[DisplayedCharacterStat.Level] = 1;
-            var next = new CharacterState { CharacterId = hero.NextTranscendCharacterId, Skills = hero.Skills, Stats = hero.Stats, Rarity = hero.Rarity + 1, MaxLevel = hero.TranscendInfo.NewMaxLevel, CurrentPrestige = Prestige.Basic, MaxPrestige = hero.MaxPrestige, PrestigeInfo = hero.PrestigeInfo };
+            var next = new CharacterState { CharacterId = hero.NextTranscendCharacterId, Skills = hero.Skills, Stats = hero.Stats, Rarity = hero.Rarity + 1, MaxLevel = hero.TranscendInfo.NewMaxLevel, CurrentPrestige = Prestige.Basic, MaxPrestige = model.GetMaxPrestigeForCharacter(hero.NextTranscendCharacterId), PrestigeInfo = hero.PrestigeInfo };
             profile.Characters.Remove(hero.CharacterId);
             profile.Characters[next.CharacterId] = next;
             int inSquad = profile.Squad.IndexOf(hero.CharacterId);
@@ -140,7 +140,8 @@ public partial class GameServer
     public readonly Dictionary<string, PremiumGachaOffer> offers = GameData.Offers();
 
     // Charges the offer's cost in its currency (sending the balance), gives the player the suits and
-    // skills it features (sending the heroes that changed), then sends the rewards. A spin that the
+    // skills it features (sending the heroes that changed and the profile, which holds the skills), then
+    // sends the rewards. A spin that the
     // balance doesn't cover, or that comes in the wrong form for the offer's currency, is refused.
     private void Spin(Client client, string offerId, bool ticketed)
     {
@@ -168,6 +169,7 @@ public partial class GameServer
             rewards.SkillToCharacters[id] = model.Skins.Values.Where(skin => skin.SkillIds.Contains(id)).Select(skin => skin.SkinId).ToList();
         }
         client.Send(new UpdateCharacterResponse { Success = true, Characters = changed });
+        client.Send(profile);
         client.Send(rewards);
     }
 

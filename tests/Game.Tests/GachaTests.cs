@@ -203,28 +203,34 @@ public class GachaTests : ServerTest
     }
 
     [Fact]
-    public void TheRevealPageShowsANewSkillALevelUpAndARarityIncreaseAndContinuesByItsSituation()
+    public void TheRevealPageShowsANewSkillALevelUpAndARarityIncreaseAgainstTheProfileBeforeEachSpin()
     {
-        Player.Skills["warlord_attack"] = new SkillState("warlord_attack", 5, 5);
+        Player.Skills["warlord_attack"] = new SkillState("warlord_attack", 4, 5);
         Boot();
         GachaRewards rewards = null;
         SessionManager.Instance.lobbyResponseProcessor.AddHandler(GachaConstants.moduleId, TaltaDor.Gacha.MessageType.GachaRewards, m => rewards = (GachaRewards)m.body);
         StepUpGachaDisplay display = Display();
-        display.SetOffer(server.offers["stepup_2"], 0, UserProfile, null);
-        display.SendMessage("OnStepUp", SendMessageOptions.RequireReceiver);
-        Assert.True(EngineLoop.RunUntil(() => rewards != null, 5f));
-
         RevealNewSkill page = RevealPage();
-        var pages = rewards.Rewards.Select(reward =>
+        // Two spins of the same offer: the second compares with the skills the first gave.
+        var spins = Enumerable.Range(0, 2).Select(spin =>
         {
-            page.Reset();
-            page.SetReward(rewards, reward, true);
-            page.OnPageFlipComplete();
-            SkillState card = page.GetComponentInChildren<SkillInfoDisplay>().skillState;
-            return string.Join(" ", new[] { card.SkillId, Children(page.transform).Single(t => t.name.StartsWith("Flair") && t.gameObject.activeSelf).name, page.allowContinue ? "continues" : "waits" }
-                .Concat(page.GetComponentsInChildren<SkillDiffDisplay>().Where(d => d.gameObject.activeSelf).Select(d => d.name + " " + Text(d, "Level") + ", " + Text(d, "Rarity"))));
+            rewards = null;
+            display.SetOffer(server.offers["stepup_2"], 0, UserProfile, null);
+            display.SendMessage("OnStepUp", SendMessageOptions.RequireReceiver);
+            Assert.True(EngineLoop.RunUntil(() => rewards != null, 5f));
+            return string.Join("; ", rewards.Rewards.Select(reward =>
+            {
+                page.Reset();
+                page.SetReward(rewards, reward, true);
+                page.OnPageFlipComplete();
+                SkillState card = page.GetComponentInChildren<SkillInfoDisplay>().skillState;
+                return string.Join(" ", new[] { card.SkillId, Children(page.transform).Single(t => t.name.StartsWith("Flair") && t.gameObject.activeSelf).name, page.allowContinue ? "continues" : "waits" }
+                    .Concat(page.GetComponentsInChildren<SkillDiffDisplay>().Where(d => d.gameObject.activeSelf).Select(d => d.name + " " + Text(d, "Level") + ", " + Text(d, "Rarity"))));
+            }));
         }).ToList();
-        Assert.Equal(new[] { "ogre_attack Flair1 continues", "knight_attack Flair1 waits LevelDiff 1 > 2, R1 > R1", "warlord_attack Flair2 continues RarityDiff 5 > 6, R1 > R2" }, pages);
+        Assert.Equal(new[] {
+            "ogre_attack Flair1 continues; knight_attack Flair1 waits LevelDiff 1 > 2, R1 > R1; warlord_attack Flair1 waits LevelDiff 4 > 5, R1 > R1",
+            "ogre_attack Flair1 waits LevelDiff 1 > 2, R1 > R1; knight_attack Flair1 waits LevelDiff 2 > 3, R1 > R1; warlord_attack Flair2 continues RarityDiff 5 > 6, R1 > R2" }, spins);
 
         page.AllowContinue();
         Assert.True(page.allowContinue);

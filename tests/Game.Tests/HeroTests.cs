@@ -195,10 +195,13 @@ public class HeroTests : ServerTest
         Player.Currencies[item] = new CurrencyValue { CurrencyId = item, Amount = items };
     }
 
-    [Fact]
-    public void PrestigeOpensTheAnimationThenTheSummaryThenRunsTheCompletion()
+    // A transcend's caps come from the data model the server serves.
+    [Theory]
+    [InlineData(false, "prestigeBruiser", "2", " 1/2", "knight_01", "Bronze 5 1")]
+    [InlineData(true, "transcendBruiser", "1", " 0/3", "knight_01_r2", "Basic 6 2")]
+    public void AnUpgradeOpensTheAnimationThenTheSummaryThenRunsTheCompletion(bool transcend, string item, string cost, string prestigeShown, string hero, string prestigeMaxLevelAndItems)
     {
-        Upgradable(false, 3);
+        Upgradable(transcend, 3);
         Application.levels["UpgradeCharacterPopupScene"] = () =>
         {
             Transform root = Root("UpgradeCharacter");
@@ -240,7 +243,7 @@ public class HeroTests : ServerTest
         UpgradeCharacterPopupController.OpenPopup("knight_01");
         EngineLoop.Step(0.1f);
         UpgradeCharacterPopupController upgrade = Find<UpgradeCharacterPopupController>();
-        Assert.Equal(new[] { "2", "3" }, new[] { upgrade.frameRoot.Find("Cost").GetComponent<UILabel>().text, upgrade.frameRoot.Find("ItemsLeft").GetComponent<UILabel>().text });
+        Assert.Equal(new[] { cost, "3" }, new[] { upgrade.frameRoot.Find("Cost").GetComponent<UILabel>().text, upgrade.frameRoot.Find("ItemsLeft").GetComponent<UILabel>().text });
         Assert.True(upgrade.frameRoot.Find("Upgrade").GetComponent<Collider>().enabled);
 
         upgrade.gameObject.SendMessage("OnUpgradeButton", upgrade.gameObject, SendMessageOptions.RequireReceiver);
@@ -250,13 +253,13 @@ public class HeroTests : ServerTest
         Assert.Null(Find<HeroUpgradeAnimationPopupController>());
         EngineLoop.Step(0.1f);
         HeroUpgradeSummaryPopupController summary = Find<HeroUpgradeSummaryPopupController>();
-        Assert.EndsWith(" 1/2", Plain(summary.transform.Find("New/PrestigeLabel").GetComponent<UILabel>()));
+        Assert.EndsWith(prestigeShown, Plain(summary.transform.Find("New/PrestigeLabel").GetComponent<UILabel>()));
 
         summary.gameObject.SendMessage("OnCloseButton", summary.gameObject, SendMessageOptions.RequireReceiver);
         EngineLoop.Step(0.1f);
         Assert.True(upgrade == null);
-        CharacterState knight = SessionManager.Instance.UserProfile.Characters["knight_01"];
-        Assert.Equal(new object[] { Prestige.Bronze, 5, 1 }, new object[] { knight.CurrentPrestige, knight.MaxLevel, SessionManager.Instance.UserProfile.GetCurrency("prestigeBruiser") });
+        CharacterState knight = SessionManager.Instance.UserProfile.Characters[hero];
+        Assert.Equal(prestigeMaxLevelAndItems, knight.CurrentPrestige + " " + knight.MaxLevel + " " + SessionManager.Instance.UserProfile.GetCurrency(item));
     }
 
     [Fact]

@@ -219,12 +219,13 @@ public class HudTests : ServerTest
     }
 
     [Fact]
-    public void APvpSpectatorsTapFollowsTheClosestEntity()
+    public void APvpSpectatorsTapFollowsTheClosestLivingEntity()
     {
         Camera cam = Eye();
         TargetFollower follower = cam.gameObject.AddComponent<TargetFollower>();
         cam.gameObject.AddComponent<PvpDeathCamController>();
-        Play(Unit(100, "grunt_01_r1", "enemies", 100, 0), Unit(101, "grunt_01_r1", "enemies", 600, 0));
+        Play(Unit(100, "grunt_01_r1", "enemies", 100, 0), Unit(101, "grunt_01_r1", "enemies", 400, 0), Unit(102, "grunt_01_r1", "enemies", 600, 0));
+        Events(new Event { EntityId = 102, Type = EventType.Defeat });
         Input.Press(new Vector3(1072, 360, 0));
         EngineLoop.Step(0.1f);
 

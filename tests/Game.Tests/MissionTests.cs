@@ -44,6 +44,8 @@ public class MissionTests : ServerTest
     [Fact]
     public void AStoryMissionIsJoinedLoadedPlayedAndWon()
     {
+        // The player has the ogre, as a step-up spin gives it, so the bots' squad is the knight's next suit.
+        server.profiles[AppConfig.playerId].Characters["ogre_01"] = new TaltaDor.Profile.CharacterState { CharacterId = "ogre_01" };
         var created = new List<short>();
         var defeated = new List<short>();
         EntityManager.Instance.EntityCreated += (id, entity) => created.Add(id);
@@ -62,6 +64,19 @@ public class MissionTests : ServerTest
         Assert.True(session.UdpGameServerConnection.Available);
         Assert.True(GUIGameImp.Instance.missionCompleted);
         Assert.Equal("mission_victory_title", Popup(shown.Count - 1).title);
+    }
+
+    [Fact]
+    public void AMissionWhoseEnemyHasNoModelEndsItsLoadAndQuitsToDefault()
+    {
+        TaltaDor.DataModel.Model.Instance.Skins["grunt_01_r1"].ModelAsset = "";
+        session.lobbyResponseProcessor.RequestStoryMission("story_1");
+        Assert.True(EngineLoop.RunUntil(() => GameManager.Instance.CurrentGameStatus == GameManager.GameStatus.Loading, 5f));
+        Assert.True(EngineLoop.RunUntil(() => GameManager.Instance.CurrentGameStatus == GameManager.GameStatus.None, 5f));
+        EngineLoop.Step(0.1f);
+
+        Assert.True(MissionLoadManager.Instance.loadingError);
+        Assert.Equal("Default", Application.loadedLevelName);
     }
 
     [Fact]
@@ -100,7 +115,8 @@ public class MissionTests : ServerTest
 
         Assert.Equal(GameManager.GameStatus.None, GameManager.Instance.CurrentGameStatus);
         Assert.Equal("Default", Application.loadedLevelName);
-        Assert.Equal("mission_already_ended_title", Popup(shown.Count - 1).title);
+        PopupController onScreen = Object.FindObjectOfType<PopupController>();
+        Assert.Equal("mission_already_ended_title", ((StandardPopupDataModel)onScreen.sceneModel).title);
     }
 
     // The first death is answered with a revive, the second is left to time out.

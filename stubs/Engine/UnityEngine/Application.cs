@@ -26,13 +26,20 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
 
+        // Whether a LoadLevel waits for the end of the frame.
+        public static bool isLoadingLevel { get { return EngineLoop.levelToLoad != null; } }
+
         public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 
         // At the end of the frame, every object not kept with DontDestroyOnLoad goes, then the level is built.
         public static void LoadLevel(string name) { EngineLoop.levelToLoad = name; }
 
-        // Builds the level over the current one, at once.
-        public static void LoadLevelAdditive(string name) { Build(name); }
+        // Builds the level over the current one, at once; while a LoadLevel is pending, after that level.
+        public static void LoadLevelAdditive(string name)
+        {
+            if (isLoadingLevel) EngineLoop.additiveAfterLoad.Add(name);
+            else Build(name);
+        }
 
         internal static void Build(string name)
         {

@@ -52,7 +52,8 @@ namespace UnityEngine
             return Time.frameCount > yieldFrame;
         }
 
-        // Runs the routine to its next yield; a yielded IEnumerator runs to its end first.
+        // Runs the routine to its next yield; a yielded IEnumerator runs to its end first. A routine that
+        // stops its own coroutine ends there.
         internal void Advance()
         {
             waitingFor = null;
@@ -69,6 +70,7 @@ namespace UnityEngine
                     Stop();
                     return;
                 }
+                if (done) return;
                 if (!more)
                 {
                     stack.Pop();

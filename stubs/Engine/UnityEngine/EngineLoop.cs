@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static readonly HashSet<Object> keptOnLoad = new HashSet<Object>();
         static readonly List<Object> pendingDestroys = new List<Object>();
         internal static string levelToLoad;
+        internal static readonly List<string> additiveAfterLoad = new List<string>();
         // Whether Application.Quit has ended the program.
         public static bool hasQuit { get; internal set; }
 
@@ -77,6 +78,11 @@ namespace UnityEngine
                 Application.loadedLevelName = levelToLoad;
                 levelToLoad = null;
                 Application.Build(Application.loadedLevelName);
+                foreach (string additive in additiveAfterLoad.ToList())
+                {
+                    additiveAfterLoad.Remove(additive);
+                    Application.LoadLevelAdditive(additive);
+                }
             }
         }
 
@@ -128,6 +134,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             keptOnLoad.Clear();
             levelToLoad = null;
+            additiveAfterLoad.Clear();
             hasQuit = false;
             Application.levels.Clear();
             Application.loadedLevelName = "";
