@@ -7,8 +7,8 @@ using UnityEngine;
 public static class PopupManager
 {
     private static readonly List<PopupController> open = new List<PopupController>();
-    // Popups asked for while a level loads: their levels are built after it, and each model goes to the
-    // next popup that wakes.
+    // The models of the popups whose levels are yet to be built, in the order asked for: each goes to the
+    // next popup that wakes. A level asked for while another loads is built after it.
     private static readonly Queue<PopupController.Model> afterLoad = new Queue<PopupController.Model>();
 
     public static void Show(PopupController.Model model)
@@ -19,22 +19,11 @@ public static class PopupManager
             Log.Debug("A {0} is already open", model.scene);
             return;
         }
-        if (Application.isLoadingLevel)
-        {
-            afterLoad.Enqueue(model);
-            Application.LoadLevelAdditive(model.scene.ToString());
-            return;
-        }
-        afterLoad.Clear(); // any left were asked for over an empty level
-        var before = new HashSet<PopupController>(Object.FindObjectsOfType<PopupController>());
+        afterLoad.Enqueue(model);
         Application.LoadLevelAdditive(model.scene.ToString());
-        foreach (PopupController popup in Object.FindObjectsOfType<PopupController>())
-        {
-            if (before.Contains(popup))
-                continue;
-            popup.sceneModel = model;
-            open.Add(popup);
-        }
+        // A level built at once has handed its popup the model; one that is left had an empty level.
+        if (!Application.isLoadingLevel)
+            afterLoad.Clear();
     }
 
     // Closes the popup opened with the model, if it is still open.

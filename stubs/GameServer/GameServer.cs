@@ -141,8 +141,8 @@ public partial class GameServer
 
     // Charges the offer's cost in its currency (sending the balance), gives the player the suits and
     // skills it features (sending the heroes that changed and the profile, which holds the skills), then
-    // sends the rewards. A spin that the
-    // balance doesn't cover, or that comes in the wrong form for the offer's currency, is refused.
+    // sends the rewards. A spin that the balance doesn't cover, or that comes in the wrong form for the
+    // offer's currency, is refused.
     private void Spin(Client client, string offerId, bool ticketed)
     {
         Profile profile = profiles[client.playerId];

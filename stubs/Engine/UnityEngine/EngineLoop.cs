@@ -78,11 +78,9 @@ namespace UnityEngine
                 Application.loadedLevelName = levelToLoad;
                 levelToLoad = null;
                 Application.Build(Application.loadedLevelName);
-                foreach (string additive in additiveAfterLoad.ToList())
-                {
-                    additiveAfterLoad.Remove(additive);
-                    Application.LoadLevelAdditive(additive);
-                }
+                List<string> additives = additiveAfterLoad.ToList();
+                additiveAfterLoad.Clear();
+                foreach (string additive in additives) Application.LoadLevelAdditive(additive);
             }
         }
 
