@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using BridaFen.Common.ObjectPool;
 using BridaFen.Common.ObjectPool.Sync;
 using CoreGameScene.States;
 using UnityEngine;
@@ -52,6 +54,52 @@ public class PoolTests : EngineTest
         shown.Done();
         Assert.False(shown.gameObject.activeSelf);
         Assert.Same(shown.gameObject, pool.GetObject());
+    }
+
+    // Pools whose objects are made only once the test lets them, so that another thread can ask
+    // while one is growing the pool.
+    class GatedPool : SyncObjectPool<object>
+    {
+        public readonly ManualResetEventSlim making = new ManualResetEventSlim(), go = new ManualResetEventSlim(true);
+        protected override object createObject() { making.Set(); go.Wait(); return new object(); }
+    }
+
+    class GatedIndependentPool : ThreeStepObjectPool<object>
+    {
+        public readonly ManualResetEventSlim making = new ManualResetEventSlim(), go = new ManualResetEventSlim(true);
+        protected override object createObject() { making.Set(); go.Wait(); return new object(); }
+    }
+
+    static void AskWhileGrowing(Func<object> get, ManualResetEventSlim making, ManualResetEventSlim go)
+    {
+        object first = get(), grown = null, other = null;
+        Exception failed = null;
+        making.Reset();
+        go.Reset();
+        var growing = new Thread(() => grown = get());
+        growing.Start();
+        Assert.True(making.Wait(5000));
+        var asking = new Thread(() => { try { other = get(); } catch (Exception e) { failed = e; } });
+        asking.Start();
+        asking.Join(300);
+        go.Set();
+        growing.Join();
+        asking.Join();
+        Assert.Null(failed);
+        Assert.Equal(3, new[] { first, grown, other }.Distinct().Count());
+    }
+
+    [Fact]
+    public void PoolsHandAThreadThatAsksWhileAnotherGrowsThemItsOwnObject()
+    {
+        var pool = new GameObject("pool").AddComponent<GatedPool>();
+        pool.AutoIncreasePool = true;
+        pool.InitPool(1);
+        AskWhileGrowing(pool.GetObject, pool.making, pool.go);
+        var independent = new GatedIndependentPool();
+        independent.AutoIncreasePool = true;
+        independent.InitPool(1);
+        AskWhileGrowing(independent.GetObject, independent.making, independent.go);
     }
 
     [Fact]

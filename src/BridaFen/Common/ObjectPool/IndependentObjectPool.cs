@@ -159,23 +159,25 @@ namespace BridaFen.Common.ObjectPool {
 				return null;
 			}
 			
-			ObjectPoolWrap<PoolType> oPool = getFirstAvailable();
+			lock(myListLock) {
+				ObjectPoolWrap<PoolType> oPool = getFirstAvailable();
 
-			if(oPool == null) {
-				return null;
-			}
+				if(oPool == null) {
+					return null;
+				}
 
-			oPool.InUse = true;
+				oPool.InUse = true;
 			
-			processAskedObject(oPool.ContainedObject);
+				processAskedObject(oPool.ContainedObject);
 
-			if(onGetAction != null) {
-				onGetAction(oPool.ContainedObject);
-			}
+				if(onGetAction != null) {
+					onGetAction(oPool.ContainedObject);
+				}
 			
-			// currentInUse counts hand-outs, not distinct objects.
-			currentInUse++;
-			return oPool.ContainedObject;
+				// currentInUse counts hand-outs, not distinct objects.
+				currentInUse++;
+				return oPool.ContainedObject;
+			}
 		}
 
 		private System.Action<PoolType> onGetAction;
@@ -273,13 +275,16 @@ namespace BridaFen.Common.ObjectPool {
 				}
 			}
 
-			// Growth happens outside the lock; capacity grows by one and the new wrapper is
-			// returned for immediate use, and it is also counted in OverLimitCount.
+			// Growth happens under the lock, so a scan never sees the raised capacity before the
+			// wrapper is in the list; capacity grows by one and the new wrapper is returned for
+			// immediate use, and it is also counted in OverLimitCount.
 			if(autoIncreasePool) {
 				System.Console.WriteLine(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: Increasing capacity since all elements are in Use => " + (capacity + 1));
-				capacity++;
-				currentOverLimit++;
-				return addElement(true);
+				lock(myListLock) {
+					capacity++;
+					currentOverLimit++;
+					return addElement(true);
+				}
 			}
 			else {
 				System.Console.WriteLine(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: No available objects in the pool.");

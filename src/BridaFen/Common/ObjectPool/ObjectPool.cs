@@ -171,22 +171,24 @@ namespace BridaFen.Common.ObjectPool {
 				return null;
 			}
 			
-			ObjectPoolWrap<PoolType> oPool = getFirstAvailable();
+			lock(myListLock) {
+				ObjectPoolWrap<PoolType> oPool = getFirstAvailable();
 
-			if(oPool == null) {
-				return null;
-			}
+				if(oPool == null) {
+					return null;
+				}
 
-			oPool.InUse = true;
+				oPool.InUse = true;
 			
-			processAskedObject(oPool.ContainedObject);
+				processAskedObject(oPool.ContainedObject);
 
-			if(onGetAction != null) {
-				onGetAction(oPool.ContainedObject);
-			}
+				if(onGetAction != null) {
+					onGetAction(oPool.ContainedObject);
+				}
 			
-			currentInUse++;
-			return oPool.ContainedObject;
+				currentInUse++;
+				return oPool.ContainedObject;
+			}
 		}
 
 		private System.Action<PoolType> onGetAction;
@@ -279,13 +281,16 @@ namespace BridaFen.Common.ObjectPool {
 				}
 			}
 
-			// Grows by one object outside the lock; OverLimitCount records how many were added
-			// beyond the initial fill.
+			// Grows by one object under the lock, so a scan never sees the raised capacity before
+			// the object is in the list; OverLimitCount records how many were added beyond the
+			// initial fill.
 			if(autoIncreasePool) {
 				Debug.Log(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: Increasing capacity since all elements are in Use => " + (capacity + 1));
-				capacity++;
-				currentOverLimit++;
-				return addElement(true);
+				lock(myListLock) {
+					capacity++;
+					currentOverLimit++;
+					return addElement(true);
+				}
 			}
 			else {
 				Debug.LogError(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: No available objects in the pool.");
