@@ -86,12 +86,13 @@ public class Gestalt : Singleton<Gestalt>
 			platformDictionary[ p2 ] = 1;
 		}
 		
-		// put them back in the list
+		// put them back in a list of their own length
+		src = new Platform[ platformDictionary.Count ];
 		platformDictionary.Keys.CopyTo( src, 0 );
 		
 		Platform myPlatform = GuessCurrentPlatform();
 		// make sure iPad or iPhone matches what we're on
-		System.Array.Sort( src, (x, y) => { return x == myPlatform ? -1 : 0; } );	// Platform.Current will get replaced, so it's not important
+		System.Array.Sort( src, (x, y) => { return (x == myPlatform ? 0 : 1) - (y == myPlatform ? 0 : 1); } );	// Platform.Current will get replaced, so it's not important
 		
 		return src;
 	}

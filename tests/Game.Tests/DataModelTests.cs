@@ -78,6 +78,14 @@ public class DataModelTests : EngineTest
         Assert.Equal(0.5f, model.LevelProgress(50));
         Assert.Equal(0.5f, model.LevelProgress(175));
         Assert.Equal(1f, model.LevelProgress(250));
+        Assert.Equal(0f, model.LevelProgress(251));
+    }
+
+    [Fact]
+    public void AnUnsetCurrencyIdCanBeASetMember()
+    {
+        var ids = new HashSet<TaltaDor.Profile.CurrencyId> { default(TaltaDor.Profile.CurrencyId) };
+        Assert.True(ids.Contains(new TaltaDor.Profile.CurrencyId()));
     }
 
     [Fact]

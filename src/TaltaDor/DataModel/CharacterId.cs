@@ -12,9 +12,9 @@ namespace TaltaDor.DataModel
 
 		public override bool Equals(object obj) { return obj is CharacterId && this == (CharacterId)obj; }
 		/// <summary>
-		/// Throws for default(CharacterId), whose Value is null.
+		/// default(CharacterId), whose Value is null, hashes as 0.
 		/// </summary>
-		public override int GetHashCode() { return Value.GetHashCode(); }
+		public override int GetHashCode() { return Value == null ? 0 : Value.GetHashCode(); }
 
 		public static implicit operator CharacterId(string path) { return new CharacterId { Value = path }; }
 		public static implicit operator string(CharacterId id)	{ return id.Value; }

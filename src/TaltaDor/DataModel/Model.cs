@@ -252,7 +252,7 @@ namespace TaltaDor.DataModel
 		/// <summary>
 		/// Fraction of the way from the previous level's XpMax to the current level's XpMax.
 		/// Example: previous at 100, current at 250, and 175 xp gives (175 - 100) / (250 - 100) =
-		/// 0.5. Zero or negative experience gives 0.
+		/// 0.5. Zero or negative experience, or experience above every level, gives 0.
 		/// </summary>
 		public float LevelProgress(int experience)
 		{
@@ -260,7 +260,7 @@ namespace TaltaDor.DataModel
 			int level = LevelForXp(experience);
 			LevelEntry nextLevel = null;
 			// Returns 0 when the level entry is missing, rather than throwing.
-			if (!Levels.TryGetValue(level, out nextLevel))
+			if (level == 0 || !Levels.TryGetValue(level, out nextLevel))
 			{
 				return 0;
 			}

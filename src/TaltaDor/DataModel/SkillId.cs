@@ -11,9 +11,9 @@ namespace TaltaDor.DataModel
 
 		public override bool Equals(object obj) { return obj is SkillId && this == (SkillId)obj; }
 		/// <summary>
-		/// Throws when Value is null, as in default(SkillId).
+		/// Hashes as 0 when Value is null, as in default(SkillId).
 		/// </summary>
-		public override int GetHashCode() { return Value.GetHashCode(); }
+		public override int GetHashCode() { return Value == null ? 0 : Value.GetHashCode(); }
 
 		public static implicit operator SkillId(string path) { return new SkillId { Value = path }; }
 		public static implicit operator string(SkillId id) { return id.Value; }

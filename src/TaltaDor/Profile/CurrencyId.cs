@@ -22,9 +22,8 @@ namespace TaltaDor.Profile
 
 		public override int GetHashCode()
         {
-            // Throws NullReferenceException for a default instance whose Value is null, although
-            // Equals still works for it.
-            return Value.GetHashCode();
+            // A default instance, whose Value is null, hashes as 0.
+            return Value == null ? 0 : Value.GetHashCode();
         }
 
 		/// <summary>
