@@ -52,21 +52,14 @@ public class AllyIndicatorGroup : OwnedIndicatorGroup
 				(!targetIndicatorManager.IsEntityOnScreen(ally) //entity is off screen
 				 || !targetIndicatorManager.IsCloseEnoughToHideIndicators(anchorPosition, ally.transform.position)));
 
-			// lock on to indicator location
-			if (needIndicator) {
+			// lock on to indicator location; only shown allies count toward the cap, and the
+			// allies past it are hidden.
+			if (needIndicator && updatedCount < maxOnScreen) {
 				ShowIndicator(ally);
+				updatedCount++;
 			}
 			else {
 				HideIndicator(ally);
-			}
-
-			// Hidden allies count toward the cap too, so only the first six allies seen are
-			// updated at all.
-			updatedCount++;
-
-			// need to bail when we're at the max limit
-			if (updatedCount >= maxOnScreen) {
-				break;
 			}
 		}
 	}

@@ -204,6 +204,8 @@ public class GUIHeroImp : GUIHeroInterface
 	// Timer functions
 	public override void StartTimer(float seconds)
 	{
+		// A running countdown is replaced, so it cannot enable the button early.
+		AbortTimer();
 		StartCoroutine(WaitForTimer(seconds));
 		// The expiry uses real time, to match the unscaled countdown and the pause arithmetic.
 		timerExpiry = Time.realtimeSinceStartup + seconds;
@@ -212,7 +214,8 @@ public class GUIHeroImp : GUIHeroInterface
 	public override void AbortTimer()
 	{
 		if (coverTweener != null) coverTweener.Kill();
-		timerSprite.fillAmount = 0;
+		if (timerSprite != null)
+			timerSprite.fillAmount = 0;
 		if (timerLabel != null)
 			timerLabel.gameObject.SetActive(false);
 		// Stops every coroutine on this component, not only the timer.

@@ -99,9 +99,12 @@ public class GUISkillImp : GUISkillInterface
 		timerExpiry = expires;
 
 		// An inactive object cannot start coroutines; OnEnable restarts the countdown from
-		// timerExpiry.
+		// timerExpiry. A running countdown and its sweep are replaced by the later one.
 		if (gameObject.activeInHierarchy)
+		{
+			AbortTimer();
 			StartCoroutine(WaitForTimer(seconds, true, delayBeforeDisplay));
+		}
 	}
 
 	public override	void AbortTimer(bool resumeOnEnable = true)

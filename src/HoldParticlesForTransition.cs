@@ -20,8 +20,9 @@ public class HoldParticlesForTransition : MonoBehaviour {
 	}
 	
 	void OnBeginTransitionIn() {
-		// Null when the begin event comes before the held frame has run, in which case nothing was
-		// hidden.
+		// A begin event that comes before the held frame has run stops HoldParticles, so nothing
+		// is hidden.
+		StopAllCoroutines();
 		if(systems == null) {return;}
 		foreach(ParticleSystem p in systems) {
 			p.gameObject.SetActive(true);

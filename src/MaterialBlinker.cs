@@ -46,6 +46,16 @@ public class MaterialBlinker : MonoBehaviour
         }
     }
 
+    void OnDisable()
+    {
+        // Deactivating the object stops Blinker before its end, so its end is done here.
+        if (_isBlinking)
+        {
+            BlinkOff();
+            _isBlinking = false;
+        }
+    }
+
     IEnumerator Blinker()
     {
         _isBlinking = true;

@@ -119,8 +119,11 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
             arenaParent = arenaObject.AddComponent<PrefabProxy>();
             // This is run one map at a time, and each hidden arena is destroyed before the next
             // one is created. The arenaParent field is shared, so only one map can use it at a
-            // time.
-            yield return StartCoroutine(LoadArena(mapId));
+            // time. The loader is listed so that a live load stops it with the download.
+            var arenaLoader = LoadArena(mapId);
+            loadingCoroutines.Add(arenaLoader);
+            yield return StartCoroutine(arenaLoader);
+            loadingCoroutines.Remove(arenaLoader);
 
             GameObject.Destroy(arenaParent.gameObject);
             arenaParent = null;
@@ -573,8 +576,7 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
 				foreach (var vfxId in skin.VfxGeneric)
 				{
 					var prefabName = string.Format("{0}_fx_package", vfxId);
-					// An effect proxy that already exists is reused. In that case no wait is added
-					// here.
+					// An effect proxy that already exists is reused.
 					var proxy = SpecialEffectManager.Instance.GetInstanceProxy(prefabName);
 					if (proxy == null)
 					{
@@ -582,6 +584,7 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
 					}
 					if (proxy != null)
 					{
+						heroWaitList.Add(proxy.WaitForLoad());
                         var actionId = GenericVfxManager.Instance.GetActionIdFromVfxId(vfxId);
 						GenericVfxManager.Instance.RegisterVfxForAction(skin.SkinId, actionId, proxy, vfxId);
 					}

@@ -51,6 +51,13 @@ public class EffectTests : EngineTest
         Assert.Same(blinker.blinkMaterial, part.material);
         EngineLoop.Run(6, 0.05f);
         Assert.Same(own, part.material);
+
+        blinker.Blink();
+        model.SetActive(false);
+        model.SetActive(true);
+        Assert.Same(own, part.material);
+        blinker.Blink();
+        Assert.Same(blinker.blinkMaterial, part.material);
     }
 
     [Fact]
@@ -66,6 +73,11 @@ public class EffectTests : EngineTest
         EngineLoop.Step(0.1f);
         Assert.False(sparks.gameObject.activeSelf);
         screen.SendMessage("OnBeginTransitionIn", SendMessageOptions.DontRequireReceiver);
+        Assert.True(sparks.gameObject.activeSelf);
+
+        screen.SendMessage("OnPrepareTransitionIn", SendMessageOptions.DontRequireReceiver);
+        screen.SendMessage("OnBeginTransitionIn", SendMessageOptions.DontRequireReceiver);
+        EngineLoop.Step(0.1f);
         Assert.True(sparks.gameObject.activeSelf);
     }
 

@@ -116,6 +116,37 @@ public class HudTests : ServerTest
     }
 
     [Fact]
+    public void AHeroButtonWithNoTimerSpriteIsStillDisabledByAPause()
+    {
+        Play(Unit(1, "knight_01_r1", me, 0, 0));
+        GUIHeroImp hero = Object.FindObjectOfType<GUIHeroImp>();
+        hero.timerSprite = null;
+
+        GameManager.Instance.OnMissionPaused(true);
+        Assert.False(hero.IsEnabled());
+    }
+
+    [Fact]
+    public void ALaterCooldownReplacesTheRunningOneOnSkillAndHeroButtons()
+    {
+        Play(Unit(1, "knight_01_r1", me, 0, 0));
+        GUISkillImp skill = Object.FindObjectOfType<GUISkillImp>();
+        GUIHeroImp hero = Object.FindObjectOfType<GUIHeroImp>();
+        skill.StartTimer(1, 0);
+        hero.StartTimer(1);
+        EngineLoop.Run(5, 0.1f);
+        skill.StartTimer(3, 0);
+        hero.StartTimer(3);
+        EngineLoop.Run(10, 0.1f);
+
+        Assert.False(skill.collider.enabled);
+        Assert.False(hero.IsEnabled());
+        EngineLoop.Run(25, 0.1f);
+        Assert.True(skill.collider.enabled);
+        Assert.True(hero.IsEnabled());
+    }
+
+    [Fact]
     public void ASkillButtonsTapIsDebouncedSendsPlayerSkillAndItsActivationSweepsTheCooldown()
     {
         Play(Unit(1, "knight_01_r1", me, 0, 0));
@@ -166,7 +197,7 @@ public class HudTests : ServerTest
         Play(new[] { Unit(1, "knight_01_r1", me, 0, 0), Unit(2, "ogre_01_r1", "2", 200, 0) }
             .Concat(Enumerable.Range(3, 7).Select(i => Unit((short)i, "ogre_01_r1", i.ToString(), 1500, i * 100))).ToArray());
 
-        Assert.Equal(new short[] { 3, 4, 5, 6, 7 }, Shown(IntentEntity.Type.Ally));
+        Assert.Equal(new short[] { 3, 4, 5, 6, 7, 8 }, Shown(IntentEntity.Type.Ally));
     }
 
     [Fact]

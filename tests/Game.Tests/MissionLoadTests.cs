@@ -156,6 +156,7 @@ public class MissionLoadTests : EngineTest
         EngineLoop.Run(3, 0.1f);
 
         Assert.False(MissionLoadManager.Instance.loadingError);
+        Assert.Equal(0.675f, MinigameSceneController.readyRatio, 4);
         Assert.Equal(1, arena.transform.childCount);
         Assert.False(HiddenArena());
         Assert.Equal("", PlayerPrefs.GetString("lastSeasonDownloaded"));
