@@ -4,6 +4,7 @@ public class ConeOfEffect : MonoBehaviour {
 	
 	public Material material;
 	Mesh mesh;
+	bool ownMaterial;
 
 	/// <summary>
 	/// Number of segments in the wedge; each adds four vertices and two triangles.
@@ -22,6 +23,7 @@ public class ConeOfEffect : MonoBehaviour {
 		//assign a dummy material
 		if (material == null) {
 			material = new Material(Shader.Find("Transparent/Diffuse"));
+			ownMaterial = true;
 			// Color components are 0 to 1, so these values clamp to opaque yellow.
 			material.color = new Color(255, 255, 0, 64);
 		}
@@ -123,6 +125,12 @@ public class ConeOfEffect : MonoBehaviour {
 
 		//draw the mesh
 		Graphics.DrawMesh(mesh, Vector3.zero, Quaternion.identity, material, 0);
+	}
+
+	void OnDestroy() {
+		Destroy(mesh);
+		if (ownMaterial)
+			Destroy(material);
 	}
 
 	//calclulate the forward angle

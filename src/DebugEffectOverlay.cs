@@ -123,5 +123,6 @@ public class DebugEffectOverlay : MonoBehaviour
 	{
 		Destroy(endCap1);
 		Destroy(endCap2);
+		Destroy(mesh);
 	}
 }

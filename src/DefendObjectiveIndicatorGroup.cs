@@ -19,6 +19,8 @@ public class DefendObjectiveIndicatorGroup : OwnedIndicatorGroup {
 
 	public override void Dispose() {
 		EntityManager.Instance.EntityCreated -= HandleEntityCreated;
+		foreach (IntentEntity entity in _destructibles)
+			entity.StaminaChanged -= HandleStaminaChanged;
 		base.Dispose();
 	}
 	

@@ -25,7 +25,8 @@ public class ParticleSystemEmitter : MonoBehaviour
         
     public void Emit()
     {
-        // Returns the systems from the previous emission to the pool first.
+        // Stops the previous emission's spurts and returns its systems to the pool first.
+        StopAllCoroutines();
         Reset();
         StartCoroutine(EmitRoutine(_count, _spurts, (float)_duration / (float)_spurts));
     }

@@ -29,6 +29,12 @@ public class Shaker : MonoBehaviour
 			// apply the shake
 			target.position = target.position + _shakeOffset;
 		}
+		else if (_shakeOffset != Vector3.zero)
+		{
+			// undo the last offset once the shake is over
+			target.position = target.position - _shakeOffset;
+			_shakeOffset = Vector3.zero;
+		}
 	}
 	
 	public void ShakeIt()
