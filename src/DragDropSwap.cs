@@ -41,13 +41,14 @@ public class DragDropSwap : MonoBehaviour
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Portability", "CA1801:ReviewUnusedParameters", MessageId = "Obsolete"), System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1811:AvoidUncalledPrivateCode", Justification = "Dynamically invoked by UI/DragDropSystem.")]
 	void OnDragDropMove(Vector3 delta) 
 	{
-		// The hovered object can be the dragged item itself or a non-swap item. Both are ignored.
+		// The hovered object can be nothing, the dragged item itself or a non-swap item. All are
+		// ignored.
 		GameObject h = UICamera.hoveredObject;
 
 		BridaFen.Assert.True(h != null, "OnDragDropMove() null hover object");
 
 		// Ignored until that item's tween finishes, so one hover does not trigger repeated swaps.
-		if (h == last) 
+		if (h == null || h == last)
 		{
 			return;
 		}

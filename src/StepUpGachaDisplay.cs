@@ -93,11 +93,12 @@ public class StepUpGachaDisplay : MonoBehaviour
 			{
 				suitDisplay.SetAdvertisingSuit((CharacterSuitId)generalDisplay.featuredSkin.SkinId);
 
+				if (_entry != null)
+					_entry.Changed -= HandleEntryChanged;
 				_entry = SessionManager.Instance.skinRepository.Get(generalDisplay.featuredSkin.SkinId);
 				suitDisplay.SetValidSkills(_player, _entry.GetSkillStates(Model.Instance, _player));
 				// HandleEntryChanged refreshes the suit's skill list when this skin entry changes.
-				// It is unsubscribed only in OnDestroy, and only from the last entry stored in
-				// _entry.
+				// It is unsubscribed from the earlier entry above, and from this one in OnDestroy.
 				_entry.Changed += HandleEntryChanged;
 			}
 		}
@@ -126,6 +127,7 @@ public class StepUpGachaDisplay : MonoBehaviour
 			// means this is the final step, which uses its own label with no number.
 			if (GetStepLeft(offer.OfferId, ref count))
 			{
+				stepLabel.gameObject.SetActive(true);
 				if (count > 1)
 				{
 					stepLabel.text = string.Format(

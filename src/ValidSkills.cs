@@ -72,9 +72,8 @@ public class ValidSkills : MonoBehaviour
 
       foreach (Transform child in _grid.GetChildList())
       {
-         // Destroy is deferred to the end of the frame, so old items still exist while the new
-         // ones are created.
-         Destroy(child.gameObject);
+         // Destroyed at once, so the old items are gone before the new ones are laid out.
+         DestroyImmediate(child.gameObject);
       }
 
       _player = player;
@@ -101,8 +100,7 @@ public class ValidSkills : MonoBehaviour
          SetupItem(counter++, skillState, _filterOutSkinSkills ? false : skin != null && skin.SkillIds.Contains(skillState.SkillId));
       }
 
-      // Reposition lays out the new items; the old children may still be present until their
-      // deferred destroy runs.
+      // Reposition lays out the new items only, as the old children are already gone.
       _grid.Reposition();
    }
 

@@ -78,7 +78,7 @@ public class ValidSuits : MonoBehaviour
 
       foreach (Transform child in _grid.GetChildList())
       {
-         Destroy(child.gameObject);
+         DestroyImmediate(child.gameObject);
       }
 
 	   // Any() enumerates the sequence once here, and it is enumerated again below, so a one-shot
@@ -98,8 +98,7 @@ public class ValidSuits : MonoBehaviour
 	   int counter = 0;
       foreach (var characterId in transformed)
       {
-	      // Ownership ignores rarity, but the sort uses an exact key match in player.Characters,
-	      // so an owned item may rank below others.
+	      // Ownership ignores rarity, as the sort does.
 	      bool owned = player != null && player.HasUnlockedCharacterAnyRarity((CharacterId)characterId);
          SetupItem(counter++, characterId, owned);
       }
@@ -155,14 +154,14 @@ public class ValidSuits : MonoBehaviour
             CharacterIdComparer.Extract(c, out charId, out charRarity);
             if (charId == skillOwner)
             {
-               // Ranks are 100 for the skill owner, 10 for an owned id, 1 otherwise. The sort is
-               // stable, so ties keep their input order.
+               // Ranks are 100 for the skill owner, 10 for a character owned at any rarity, 1
+               // otherwise. The sort is stable, so ties keep their input order.
                return 100;
             }
          }
 
          // next priority to players characters
-         return player.Characters.ContainsKey(c) ? 10 : 1;
+         return player.HasUnlockedCharacterAnyRarity((CharacterId)c) ? 10 : 1;
       });
    }
 

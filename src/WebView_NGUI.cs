@@ -13,7 +13,7 @@ public class WebView_NGUI : UIWidget
 	public bool slowDownUnity = true;
 	public int slowFramerate = 15;
 	/// <summary>
-	/// Holds the frame rate from before the view was created, restored when the view hides.
+	/// Holds the frame rate from before the view was shown, restored when the view hides.
 	/// </summary>
 	private int savedFramerate = 60;
 		
@@ -40,6 +40,10 @@ public class WebView_NGUI : UIWidget
 			// The game's frame rate is lowered while the web page is shown, if enabled.
 			if(slowDownUnity)
 			{
+				if(value)
+				{
+					savedFramerate = Application.targetFrameRate;
+				}
 				Application.targetFrameRate = value ? slowFramerate : savedFramerate;
 			}
 			
@@ -96,12 +100,15 @@ public class WebView_NGUI : UIWidget
 			return;
 		}
 		
-		// Read before any visibility change, so it is the game's own rate.
-		savedFramerate = Application.targetFrameRate;
+		// Read only while the view is hidden, so it is the game's own rate.
+		if(!viewVisible)
+		{
+			savedFramerate = Application.targetFrameRate;
+		}
 		webView = WVOFactory.getWebViewObject();
 		
-		// The view starts hidden until a transition-in or ViewVisible makes it visible.
-		webView.SetVisibility(false);
+		// The view starts as ViewVisible stands, hidden until a transition-in or ViewVisible shows it.
+		webView.SetVisibility(viewVisible);
 		webView.transform.parent = transform;
 		
 		DimensionsChanged();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using TaltaDor.DataModel;
 using TaltaDor.Gacha;
 using TaltaDor.Profile;
@@ -112,6 +113,15 @@ public class GachaTests : ServerTest
         Assert.Equal("2 steps left", display.stepLabel.text);
         Assert.False(display.saleLabel.transform.parent.gameObject.activeSelf);
         Assert.False(display.bonusItemDisplay.activeSelf);
+
+        // Shown again with the ogre's suit, then the knight's twice, and closed: no suit's entry still calls it.
+        display.SetOffer(server.offers["stepup_1"], 0, UserProfile, null);
+        display.SetOffer(server.offers["stepup_3"], 0, UserProfile, null);
+        display.SetOffer(server.offers["stepup_3"], 0, UserProfile, null);
+        Object.Destroy(display.gameObject);
+        EngineLoop.Step(0.1f);
+        FieldInfo changed = typeof(SkinRepository.Entry).GetField("Changed", BindingFlags.Instance | BindingFlags.NonPublic);
+        Assert.All(new[] { "ogre_01_r1", "knight_01_r2" }, skin => Assert.Null(changed.GetValue(SessionManager.Instance.skinRepository.Get(skin))));
     }
 
     [Fact]

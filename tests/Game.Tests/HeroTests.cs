@@ -137,6 +137,11 @@ public class HeroTests : ServerTest
         var shown = (SkillDetailsController.Model)Find<SkillDetailsController>().sceneModel;
         Assert.Equal("ogre_attack", shown.skillState.SkillId);
         Assert.False(shown.showRecruit);
+
+        // Set up again, the new items take the first cells.
+        list.Setup(player, null, new[] { "roll", "ogre_attack" }.Select(id => (SkillState)id));
+        EngineLoop.Step(0.1f);
+        Assert.Equal(new[] { 0f, 200f }, Items(root.Find("SkillGrid").GetComponent<UIGrid>()).Select(i => i.localPosition.x));
     }
 
     [Fact]
@@ -155,6 +160,11 @@ public class HeroTests : ServerTest
         List<Transform> items = Items(root.Find("SuitGrid").GetComponent<UIGrid>());
         Assert.Equal(new[] { "Knight", "Ogre", "Elf" }, items.Select(i => Regex.Match(Atlas(i), @"Heroes/(\w+)/").Groups[1].Value));
         Assert.Equal(new[] { 1f, 1f, 0.5f }, items.Select(i => i.GetComponentInChildren<UISprite>().alpha));
+
+        // Set up again, the new items take the first cells.
+        suits.Setup(player, null, new[] { "ogre_01_r1", "elf_01_r1" });
+        EngineLoop.Step(0.1f);
+        Assert.Equal(new[] { 0f, 200f }, Items(root.Find("SuitGrid").GetComponent<UIGrid>()).Select(i => i.localPosition.x));
     }
 
     [Fact]

@@ -114,5 +114,18 @@ public class SdkTests : EngineTest
         Assert.Equal(new[] { "SetVisibility False", "RequestURL http://news.localhost/", "SetVisibility True", "SetOffset 540 210 340 310", "SetVisibility False" },
             plugin.calls.Select(c => c.Key + " " + string.Join(" ", c.Value)));
         Assert.True(view.WebView.IsReady());
+
+        // A view shown before it is created appears once it is, and hiding it restores the game's own rate.
+        Application.targetFrameRate = 30;
+        WebView_NGUI early = page.AddComponent<WebView_NGUI>();
+        early.width = 400;
+        early.height = 200;
+        early.ViewVisible = true;
+        EngineLoop.Step(0.1f);
+        early.ViewVisible = false;
+        Assert.Equal(30, Application.targetFrameRate);
+        plugin = (AndroidJavaObject)typeof(WebViewObjectAndroid).GetField("webView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(early.WebView);
+        Assert.Equal(new[] { "SetVisibility True", "SetOffset 540 210 340 310", "SetVisibility False" },
+            plugin.calls.Select(c => c.Key + " " + string.Join(" ", c.Value)));
     }
 }

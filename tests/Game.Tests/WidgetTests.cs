@@ -41,6 +41,15 @@ public class WidgetTests : EngineTest
         a.SendMessage("OnDrag", new Vector2(30f, 0f), SendMessageOptions.DontRequireReceiver);
         Assert.Equal(new Vector3(60f, 0f, 0f), a.transform.localPosition);
         Assert.Equal(new[] { "swap b" }, receiver.heard);
+        // Over empty space while b still moves: nothing is swapped, and nothing fails.
+        UICamera.hoveredObject = null;
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
+        a.SendMessage("OnDrag", new Vector2(10f, 0f), SendMessageOptions.DontRequireReceiver);
+        System.Console.SetOut(console);
+        Assert.Equal("", log.ToString());
+        Assert.Equal(new[] { "swap b" }, receiver.heard);
 
         EngineLoop.Run(12, 0.03f);
         Assert.Equal(Vector3.zero, b.transform.localPosition);
