@@ -275,16 +275,14 @@ namespace BridaFen.Common.ObjectPool {
 				}
 			}
 
-			// Growth happens under the lock, so a scan never sees the raised capacity before the
-			// wrapper is in the list; capacity grows by one and the new wrapper is returned for
-			// immediate use, and it is also counted in OverLimitCount.
+			// Growth happens under GetObject's lock, so a scan never sees the raised capacity
+			// before the wrapper is in the list; capacity grows by one and the new wrapper is
+			// returned for immediate use, and it is also counted in OverLimitCount.
 			if(autoIncreasePool) {
 				System.Console.WriteLine(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: Increasing capacity since all elements are in Use => " + (capacity + 1));
-				lock(myListLock) {
-					capacity++;
-					currentOverLimit++;
-					return addElement(true);
-				}
+				capacity++;
+				currentOverLimit++;
+				return addElement(true);
 			}
 			else {
 				System.Console.WriteLine(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: No available objects in the pool.");

@@ -281,16 +281,14 @@ namespace BridaFen.Common.ObjectPool {
 				}
 			}
 
-			// Grows by one object under the lock, so a scan never sees the raised capacity before
-			// the object is in the list; OverLimitCount records how many were added beyond the
-			// initial fill.
+			// Grows by one object under GetObject's lock, so a scan never sees the raised capacity
+			// before the object is in the list; OverLimitCount records how many were added beyond
+			// the initial fill.
 			if(autoIncreasePool) {
 				Debug.Log(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: Increasing capacity since all elements are in Use => " + (capacity + 1));
-				lock(myListLock) {
-					capacity++;
-					currentOverLimit++;
-					return addElement(true);
-				}
+				capacity++;
+				currentOverLimit++;
+				return addElement(true);
 			}
 			else {
 				Debug.LogError(">>>ObjectPool<" + typeof(PoolType).Name + ">.getFirstAvailable:: No available objects in the pool.");
