@@ -15,18 +15,18 @@ public class SharedSkillStateDisplay : MonoBehaviour
 
    public void Configure(CharacterState characterState, string skillId)
    {
-      SkillState ss;
-      Skill s;
+      SkillState skillState;
+      Skill skill;
       bool visibility = false;
 
       // The badge is hidden unless the id converts to a SkillState that resolves to a Skill;
       // otherwise visibility stays false and the sprite is left unchanged.
-      if ((ss = (SkillState)skillId) != null &&
-          (s = ss.GetSkill()) != null)
+      if ((skillState = (SkillState)skillId) != null &&
+          (skill = skillState.GetSkill()) != null)
       {
          // we hide the shared skill display if this skill belongs to this base character
-         visibility = s.defaultCharacterNameId != characterState.Character.nameId;
-         _techBadgeIconProxy.ChangeAsset(s.TechIconSprite);
+         visibility = skill.defaultCharacterNameId != characterState.Character.nameId;
+         _techBadgeIconProxy.ChangeAsset(skill.TechIconSprite);
       }
 
       // Runs on every call, so reconfiguring with an unknown id also hides a badge shown earlier.
