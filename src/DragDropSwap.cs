@@ -43,30 +43,30 @@ public class DragDropSwap : MonoBehaviour
 	{
 		// The hovered object can be nothing, the dragged item itself or a non-swap item. All are
 		// ignored.
-		GameObject h = UICamera.hoveredObject;
+		GameObject hovered = UICamera.hoveredObject;
 
-		BridaFen.Assert.True(h != null, "OnDragDropMove() null hover object");
+		BridaFen.Assert.True(hovered != null, "OnDragDropMove() null hover object");
 
 		// Ignored until that item's tween finishes, so one hover does not trigger repeated swaps.
-		if (h == null || h == last)
+		if (hovered == null || hovered == last)
 		{
 			return;
 		}
 		
-		if (h == gameObject) 
+		if (hovered == gameObject) 
 		{
 			return;
 		}
 
-		if (h.GetComponent<DragDropSwap>() == null) 
+		if (hovered.GetComponent<DragDropSwap>() == null) 
 		{
 			return;
 		}
 
-        last = h;
+        last = hovered;
 		
 		// store the new home
-		Vector3 otherHome = h.transform.localPosition;
+		Vector3 otherHome = hovered.transform.localPosition;
 
         // The OnComplete callback clears last, so the same item can swap again after it finishes
         // moving.
@@ -75,7 +75,7 @@ public class DragDropSwap : MonoBehaviour
 			                                                                                last = null; 
 		                                                                                } );
 
-        Holoville.HOTween.HOTween.To(h.transform, swapTime, tp);
+        Holoville.HOTween.HOTween.To(hovered.transform, swapTime, tp);
 
 		// Store new home position
 		homePosition = otherHome;
@@ -84,7 +84,7 @@ public class DragDropSwap : MonoBehaviour
 		{
 			// The hovered item is sent as the message argument. The target decides what a swap
 			// means for its data.
-			target.SendMessage(swapFunctionName, h.GetComponent<DragDropSwap>(), SendMessageOptions.DontRequireReceiver);
+			target.SendMessage(swapFunctionName, hovered.GetComponent<DragDropSwap>(), SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
