@@ -108,9 +108,9 @@ public class LootRewardsRowPoolManager : MonoBehaviour, RowPool.DataSource
 		switch (lootRewardEntry.type)
 		{
 			case LootRewardEntryType.Suit:
-				RewardsEntry elementContentEntry = row.GetComponent<RewardsEntry>();
+				RewardsEntry suitContentEntry = row.GetComponent<RewardsEntry>();
 
-				elementContentEntry.SetSuit(SessionManager.Instance.UserProfile, (CharacterSuitId)reward.RewardId);
+				suitContentEntry.SetSuit(SessionManager.Instance.UserProfile, (CharacterSuitId)reward.RewardId);
 
 				break;
 
