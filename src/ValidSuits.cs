@@ -126,7 +126,7 @@ public class ValidSuits : MonoBehaviour
       {
          // Distinct runs after the owner filter, so the removed id cannot be the copy that is
          // kept.
-         characters = characters.Distinct(_characterIdCompararer);
+         characters = characters.Distinct(_characterIdComparer);
       }
 
       // can't sort without being in the context of a player.
@@ -201,7 +201,7 @@ public class ValidSuits : MonoBehaviour
    }
    
    
-   private static readonly CharacterIdComparer _characterIdCompararer = new CharacterIdComparer();
+   private static readonly CharacterIdComparer _characterIdComparer = new CharacterIdComparer();
 
    /// <summary>
    /// Allow us to compare and organize characters without regard to rarity.
