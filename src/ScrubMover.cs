@@ -65,10 +65,10 @@ public class ScrubMover : BaseScroller
 			}
 			target.SetActive(true);
 			instances[i] = target;
-			Animation a = target.GetComponentInChildren<Animation>();
+			Animation targetAnimation = target.GetComponentInChildren<Animation>();
 			targets[i] = new Target
 			{
-				target = a,
+				target = targetAnimation,
 				offset = ((float)i * -config.spaceBetweenItems) + config.CenteringOffset,
 			};
 		}
