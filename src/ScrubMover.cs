@@ -69,7 +69,7 @@ public class ScrubMover : BaseScroller
 			targets[i] = new Target
 			{
 				target = targetAnimation,
-				offset = ((float)i * -config.spaceBetweenItems) + config.CenteringOffset,
+				offset = (i * -config.spaceBetweenItems) + config.CenteringOffset,
 			};
 		}
 		// Update the target count
