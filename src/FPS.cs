@@ -63,8 +63,7 @@ public class FPS : Singleton<FPS> {
       lastInterval = time;
 
       if (_display) {
-        string text = string.Format("{0:F2} FPS", fps);
-        _currentText = text;
+        _currentText = string.Format("{0:F2} FPS", fps);
 
         if (fps >= 30.0f) {
           // Yellow at 30 up to green at 60; Lerp clamps above 60, so anything higher stays green.
