@@ -65,11 +65,11 @@ public class ScrubMover : BaseScroller
 			}
 			target.SetActive(true);
 			instances[i] = target;
-			Animation a = target.GetComponentInChildren<Animation>();
+			Animation targetAnimation = target.GetComponentInChildren<Animation>();
 			targets[i] = new Target
 			{
-				target = a,
-				offset = ((float)i * -config.spaceBetweenItems) + config.CenteringOffset,
+				target = targetAnimation,
+				offset = (i * -config.spaceBetweenItems) + config.CenteringOffset,
 			};
 		}
 		// Update the target count
