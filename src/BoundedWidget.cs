@@ -26,7 +26,7 @@ public class BoundedWidget : UIWidget
         Vector3 pos = trans.localPosition;
         Vector2 pvt = pivotOffset;
 
-        bool isInFront = false;
+        bool markChanged = false;
 
         // When all four anchors share one target, the target's sides are read once and reused.
         if (leftAnchor.target == bottomAnchor.target &&
@@ -41,7 +41,7 @@ public class BoundedWidget : UIWidget
                 right = NGUIMath.Lerp(sides[0].x, sides[2].x, rightAnchor.relative) + rightAnchor.absolute;
                 bottom = NGUIMath.Lerp(sides[3].y, sides[1].y, bottomAnchor.relative) + bottomAnchor.absolute;
                 top = NGUIMath.Lerp(sides[3].y, sides[1].y, topAnchor.relative) + topAnchor.absolute;
-                isInFront = true;
+                markChanged = true;
             }
             else
             {
@@ -52,12 +52,12 @@ public class BoundedWidget : UIWidget
                 top = lt.y + topAnchor.absolute;
                 // With hideIfOffScreen set, a point behind the camera (z below zero) leaves
                 // mChanged untouched.
-                isInFront = (!hideIfOffScreen || lt.z >= 0f);
+                markChanged = (!hideIfOffScreen || lt.z >= 0f);
             }
         }
         else
         {
-            isInFront = true;
+            markChanged = true;
 
             // Left anchor
             if (leftAnchor.target)
@@ -146,14 +146,14 @@ public class BoundedWidget : UIWidget
         if (Vector3.SqrMagnitude(pos - newPos) > 0.001f)
         {
             cachedTransform.localPosition = newPos;
-            if (isInFront) mChanged = true;
+            if (markChanged) mChanged = true;
         }
 
         if (mWidth != w || mHeight != h)
         {
             mWidth = w;
             mHeight = h;
-            if (isInFront) mChanged = true;
+            if (markChanged) mChanged = true;
 
             if (autoResizeBoxCollider) ResizeCollider();
         }
