@@ -80,14 +80,14 @@ namespace TaltaDor.DataModel
         switch(CurrencyId)
         {
             case "ASC":
-                return new UISpriteProxy.SpriteId { assetName = (AssetId) "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currency_{0}_{1}", CurrencyId.ToLower(), PlatformCode) };
+                return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currency_{0}_{1}", CurrencyId.ToLower(), PlatformCode) };
             default:
             {
                 // Upgrade items use the raw CurrencyId as the sprite name, without lowercasing, in
                 // their own atlas.
                 if (isUpgradeItem)
-                    return new UISpriteProxy.SpriteId { assetName = (AssetId) UpgradeItemAtlasPath, spriteName = CurrencyId };
-                return new UISpriteProxy.SpriteId { assetName = (AssetId) "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currency_{0}", CurrencyId.ToLower())};
+                    return new UISpriteProxy.SpriteId { assetName = UpgradeItemAtlasPath, spriteName = CurrencyId };
+                return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currency_{0}", CurrencyId.ToLower())};
             }
         }
       }
@@ -100,8 +100,8 @@ namespace TaltaDor.DataModel
             // Unlike Icon, BigIcon has no "ASC" case. Every non-upgrade currency gets a
             // platform-suffixed big sprite, for example "currency_gold_ios_big".
             if (isUpgradeItem)
-                return new UISpriteProxy.SpriteId { assetName = (AssetId) UpgradeItemAtlasPath, spriteName = CurrencyId };
-            return new UISpriteProxy.SpriteId { assetName = (AssetId)(string.Format("Assets/Asset Bundles/Store/Currency/Currency Atlas google.prefab")), spriteName = string.Format("currency_{0}_{1}_big", CurrencyId.ToLower(), PlatformCode) };
+                return new UISpriteProxy.SpriteId { assetName = UpgradeItemAtlasPath, spriteName = CurrencyId };
+            return new UISpriteProxy.SpriteId { assetName = "Assets/Asset Bundles/Store/Currency/Currency Atlas google.prefab", spriteName = string.Format("currency_{0}_{1}_big", CurrencyId.ToLower(), PlatformCode) };
         }
     }
 
@@ -109,7 +109,7 @@ namespace TaltaDor.DataModel
     {
         get
         {
-            return new UISpriteProxy.SpriteId { assetName = (AssetId) "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = "currency_default" };
+            return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = "currency_default" };
         }
     }
 

@@ -56,9 +56,9 @@ namespace TaltaDor.DataModel
         switch(CurrencyItemId)
         {
         case "ASC":
-          return new UISpriteProxy.SpriteId { assetName = (AssetId) "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currencyItem_{0}_{1}", CurrencyItemId.ToLower(), PlatformCode) };
+          return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currencyItem_{0}_{1}", CurrencyItemId.ToLower(), PlatformCode) };
         default:
-          return new UISpriteProxy.SpriteId { assetName = (AssetId) "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currencyItem_{0}", CurrencyItemId.ToLower())};
+          return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currencyItem_{0}", CurrencyItemId.ToLower())};
         }
       }
     }
@@ -68,7 +68,7 @@ namespace TaltaDor.DataModel
       get
       {
         // This shares the "currency_default" sprite with Currency.DefaultIcon.
-        return new UISpriteProxy.SpriteId { assetName = (AssetId) "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = "currency_default" };
+        return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = "currency_default" };
       }
     }
 

@@ -55,7 +55,7 @@ namespace TaltaDor.DataModel
       get
       {
         UISpriteProxy.SpriteId proxySpriteId = new UISpriteProxy.SpriteId();
-        proxySpriteId.assetName = (AssetId)PoseAtlasPath;
+        proxySpriteId.assetName = PoseAtlasPath;
         proxySpriteId.spriteName = "largepose";
         return proxySpriteId;
       }
@@ -64,7 +64,7 @@ namespace TaltaDor.DataModel
     public UISpriteProxy.SpriteId GetNthPoseSprite(int n)
     {
       UISpriteProxy.SpriteId proxySpriteId = new UISpriteProxy.SpriteId();
-      proxySpriteId.assetName = (AssetId)PoseAtlasPath;
+      proxySpriteId.assetName = PoseAtlasPath;
       proxySpriteId.spriteName = string.Format("smallpose{0}", n);
       return proxySpriteId;
     }

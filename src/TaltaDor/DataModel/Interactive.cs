@@ -77,7 +77,7 @@ namespace TaltaDor.DataModel
 
     public UISpriteProxy.SpriteId LargePoseSprite
     {
-      get { return new UISpriteProxy.SpriteId { assetName = (AssetId)PoseAtlasPath, spriteName = "largepose" }; }
+      get { return new UISpriteProxy.SpriteId { assetName = PoseAtlasPath, spriteName = "largepose" }; }
     }
 
     /// <summary>
@@ -85,7 +85,7 @@ namespace TaltaDor.DataModel
     /// </summary>
     public UISpriteProxy.SpriteId GetNthPoseSprite(int n)
     {
-      return new UISpriteProxy.SpriteId { assetName = (AssetId)PoseAtlasPath, spriteName = string.Format("smallpose{0}", n) };
+      return new UISpriteProxy.SpriteId { assetName = PoseAtlasPath, spriteName = string.Format("smallpose{0}", n) };
     }
 
     public string InteractiveId { get; set; }
