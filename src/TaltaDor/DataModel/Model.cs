@@ -495,14 +495,14 @@ namespace TaltaDor.DataModel
 		}
 
 		/// <summary>
-		/// The character id is cast to string and used as the key. The stored MaxDuplicateSkins
+		/// The character id, converted to its string, is the key. The stored MaxDuplicateSkins
 		/// number is cast straight to Prestige, so the data must use that enum's numbering. A
 		/// character with no entry gets Prestige.Basic.
 		/// </summary>
 		public Prestige GetMaxPrestigeForCharacter(CharacterId characterId)
 		{
 			SuitAdvertisingStats settings;
-			if (SuitAdvertisingStats.TryGetValue((string)characterId, out settings))
+			if (SuitAdvertisingStats.TryGetValue(characterId, out settings))
 			{
 				return (Prestige)settings.MaxDuplicateSkins;
 			}
