@@ -79,7 +79,7 @@ namespace TaltaDor.DataModel
         // default branch.
         switch(CurrencyId)
         {
-            case "ASC":
+            case DataModelConstants.Asc:
                 return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currency_{0}_{1}", CurrencyId.ToLower(), PlatformCode) };
             default:
             {

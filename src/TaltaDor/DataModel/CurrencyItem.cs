@@ -55,7 +55,7 @@ namespace TaltaDor.DataModel
         // there is no upgrade-item atlas branch here.
         switch(CurrencyItemId)
         {
-        case "ASC":
+        case DataModelConstants.Asc:
           return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currencyItem_{0}_{1}", CurrencyItemId.ToLower(), PlatformCode) };
         default:
           return new UISpriteProxy.SpriteId { assetName = "Assets/GameCore/Graphics/Core Atlas/Core Atlas.prefab", spriteName = string.Format("currencyItem_{0}", CurrencyItemId.ToLower())};
