@@ -36,11 +36,11 @@ namespace TaltaDor.Game
       __sb.Append(this.Success);
       if (this.MissionRewards != null) {
         __sb.Append(",MissionRewards: ");
-        __sb.Append(global::LanguageExtensions.ToDebugString(this.MissionRewards));
+        __sb.Append(this.MissionRewards.ToDebugString());
       }
       if (this.DamageDone != null) {
         __sb.Append(",DamageDone: ");
-        __sb.Append(global::LanguageExtensions.ToDebugString(this.DamageDone));
+        __sb.Append(this.DamageDone.ToDebugString());
       }
       __sb.Append(")");
       return __sb.ToString();
