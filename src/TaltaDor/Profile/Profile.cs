@@ -84,7 +84,7 @@ namespace TaltaDor.Profile
       if (Currencies.TryGetValue(currencyId.Value, out value))
         return value.Amount;
       if (warnIfMissing)
-        global::Log.Warning("Profile {0} holds no {1}", PlayerId, currencyId.Value);
+        Log.Warning("Profile {0} holds no {1}", PlayerId, currencyId.Value);
       return 0;
     }
 
