@@ -28,8 +28,7 @@ namespace TaltaDor.DataModel
 
         private string deBotString(string input) {
             int index = input.IndexOf("_bot");
-            string ret = index < 0 ? input : input.Remove(index, input.Length-index);
-            return ret;
+            return index < 0 ? input : input.Remove(index, input.Length-index);
         }
 
         public string UnRankedSkinId {
