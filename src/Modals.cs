@@ -10,19 +10,19 @@ public class Modals : StandardPopupDataModel
 
 	public static StandardPopupDataModel One(string title, string message, string buttonLabel, Action buttonAction = null)
 	{
-		string t = title;
-		string m = message;
-		string b = buttonLabel;
+		string localizedTitle = title;
+		string localizedMessage = message;
+		string localizedLabel = buttonLabel;
 
 		// Without a TranslateScene in the scene, the arguments are shown as raw text.
 		if (PerSceneSingleton<TranslateScene>.FindInstance() != null)
 		{
-			t = PerSceneSingleton<TranslateScene>.Instance.Get(title);
-			m = PerSceneSingleton<TranslateScene>.Instance.Get(message);
-            b = PerSceneSingleton<TranslateScene>.Instance.Get(buttonLabel);
+			localizedTitle = PerSceneSingleton<TranslateScene>.Instance.Get(title);
+			localizedMessage = PerSceneSingleton<TranslateScene>.Instance.Get(message);
+            localizedLabel = PerSceneSingleton<TranslateScene>.Instance.Get(buttonLabel);
 		}	
 
-		return StandardPopupDataModel.Full(t, m, null, null, b, buttonAction);
+		return StandardPopupDataModel.Full(localizedTitle, localizedMessage, null, null, localizedLabel, buttonAction);
 	}
 
 	/// <summary>
@@ -53,45 +53,45 @@ public class Modals : StandardPopupDataModel
     {
         TranslateScene ts = PerSceneSingleton<TranslateScene>.Instance;
 
-        string t = ts.Get(localizationCode + "_title");
+        string title = ts.Get(localizationCode + "_title");
 
         if (string.IsNullOrEmpty(customMessage))
         {
             customMessage = ts.Get(localizationCode + "_message");
         }
 
-        string y, n;
+        string yesLabel, noLabel;
         // A per-code label overrides the shared default yes and no labels.
-        if(!ts.TryGet(localizationCode + "_yes_label", out y)) y = ts.Get("default_yes_label");
+        if(!ts.TryGet(localizationCode + "_yes_label", out yesLabel)) yesLabel = ts.Get("default_yes_label");
         
-        if(!ts.TryGet(localizationCode + "_no_label", out n)) n = ts.Get("default_no_label");
+        if(!ts.TryGet(localizationCode + "_no_label", out noLabel)) noLabel = ts.Get("default_no_label");
         
         // The no option fills the first button slot and yes the second.
-        return StandardPopupDataModel.Full(t, customMessage, n, noAction, y, yesAction);
+        return StandardPopupDataModel.Full(title, customMessage, noLabel, noAction, yesLabel, yesAction);
     }
 
     public static StandardPopupDataModel CancelOk(string localizationCode, Action okAction, Action cancelAction = null, string customMessage = null)
     {
         TranslateScene ts = PerSceneSingleton<TranslateScene>.Instance;
 
-        string t;
+        string title;
         // Unlike NoYes, CancelOk uses TryGet throughout. A missing key leaves whatever TryGet
         // outputs on failure instead of going through Get.
-        ts.TryGet(localizationCode + "_title", out t);
+        ts.TryGet(localizationCode + "_title", out title);
 
         if (string.IsNullOrEmpty(customMessage))
         {
             ts.TryGet(localizationCode + "_message", out customMessage);
         }
 
-        string o, c;
-        if (!ts.TryGet(localizationCode + "_ok_label", out o))
-            ts.TryGet("default_ok_label", out o);
+        string okLabel, cancelLabel;
+        if (!ts.TryGet(localizationCode + "_ok_label", out okLabel))
+            ts.TryGet("default_ok_label", out okLabel);
 
-        if (!ts.TryGet(localizationCode + "_cancel_label", out c))
-            ts.TryGet("default_cancel_label", out c);
+        if (!ts.TryGet(localizationCode + "_cancel_label", out cancelLabel))
+            ts.TryGet("default_cancel_label", out cancelLabel);
 
-        return StandardPopupDataModel.Full(t, customMessage, c, cancelAction, o, okAction);
+        return StandardPopupDataModel.Full(title, customMessage, cancelLabel, cancelAction, okLabel, okAction);
     }
 	#endregion
 }
