@@ -7,11 +7,11 @@ public class TranslateScene : PerSceneSingleton<TranslateScene> {
 
 	/// <summary>
 	/// Keys are lowercased with underscores removed, then looked up with the scene prefix first and
-	/// bare second; on failure val holds the original key.
+	/// bare second; on failure value holds the original key.
 	/// </summary>
-	public bool TryGet(string key, out string val) {
-		val = key;
-		string subkey = key.ToLower().Replace("_",string.Empty);
+	public bool TryGet(string key, out string value) {
+		value = key;
+		string normalizedKey = key.ToLower().Replace("_",string.Empty);
 		string baseKey = this.key;
 		if(!string.IsNullOrEmpty(this.subkey)) {
 			if(!string.IsNullOrEmpty(this.key)) {
@@ -23,10 +23,10 @@ public class TranslateScene : PerSceneSingleton<TranslateScene> {
 			}
 		}
 		TranslateManager manager = TranslateManager.Instance;
-		if(!string.IsNullOrEmpty (baseKey) && manager.TryGet(baseKey.ToLower().Replace("_",string.Empty) + subkey, out val)) {
+		if(!string.IsNullOrEmpty (baseKey) && manager.TryGet(baseKey.ToLower().Replace("_",string.Empty) + normalizedKey, out value)) {
 			return true;
 		}
-		if(manager.TryGet (subkey, out val)) {
+		if(manager.TryGet (normalizedKey, out value)) {
 			return true;
 		}
 		return false;
