@@ -280,22 +280,22 @@ public class StepUpGachaDisplay : MonoBehaviour
 			return false;
 
 		var checkedNexts = new List<string>();
-		foreach (var val in Model.Instance.GachaOffers.Values)
+		foreach (var gachaOffer in Model.Instance.GachaOffers.Values)
 		{
-			if (val.GachaId == offer.GachaId)
+			if (gachaOffer.GachaId == offer.GachaId)
 			{
-				if (val.StartItem == FirstGachaOffer.TRUE)
+				if (gachaOffer.StartItem == FirstGachaOffer.TRUE)
 				{
-					loopId = val.GachaOfferId;
+					loopId = gachaOffer.GachaOfferId;
 				}
 
-				if (checkedNexts.Contains(val.NextOfferId))
+				if (checkedNexts.Contains(gachaOffer.NextOfferId))
 				{
-					loopId = val.NextOfferId;
+					loopId = gachaOffer.NextOfferId;
 					return true;
 				}
 
-				checkedNexts.Add(val.NextOfferId);
+				checkedNexts.Add(gachaOffer.NextOfferId);
 			}
 		}
 
@@ -456,11 +456,11 @@ public class StepUpGachaDisplay : MonoBehaviour
 		var count = parent.childCount;
 		for (int i = 0; i < count; i++)
 		{
-			var tName = string.Format(pattern, i);
-			var t = parent.FindChild(tName);
-			if (t != null)
+			var childName = string.Format(pattern, i);
+			var child = parent.FindChild(childName);
+			if (child != null)
 			{
-				DestroyImmediate(t.gameObject);
+				DestroyImmediate(child.gameObject);
 			}
 		}
 	}
