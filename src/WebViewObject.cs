@@ -25,16 +25,16 @@ public class WebViewObject : MonoBehaviour
     public virtual void OnDestroy() { }
 
     public virtual void SetOffset(int left, int top, int right, int bottom) { }
-    public virtual void SetVisibility(bool v) { }
+    public virtual void SetVisibility(bool visible) { }
     public virtual void RequestURL(string url) { }
     public virtual void ExecuteJS(string js) { }
 
     public virtual bool IsReady() { return false; }
-	public virtual void SetURLObserver(GameObject target, string funtion) { }
-	public virtual void SetErrorObserver(GameObject target, string funtion) { }
-	public virtual void SetStartObserver(GameObject target, string funtion) { }
-	public virtual void SetFinishObserver(GameObject target, string funtion) { }
-	public virtual void OverrideURL(bool val) { }
+	public virtual void SetURLObserver(GameObject target, string function) { }
+	public virtual void SetErrorObserver(GameObject target, string function) { }
+	public virtual void SetStartObserver(GameObject target, string function) { }
+	public virtual void SetFinishObserver(GameObject target, string function) { }
+	public virtual void OverrideURL(bool enable) { }
 
     /// <summary>
     /// Leaves a margin of a tenth of the screen on each side; on a 1920x1080 screen that is 192
@@ -84,11 +84,11 @@ public class WebViewObjectAndroid : WebViewObject {
         webView.Call("SetOffset", left, top, right, bottom);
     }
 
-    public override void SetVisibility(bool v) {
+    public override void SetVisibility(bool visible) {
         if (webView == null) { return; }
 
         Debug.Log(">>>WebViewObjectAndroid.SetVisibility");
-        webView.Call("SetVisibility", v);
+        webView.Call("SetVisibility", visible);
     }
 
     public override void RequestURL(string url) {
@@ -110,31 +110,31 @@ public class WebViewObjectAndroid : WebViewObject {
         return webView.Call<bool>("IsReady");
     }
 
-	public override void SetURLObserver(GameObject target, string funtion) {
+	public override void SetURLObserver(GameObject target, string function) {
         if (webView == null) { return; }        
 		// The observer is passed by GameObject name and method name, so the target's name must
 		// stay unique and unchanged for callbacks to reach it; a null target throws here.
-		webView.Call("SetURLObserver", target.name, funtion);
+		webView.Call("SetURLObserver", target.name, function);
 	}
 
-	public override void SetErrorObserver(GameObject target, string funtion) {
+	public override void SetErrorObserver(GameObject target, string function) {
         if (webView == null) { return; }        
-		webView.Call("SetErrorObserver", target.name, funtion);
+		webView.Call("SetErrorObserver", target.name, function);
 	}
 
-	public override void SetStartObserver(GameObject target, string funtion) {
+	public override void SetStartObserver(GameObject target, string function) {
         if (webView == null) { return; }        
-		webView.Call("SetStartObserver", target.name, funtion);
+		webView.Call("SetStartObserver", target.name, function);
 	}
 	
-	public override void SetFinishObserver(GameObject target, string funtion) {
+	public override void SetFinishObserver(GameObject target, string function) {
         if (webView == null) { return; }        
-		webView.Call("SetFinishObserver", target.name, funtion);
+		webView.Call("SetFinishObserver", target.name, function);
 	}
 
-    public override void OverrideURL(bool val) {
+    public override void OverrideURL(bool enable) {
         if (webView == null) { return; }
-        webView.Call("OverrideURL", val);
+        webView.Call("OverrideURL", enable);
     }
 }
 
