@@ -20,6 +20,6 @@ public class MissionPreviewDisplay : MonoBehaviour
         }
         nameLabel.text = TranslateManager.Instance.Get(mission.Name);
         for (int i = 0; i < previewImages.Length && mission.PreviewIds != null && i < mission.PreviewIds.Count; i++)
-            previewImages[i].ChangeAsset(mission.PreviewIds[i], (AssetId)mission.Path);
+            previewImages[i].ChangeAsset(mission.PreviewIds[i], mission.Path);
     }
 }

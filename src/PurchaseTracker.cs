@@ -140,7 +140,7 @@ public class PurchaseTracker {
 			              -(balance + this.amount),
 			              currencyInfo.name)),
 			scene.Get(noCurrencyFormat + "_label"),
-			(System.Action)null));
+			null));
 		// The default popup path reports Canceled, not InsufficientFunds, so callers can tell
 		// whether their own handler ran.
 		return Status.Canceled;
@@ -159,7 +159,7 @@ public class PurchaseTracker {
 	/// Matches the notCompleteAction signature so it can be passed straight to ValidatePurchase.
 	/// </summary>
 	public static void HandleInsufficientAsc(PurchaseEvent purchaseEvent, TaltaDor.DataModel.Currency currencyInfo) {
-		HandleInsufficientCurrency(purchaseEvent, currencyInfo, new System.Action(GoToAscStore));
+		HandleInsufficientCurrency(purchaseEvent, currencyInfo, GoToAscStore);
 	}
 
 	private static void HandleInsufficientCurrency(PurchaseEvent purchaseEvent, 

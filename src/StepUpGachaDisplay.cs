@@ -91,7 +91,7 @@ public class StepUpGachaDisplay : MonoBehaviour
 			// showing the suit
 			if (suitDisplay != null)
 			{
-				suitDisplay.SetAdvertisingSuit((CharacterSuitId)generalDisplay.featuredSkin.SkinId);
+				suitDisplay.SetAdvertisingSuit(generalDisplay.featuredSkin.SkinId);
 
 				if (_entry != null)
 					_entry.Changed -= HandleEntryChanged;
@@ -328,7 +328,7 @@ public class StepUpGachaDisplay : MonoBehaviour
 
 		var tracker = new PurchaseTracker(
 			PurchaseEvent.UserChoseStepUpGachaOffer,
-			(CurrencyId)offer.CcyOption.CurrencyId,
+			offer.CcyOption.CurrencyId,
 			offer.CcyOption.Cost,
 			parentTracker
 		);

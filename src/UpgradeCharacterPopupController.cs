@@ -82,10 +82,10 @@ public class UpgradeCharacterPopupController : MyStandardPopup
             isPrestige = true;
 
             // The preview is one tier above the current tier, for example tier 2 becomes tier 3.
-            newCharacterState.CurrentPrestige = (Prestige)(characterState.CurrentPrestige + 1);
+            newCharacterState.CurrentPrestige = characterState.CurrentPrestige + 1;
             newCharacterState.MaxLevel = characterState.PrestigeInfo.NewMaxLevel;
             costToUpgrade = characterState.PrestigeInfo.CostToPrestige;
-            currencyLeft = Singleton<SessionManager>.Instance.UserProfile.GetCurrency((CurrencyId)characterState.PrestigeItem.CurrencyId, false);
+            currencyLeft = Singleton<SessionManager>.Instance.UserProfile.GetCurrency(characterState.PrestigeItem.CurrencyId, false);
             currencySprite = characterState.PrestigeItemIcon;
         }
 
@@ -96,13 +96,13 @@ public class UpgradeCharacterPopupController : MyStandardPopup
 
             isPrestige = false;
 
-            newCharacterState.Rarity = (Rarity)(characterState.Rarity + 1);
+            newCharacterState.Rarity = characterState.Rarity + 1;
             newCharacterState.MaxLevel = characterState.TranscendInfo.NewMaxLevel;
             // The max prestige comes from the character the hero transcends into, since the new
             // rarity can have a different tier cap.
             newCharacterState.MaxPrestige = TaltaDor.DataModel.Model.Instance.GetMaxPrestigeForCharacter(characterState.NextTranscendCharacterId);
             costToUpgrade = characterState.TranscendInfo.CostToTranscend;
-            currencyLeft = Singleton<SessionManager>.Instance.UserProfile.GetCurrency((CurrencyId)characterState.TranscendItem.CurrencyId, false);
+            currencyLeft = Singleton<SessionManager>.Instance.UserProfile.GetCurrency(characterState.TranscendItem.CurrencyId, false);
             currencySprite = characterState.TranscendItemIcon;
         }
     }
@@ -192,7 +192,7 @@ public class UpgradeCharacterPopupController : MyStandardPopup
 
             // Max prestige is filled in from local data before the celebration, because the
             // transcended character may have a new cap.
-            response.UpdateCharacter.MaxPrestige = TaltaDor.DataModel.Model.Instance.GetMaxPrestigeForCharacter((CharacterId)response.UpdateCharacter.CharacterId);
+            response.UpdateCharacter.MaxPrestige = TaltaDor.DataModel.Model.Instance.GetMaxPrestigeForCharacter(response.UpdateCharacter.CharacterId);
             HeroUpgradeAnimationPopupController.OpenPopup(_popupModel.characterState, response.UpdateCharacter, OnSubscreensFinished, _popupModel.isPrestige);
         } else {
             OnSubscreensFinished();

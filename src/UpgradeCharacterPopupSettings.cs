@@ -30,7 +30,7 @@ public static class UpgradeCharacterPopupSettings
         Character character;
         // An unknown character yields an empty message instead of a format string with an unfilled
         // placeholder.
-        if (!Model.Instance.Characters.TryGetValue((string)characterId, out character)) {
+        if (!Model.Instance.Characters.TryGetValue(characterId, out character)) {
             return string.Empty;
         }
 
