@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class SceneHelpButton : MonoBehaviour {
-	public static string value; 
+	public static string helpText; 
 	
 	public UILabel content;
 	
@@ -11,14 +11,14 @@ public class SceneHelpButton : MonoBehaviour {
 
 	void OnClick() {
 		// Cleared first so text left over from an earlier click is not shown again.
-		value = null;
-		// Any SimpleHelpResponse in the scene may write value during this broadcast; the last one
+		helpText = null;
+		// Any SimpleHelpResponse in the scene may write helpText during this broadcast; the last one
 		// to write wins.
 		HierarchyExtensions.BroadcastToAll ("OnHelpButton", null);
-		if (string.IsNullOrEmpty (value)) {
-				value = "No help is available at this time.";
+		if (string.IsNullOrEmpty (helpText)) {
+				helpText = "No help is available at this time.";
 		}
-		content.text = value;
+		content.text = helpText;
 		content.gameObject.SetActive (true);
 	}
 }

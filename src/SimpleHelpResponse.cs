@@ -5,8 +5,8 @@ public class SimpleHelpResponse : MonoBehaviour {
 	
 	void OnHelpButton() {
 		if(string.IsNullOrEmpty(localizationKey)) {return;}
-		// TryGet always writes its output, so this overwrites value even when no translation is
+		// TryGet always writes its output, so this overwrites helpText even when no translation is
 		// found.
-		TranslateScene.Instance.TryGet(localizationKey, out SceneHelpButton.value);
+		TranslateScene.Instance.TryGet(localizationKey, out SceneHelpButton.helpText);
 	}
 }
