@@ -7,12 +7,9 @@ public static class WVOFactory {
     /// </summary>
     public static WebViewObject getWebViewObject() {
         Debug.Log(">>>WVOFactory.getWebViewObject");
-        WebViewObject wvo = null;
 
         Debug.Log(">>>WVOFactory.getWebViewObject: Android");
-        wvo = new GameObject("WebViewObject").AddComponent<WebViewObjectAndroid>();
-        
-        return wvo;
+        return new GameObject("WebViewObject").AddComponent<WebViewObjectAndroid>();
     }
 }
 
