@@ -7,7 +7,7 @@ public class TranslateScene : PerSceneSingleton<TranslateScene> {
 
 	/// <summary>
 	/// Keys are lowercased with underscores removed, then looked up with the scene prefix first and
-	/// bare second; on failure value holds the original key.
+	/// bare second; on failure value is null, as the manager's lookup writes it.
 	/// </summary>
 	public bool TryGet(string key, out string value) {
 		value = key;
