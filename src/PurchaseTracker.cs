@@ -123,13 +123,13 @@ public class PurchaseTracker {
 		// missing keys fall back to the key text itself.
 		string noCurrencyFormat = string.Format("not_enough_{0}", this.currency.Value);
 		
-		string noCurrencyFormatStr = scene.Get(string.Format("cannot_{0}", myEvent.ToString().CamelCaseToUnderscore()));
+		string cannotMessageFormat = scene.Get(string.Format("cannot_{0}", myEvent.ToString().CamelCaseToUnderscore()));
 
 		// Format arguments are cost, balance, shortfall and currency name; with balance 30 and
 		// amount -50 they read 50, 30, 20.
 		PopupManager.Show(Modals.One(
 			string.Format(scene.Get(noCurrencyFormat + "_title"), currencyInfo.name),
-			string.Format(noCurrencyFormatStr,
+			string.Format(cannotMessageFormat,
 			              -this.amount,
 			              balance,
 			              -(balance + this.amount),
