@@ -328,7 +328,7 @@ public class StepUpGachaDisplay : MonoBehaviour
 
 		var tracker = new PurchaseTracker(
 			PurchaseEvent.UserChoseStepUpGachaOffer,
-			offer.CcyOption.CurrencyId,
+			(CurrencyId)offer.CcyOption.CurrencyId,
 			offer.CcyOption.Cost,
 			parentTracker
 		);
