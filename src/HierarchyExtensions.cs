@@ -26,7 +26,7 @@ public static class HierarchyExtensions
         Transform t = go.transform;
         if( t.parent != null )
         {
-            return PathName( ((Component) t.parent).gameObject ) + "/" + go.name;
+            return PathName( t.parent.gameObject ) + "/" + go.name;
         }
 
         return go.name;
@@ -72,7 +72,7 @@ public static class HierarchyExtensions
 
 	private static void InternalLog( Transform parent, LogMode mode, string indent, List<string> dump )
 	{
-		GameObject go = ((Component) parent).gameObject;
+		GameObject go = parent.gameObject;
 		string layerText = string.Empty;
 
 		if( mode >= LogMode.Layers && go.layer != 0 )
