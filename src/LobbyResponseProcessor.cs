@@ -144,7 +144,7 @@ public class LobbyResponseProcessor : ResponseProcessor
             if (character.Stats == null || character.Stats.Count == 0)
             {
                 CharacterState userCharacter;
-                if (userChars.TryGetValue((CharacterId)character.CharacterId, out userCharacter))
+                if (userChars.TryGetValue(character.CharacterId, out userCharacter))
                 {
                     character.Stats = userCharacter.Stats;
                 }

@@ -150,7 +150,7 @@ public class NewHeroManager : Singleton<NewHeroManager>
 	public void MarkHeroesAsOld (params string[] characterIds)
 	{
 		foreach (var heroId in characterIds) {
-			MarkHeroAsOld ((CharacterId)heroId, false);
+			MarkHeroAsOld (heroId, false);
 		}
 		
 		SaveToCache ();

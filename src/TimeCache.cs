@@ -132,7 +132,7 @@ public class TimeCache : Singleton<TimeCache>
 
             // Writes the clamped remaining time back as whole milliseconds, so the profile shows 0
             // on the frame an entry expires, before the entry is dropped.
-            UpdateProfileHeroWithNewTime((CharacterId)characterId, time);
+            UpdateProfileHeroWithNewTime(characterId, time);
 
             if (time <= 0)
             {
@@ -150,6 +150,6 @@ public class TimeCache : Singleton<TimeCache>
 
     private void UpdateProfileHeroWithNewTime(CharacterId id, double newTime)
     {
-        Singleton<SessionManager>.Instance.UserProfile.Characters[(string)id].SideMissionTimeLeft = (long)TimeSpan.FromSeconds(newTime).TotalMilliseconds;
+        Singleton<SessionManager>.Instance.UserProfile.Characters[id].SideMissionTimeLeft = (long)TimeSpan.FromSeconds(newTime).TotalMilliseconds;
     }
 }

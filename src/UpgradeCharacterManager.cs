@@ -31,7 +31,7 @@ public class UpgradeCharacterManager
         // once: the one an earlier call added is taken off first.
         Singleton<SessionManager>.Instance.lobbyResponseProcessor.RemoveHandler(prestigeConstants.moduleId, MessageType.PrestigeResponse, OnPrestigeResponse);
         Singleton<SessionManager>.Instance.lobbyResponseProcessor.AddHandler(prestigeConstants.moduleId, MessageType.PrestigeResponse, OnPrestigeResponse);
-        Singleton<SessionManager>.Instance.LobbyServerConnection.SendServerMessageAsync(new PrestigeRequest((string)characterId));
+        Singleton<SessionManager>.Instance.LobbyServerConnection.SendServerMessageAsync(new PrestigeRequest(characterId));
     }
 
     public static void TranscendCharacter(TaltaDor.DataModel.CharacterId characterId, Action<TranscendResponse> onSuccess, Action<string> onFail)
@@ -57,8 +57,8 @@ public class UpgradeCharacterManager
 
                     // Saved squads still hold the old id; the transcended hero gets a new
                     // CharacterId, so both squads are remapped.
-                    SquadCacher.ReplaceHero(SquadCacher.SquadId.EventSquad, (string)characterId, response.UpdateCharacter.CharacterId);
-                    SquadCacher.ReplaceHero(SquadCacher.SquadId.StorySquad, (string)characterId, response.UpdateCharacter.CharacterId);
+                    SquadCacher.ReplaceHero(SquadCacher.SquadId.EventSquad, characterId, response.UpdateCharacter.CharacterId);
+                    SquadCacher.ReplaceHero(SquadCacher.SquadId.StorySquad, characterId, response.UpdateCharacter.CharacterId);
 
                     if (onSuccess != null)
                     {
@@ -82,7 +82,7 @@ public class UpgradeCharacterManager
                 }
             };
         Singleton<SessionManager>.Instance.lobbyResponseProcessor.AddHandler(prestigeConstants.moduleId, MessageType.transcendResponse, handler);
-        Singleton<SessionManager>.Instance.LobbyServerConnection.SendServerMessageAsync(new TranscendRequest((string)characterId));
+        Singleton<SessionManager>.Instance.LobbyServerConnection.SendServerMessageAsync(new TranscendRequest(characterId));
     }
 
     static void OnPrestigeResponse(MessageRegistry.Message m)
