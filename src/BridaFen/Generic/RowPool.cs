@@ -520,7 +520,7 @@ namespace BridaFen.Generic
 			}
 		}
 
-		private void MakeARow(string code, int @at, int nextIndex, bool doLeadingOffset, out Entry e)
+		private void MakeARow(string code, int at, int nextIndex, bool doLeadingOffset, out Entry e)
 		{
 			string name = "row " + nextIndex.ToString("000");
 			if (scroller.contents.FindChild(name) != null) Log.Warning(name + " should not already exist, how did we end up in this situation? " + code);
@@ -531,7 +531,7 @@ namespace BridaFen.Generic
 			if (row == null)
 			{
 				// A null row marks the end of data, so the trailing bound is moved here.
-				SetListBounds(@at, nextIndex, false);
+				SetListBounds(at, nextIndex, false);
 				e = new Entry();
 				return;
 			}
@@ -555,8 +555,8 @@ namespace BridaFen.Generic
 				// An instance of a row needs to be TopLeft anchored
 				// NOTE: This prevents the bottom-edge bounds widget from the "bottom" of the scroller view.  Rows must be TopLeft anchored.
 				e.w.rawPivot = UIWidget.Pivot.TopLeft;
-				offset = new Vector3(isHorizontal ? @at : 0, isHorizontal ? 0 : -@at, 0);
-				// For upward placement the row's trailing edge sits at @at, so it's shifted back
+				offset = new Vector3(isHorizontal ? at : 0, isHorizontal ? 0 : -at, 0);
+				// For upward placement the row's trailing edge sits at the given position, so it's shifted back
 				// by its own size.
 				if (doLeadingOffset && isHorizontal) offset.x -= e.w.width;
 				if (doLeadingOffset && !isHorizontal) offset.y += e.w.height;
@@ -581,7 +581,7 @@ namespace BridaFen.Generic
 			return Mathf.FloorToInt(isHorizontal ? offset.x + w.width - 1 : -offset.y + w.height - 1);
 		}
 
-		private void SetListBounds(int @where, int rowIndex, bool force)
+		private void SetListBounds(int where, int rowIndex, bool force)
 		{
 			// Row index -1 means the leading bound; any other index means the trailing bound.
 			bool leading = (rowIndex < 0);
@@ -592,17 +592,17 @@ namespace BridaFen.Generic
 			{
 				// Unforced moves only shrink the list at the trailing end or grow it at the
 				// leading end.
-				if (!leading && @where >= oldWhere) return;
-				if (leading && @where <= oldWhere) return;
+				if (!leading && where >= oldWhere) return;
+				if (leading && where <= oldWhere) return;
 			}
-			w.transform.localPosition = new Vector3(isHorizontal ? @where : 0, isHorizontal ? 0 : -@where, 0);
+			w.transform.localPosition = new Vector3(isHorizontal ? where : 0, isHorizontal ? 0 : -where, 0);
 			if (leading)
 			{
 				// The camera view can't scroll past the leading edge
 			}
 			else
 			{
-				scroller.maxValue = @where - (isHorizontal ? scroller.camSize.x : scroller.camSize.y);
+				scroller.maxValue = where - (isHorizontal ? scroller.camSize.x : scroller.camSize.y);
 				if (scroller.maxValue < 0) scroller.maxValue = 0;
 			}
 		}
