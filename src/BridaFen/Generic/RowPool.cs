@@ -438,10 +438,10 @@ namespace BridaFen.Generic
 				{
 					e = rows[rows.KeyAtIndex(rowIndex)];
 					// Check if this is far enough away to warrant crafting a new row
-					int w = leadingPositionOf(e.w);
+					int leadingPosition = leadingPositionOf(e.w);
 					// The found row's leading edge is at or before the position, so it already
 					// covers it.
-					if (w <= at)
+					if (leadingPosition <= at)
 					{
 						return;
 					}
@@ -455,16 +455,16 @@ namespace BridaFen.Generic
 						bool foundPreceedingRow = false;
 						if (rowIndex > 0)
 						{
-							Entry e2 = rows[rows.KeyAtIndex(rowIndex - 1)];
+							Entry preceding = rows[rows.KeyAtIndex(rowIndex - 1)];
 							// Don't break when the preceeding row is available, because a row we need may be further back
-							if (e2.index >= 0)
+							if (preceding.index >= 0)
 							{
-								// The new row follows e2 and is laid out top-down, so no leading
+								// The new row follows the preceding row and is laid out top-down, so no leading
 								// offset is applied.
 								doLeadingOffset = false; // Yes, don't set this to true!
-								nextOffset = trailingPositionOf(e2.w) + 1;
-								nextIndex = e2.index + 1;
-								debugCode = "next after " + e2.index;
+								nextOffset = trailingPositionOf(preceding.w) + 1;
+								nextIndex = preceding.index + 1;
+								debugCode = "next after " + preceding.index;
 							}
 							else foundPreceedingRow = true;
 						}
@@ -475,7 +475,7 @@ namespace BridaFen.Generic
 							// Builds the previous index above the found row, anchored to its
 							// leading edge.
 							nextIndex = e.index - 1;
-							nextOffset = w; // The top of the found row is how far down we are, since we want to sit on top of it
+							nextOffset = leadingPosition; // The top of the found row is how far down we are, since we want to sit on top of it
 							doLeadingOffset = true;
 							debugCode = "previous before " + e.index;
 						}
@@ -506,9 +506,9 @@ namespace BridaFen.Generic
 			MakeARow(debugCode, nextOffset, nextIndex, doLeadingOffset, out e);
 			if (doLeadingOffset && e.w != null)
 			{
-				int w = leadingPositionOf(e.w);
+				int leadingPosition = leadingPositionOf(e.w);
 				// Don't bother with this if e.w is now null - this means there's a row data provider missing for the given index
-				if (w <= at)
+				if (leadingPosition <= at)
 				{
 					return;
 				}
