@@ -27,12 +27,12 @@ public static class DependencyRegistry
 
     public static void Add(object provider)
     {
-        var listeners = DependencyStore.Instance.providers;
+        var providers = DependencyStore.Instance.providers;
         // Registering the same object twice has no effect.
-        if (listeners.FindIndex(it => it.Target == provider) != -1)
+        if (providers.FindIndex(it => it.Target == provider) != -1)
             return;
 
-        listeners.Add(new WeakReference(provider));
+        providers.Add(new WeakReference(provider));
     }
 
     public static void Remove(object provider)
