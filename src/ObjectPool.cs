@@ -56,8 +56,8 @@ public class ObjectPool : MonoBehaviour {
 	
 	public void PrecacheObjectsInPool(GameObject baseObject, int numInstances) {
 		for(int i=0; i<numInstances; i++) {
-			GameObject bullet = Instantiate(baseObject) as GameObject;
-			AddToPool(bullet);		
+			GameObject instance = Instantiate(baseObject) as GameObject;
+			AddToPool(instance);		
 		}
 	}
 
