@@ -70,13 +70,13 @@ public static class SkillStateExtensions {
 
     public static double GetStat(this SkillState self, DisplayedSkillStat stat)
     {
-        double d;
+        double value;
         // A null state, null stats or an absent stat all give 0.0.
-        if ((self == null) || (self.Stats == null) || !self.Stats.TryGetValue(stat, out d))
+        if ((self == null) || (self.Stats == null) || !self.Stats.TryGetValue(stat, out value))
         {
-            d = 0.0;
+            value = 0.0;
         }
-        return d;
+        return value;
     }
 
     public static double GetCooldown(this SkillState self)
