@@ -75,15 +75,15 @@ public class Gestalt : Singleton<Gestalt>
 		Dictionary<Platform, int> platformDictionary = new Dictionary<Platform, int>();
 		foreach( Platform item in src )
 		{
-			Platform p2 = item;
+			Platform resolved = item;
 			
 			// replace current with the platform we know we're on
 			if( item == Platform.Current )
 			{
-				p2 = GuessCurrentPlatform();
+				resolved = GuessCurrentPlatform();
 			}
 			
-			platformDictionary[ p2 ] = 1;
+			platformDictionary[ resolved ] = 1;
 		}
 		
 		// put them back in a list of their own length
