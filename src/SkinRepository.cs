@@ -30,7 +30,7 @@ public class SkinRepository : System.IDisposable
             }
         }
 
-        public IEnumerable<global::TaltaDor.Profile.SkillState> GetSkillStates(Model dataModel, global::TaltaDor.Profile.Profile profile)
+        public IEnumerable<SkillState> GetSkillStates(Model dataModel, Profile profile)
         {
             // Null, not an empty sequence, means the server has not answered for this skin yet.
             if (_skills == null) {
@@ -54,7 +54,7 @@ public class SkinRepository : System.IDisposable
             // when this method returns.
             return _skills.Select(skillId => {
                 int maxLevel, level;
-                global::TaltaDor.Profile.SkillState skillState;
+                SkillState skillState;
                 if (profile.Skills.TryGetValue(skillId, out skillState)) {
                     // The cap is the smaller of the profile's max and the rarity's max; e.g.
                     // profile max 10 on a skin whose rarity allows 6 gives max 6, and a stored
@@ -69,7 +69,7 @@ public class SkinRepository : System.IDisposable
                     maxLevel = skinRarity.GetMaxLevel();
                     level = 1;
                 }
-                return new global::TaltaDor.Profile.SkillState(skillId, level, maxLevel);
+                return new SkillState(skillId, level, maxLevel);
             });
         }
     }
