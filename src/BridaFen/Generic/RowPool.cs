@@ -438,10 +438,10 @@ namespace BridaFen.Generic
 				{
 					e = rows[rows.KeyAtIndex(rowIndex)];
 					// Check if this is far enough away to warrant crafting a new row
-					int w = leadingPositionOf(e.w);
+					int leadingPosition = leadingPositionOf(e.w);
 					// The found row's leading edge is at or before the position, so it already
 					// covers it.
-					if (w <= at)
+					if (leadingPosition <= at)
 					{
 						return;
 					}
@@ -455,16 +455,16 @@ namespace BridaFen.Generic
 						bool foundPreceedingRow = false;
 						if (rowIndex > 0)
 						{
-							Entry e2 = rows[rows.KeyAtIndex(rowIndex - 1)];
+							Entry preceding = rows[rows.KeyAtIndex(rowIndex - 1)];
 							// Don't break when the preceeding row is available, because a row we need may be further back
-							if (e2.index >= 0)
+							if (preceding.index >= 0)
 							{
-								// The new row follows e2 and is laid out top-down, so no leading
+								// The new row follows the preceding row and is laid out top-down, so no leading
 								// offset is applied.
 								doLeadingOffset = false; // Yes, don't set this to true!
-								nextOffset = trailingPositionOf(e2.w) + 1;
-								nextIndex = e2.index + 1;
-								debugCode = "next after " + e2.index;
+								nextOffset = trailingPositionOf(preceding.w) + 1;
+								nextIndex = preceding.index + 1;
+								debugCode = "next after " + preceding.index;
 							}
 							else foundPreceedingRow = true;
 						}
@@ -475,7 +475,7 @@ namespace BridaFen.Generic
 							// Builds the previous index above the found row, anchored to its
 							// leading edge.
 							nextIndex = e.index - 1;
-							nextOffset = w; // The top of the found row is how far down we are, since we want to sit on top of it
+							nextOffset = leadingPosition; // The top of the found row is how far down we are, since we want to sit on top of it
 							doLeadingOffset = true;
 							debugCode = "previous before " + e.index;
 						}
@@ -506,9 +506,9 @@ namespace BridaFen.Generic
 			MakeARow(debugCode, nextOffset, nextIndex, doLeadingOffset, out e);
 			if (doLeadingOffset && e.w != null)
 			{
-				int w = leadingPositionOf(e.w);
+				int leadingPosition = leadingPositionOf(e.w);
 				// Don't bother with this if e.w is now null - this means there's a row data provider missing for the given index
-				if (w <= at)
+				if (leadingPosition <= at)
 				{
 					return;
 				}
@@ -520,7 +520,7 @@ namespace BridaFen.Generic
 			}
 		}
 
-		private void MakeARow(string code, int @at, int nextIndex, bool doLeadingOffset, out Entry e)
+		private void MakeARow(string code, int at, int nextIndex, bool doLeadingOffset, out Entry e)
 		{
 			string name = "row " + nextIndex.ToString("000");
 			if (scroller.contents.FindChild(name) != null) Log.Warning(name + " should not already exist, how did we end up in this situation? " + code);
@@ -531,7 +531,7 @@ namespace BridaFen.Generic
 			if (row == null)
 			{
 				// A null row marks the end of data, so the trailing bound is moved here.
-				SetListBounds(@at, nextIndex, false);
+				SetListBounds(at, nextIndex, false);
 				e = new Entry();
 				return;
 			}
@@ -555,8 +555,8 @@ namespace BridaFen.Generic
 				// An instance of a row needs to be TopLeft anchored
 				// NOTE: This prevents the bottom-edge bounds widget from the "bottom" of the scroller view.  Rows must be TopLeft anchored.
 				e.w.rawPivot = UIWidget.Pivot.TopLeft;
-				offset = new Vector3(isHorizontal ? @at : 0, isHorizontal ? 0 : -@at, 0);
-				// For upward placement the row's trailing edge sits at @at, so it's shifted back
+				offset = new Vector3(isHorizontal ? at : 0, isHorizontal ? 0 : -at, 0);
+				// For upward placement the row's trailing edge sits at the given position, so it's shifted back
 				// by its own size.
 				if (doLeadingOffset && isHorizontal) offset.x -= e.w.width;
 				if (doLeadingOffset && !isHorizontal) offset.y += e.w.height;
@@ -581,7 +581,7 @@ namespace BridaFen.Generic
 			return Mathf.FloorToInt(isHorizontal ? offset.x + w.width - 1 : -offset.y + w.height - 1);
 		}
 
-		private void SetListBounds(int @where, int rowIndex, bool force)
+		private void SetListBounds(int where, int rowIndex, bool force)
 		{
 			// Row index -1 means the leading bound; any other index means the trailing bound.
 			bool leading = (rowIndex < 0);
@@ -592,17 +592,17 @@ namespace BridaFen.Generic
 			{
 				// Unforced moves only shrink the list at the trailing end or grow it at the
 				// leading end.
-				if (!leading && @where >= oldWhere) return;
-				if (leading && @where <= oldWhere) return;
+				if (!leading && where >= oldWhere) return;
+				if (leading && where <= oldWhere) return;
 			}
-			w.transform.localPosition = new Vector3(isHorizontal ? @where : 0, isHorizontal ? 0 : -@where, 0);
+			w.transform.localPosition = new Vector3(isHorizontal ? where : 0, isHorizontal ? 0 : -where, 0);
 			if (leading)
 			{
 				// The camera view can't scroll past the leading edge
 			}
 			else
 			{
-				scroller.maxValue = @where - (isHorizontal ? scroller.camSize.x : scroller.camSize.y);
+				scroller.maxValue = where - (isHorizontal ? scroller.camSize.x : scroller.camSize.y);
 				if (scroller.maxValue < 0) scroller.maxValue = 0;
 			}
 		}
