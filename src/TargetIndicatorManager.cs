@@ -40,13 +40,13 @@ public class TargetIndicatorManager : MonoBehaviour {
 		minionIndicators.Initialize();
 		AddIndicatorGroup(minionIndicators);
 
-		var playerIndicators = new AllyIndicatorGroup(allyIndicatorCount, allyIndicator);
-		playerIndicators.Initialize();
-		AddIndicatorGroup(playerIndicators);
+		var allyIndicators = new AllyIndicatorGroup(allyIndicatorCount, allyIndicator);
+		allyIndicators.Initialize();
+		AddIndicatorGroup(allyIndicators);
 
-		var bosIndicators = new BossIndicatorGroup(bossIndicatorCount, bossIndicator);
-		bosIndicators.Initialize();
-		AddIndicatorGroup(bosIndicators);
+		var bossIndicators = new BossIndicatorGroup(bossIndicatorCount, bossIndicator);
+		bossIndicators.Initialize();
+		AddIndicatorGroup(bossIndicators);
 
 		var objectiveIndicators = new DefendObjectiveIndicatorGroup(defendObjectiveIndicatorCount, defendObjectiveIndicator);
 		objectiveIndicators.Initialize();
@@ -127,9 +127,9 @@ public class TargetIndicatorManager : MonoBehaviour {
 		}
 		_offscreen.Add(entity);
 	}
-	public bool IsCloseEnoughToHideIndicators(Vector3 origin, Vector3 entity)
+	public bool IsCloseEnoughToHideIndicators(Vector3 origin, Vector3 entityPosition)
 	{
 		// Inclusive, so an entity exactly at indicatorHideDistance counts as close enough.
-		return Vector3.Distance(origin, entity) <= indicatorHideDistance;
+		return Vector3.Distance(origin, entityPosition) <= indicatorHideDistance;
 	}
 }
