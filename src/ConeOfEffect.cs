@@ -54,18 +54,18 @@ public class ConeOfEffect : MonoBehaviour {
 		float forwardAngle = GetForwardAngle();
 		
 		//find the wedge
-		float a1 = forwardAngle - angleFov;
+		float startAngle = forwardAngle - angleFov;
 		// The wedge spans angleFov on each side, so 60 gives a 120 degree cone, split into quality
 		// steps of 12 degrees at 10.
-		float a2 = forwardAngle + angleFov;
+		float endAngle = forwardAngle + angleFov;
 
 		//split the wedge into equal parts
-		float angleIncAbsolute = a2-a1;
+		float angleIncAbsolute = endAngle-startAngle;
 		float angleIncStep = angleIncAbsolute/quality;
 
 		//start at the beginning of the wedge
-		float curAngle = a1;
-		float nextAngle = a1 + angleIncStep;
+		float curAngle = startAngle;
+		float nextAngle = startAngle + angleIncStep;
 
 		Vector3 startIner = Vector3.zero;
 		Vector3 startOuter = Vector3.zero;
