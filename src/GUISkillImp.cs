@@ -212,13 +212,13 @@ public class GUISkillImp : GUISkillInterface
 		if (readySparkle != null)
 		{
 			readySparkle.SetActive(true);
-			ParticleSystem anim = readySparkle.GetComponentInChildren<ParticleSystem>();
-			if (anim != null)
+			ParticleSystem sparkle = readySparkle.GetComponentInChildren<ParticleSystem>();
+			if (sparkle != null)
 			{
-				anim.Play();
+				sparkle.Play();
 				// The sparkle is hidden only once its particles finish; without a ParticleSystem
 				// it stays active.
-				while (anim.isPlaying)
+				while (sparkle.isPlaying)
 					yield return 0;
 				readySparkle.SetActive(false);
 			}
