@@ -29,14 +29,14 @@ public class XpItemParticleEmitter : MonoBehaviour
 			return;
 		}
 
-		var newParticleAnimator = newParticle.GetComponent<XpItemParticle>();
-		if (newParticleAnimator == null) {
+		var xpParticle = newParticle.GetComponent<XpItemParticle>();
+		if (xpParticle == null) {
 			return;
 		}
 
 		// On completion the particle clears its callback before going back to the pool, so a
 		// repeat Done cannot return it again.
-		newParticleAnimator.Setup(value, (p) => {
+		xpParticle.Setup(value, (p) => {
 			p.Reset();
 			_pool.ReturnObject(p.gameObject);
 		});
