@@ -76,9 +76,9 @@ public abstract class TargetIndicatorGroup : ITargetIndicatorGroup
 
 	protected void DestroyIndicators()
 	{
-		foreach(var i in _indicators)
+		foreach(var indicatorObject in _indicators)
 		{
-			Object.Destroy(i);
+			Object.Destroy(indicatorObject);
 		}
 		_indicators.Clear();
 	}
@@ -96,29 +96,29 @@ public abstract class TargetIndicatorGroup : ITargetIndicatorGroup
 		{
 			_anchorEntityId = -1;
 		}
-		foreach(var i in _indicators)
+		foreach(var indicatorObject in _indicators)
 		{
-			i.transform.position = _anchor.position;
+			indicatorObject.transform.position = _anchor.position;
 			// NOTE: the indicator's position, orientation and visibility will be normalized the NEXT frame!
-			var indicator = i.GetComponentInChildren<TargetIndicator>();
+			var indicator = indicatorObject.GetComponentInChildren<TargetIndicator>();
 			if(indicator != null)
 			{
 				indicator.origin = _anchor;
 			}
 			else
 			{
-				Log.Warning("{0} can't attach: {1} has no TargetIndicator component", GetType().Name, i.name);
+				Log.Warning("{0} can't attach: {1} has no TargetIndicator component", GetType().Name, indicatorObject.name);
 			} 
 		}
 	}
 
 	protected void Detach()
 	{
-		foreach(var i in _indicators)
+		foreach(var indicatorObject in _indicators)
 		{
-			if(i == null)
+			if(indicatorObject == null)
 				continue;
-			var indicator = i.GetComponentInChildren<TargetIndicator>(); 
+			var indicator = indicatorObject.GetComponentInChildren<TargetIndicator>(); 
 			if(indicator != null)
 			{
 				indicator.origin = null;
