@@ -20,17 +20,17 @@ public class TargetIndicator : MonoBehaviour {
 	}
 
 	void OrientFromGround() {
-		var dV3 = target.position - origin.position;
+		var toTarget = target.position - origin.position;
 		// A fixed 0.5 height before normalizing lifts the arrow slightly off the ground at
 		// distanceFromOrigin.
-		dV3.y = 0.5f;
-		transform.position = origin.position + dV3.normalized * distanceFromOrigin;
+		toTarget.y = 0.5f;
+		transform.position = origin.position + toTarget.normalized * distanceFromOrigin;
 
-		dV3.y = 0;
+		toTarget.y = 0;
 		// LookRotation of a zero vector is undefined; the guard keeps the old rotation when the
 		// target is straight above or below.
-		if (dV3 != Vector3.zero) {
-			transform.rotation = Quaternion.LookRotation(dV3);
+		if (toTarget != Vector3.zero) {
+			transform.rotation = Quaternion.LookRotation(toTarget);
 		}
 	}
 
@@ -39,8 +39,8 @@ public class TargetIndicator : MonoBehaviour {
 		// faces the main camera.
 		transform.position = target.position + Vector3.up * 4.0f;
 		transform.LookAt(target.position);
-		var dV3 = Camera.main.transform.position - transform.position;
-		var angle = Mathf.Atan2(dV3.z, dV3.x);
+		var toCamera = Camera.main.transform.position - transform.position;
+		var angle = Mathf.Atan2(toCamera.z, toCamera.x);
 		transform.Rotate(Vector3.forward, angle * Mathf.Rad2Deg - 90);
 	}
 }
