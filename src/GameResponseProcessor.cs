@@ -204,15 +204,15 @@ public class GameResponseProcessor : ResponseProcessor
             Singleton<GameManager>.Instance.StartGame();
         }
 
-        EntityManager gem = EntityManager.Instance;
+        EntityManager entityManager = EntityManager.Instance;
         foreach(Entity entity in snapshotBodyPayload.Entities)
         {
             // Entities unknown locally are created from the snapshot itself, so a snapshot can
             // introduce entities that never had a Spawn event.
-            IntentEntity intentEntity = gem.GetEntity( entity.Id );
+            IntentEntity intentEntity = entityManager.GetEntity( entity.Id );
             if( intentEntity == null )
             {
-                intentEntity = gem.CreateEntity( entity ).GetComponent<IntentEntity>();
+                intentEntity = entityManager.CreateEntity( entity ).GetComponent<IntentEntity>();
             }
 
             //assets may not be loaded here, handling that.
@@ -361,10 +361,10 @@ public class GameResponseProcessor : ResponseProcessor
         WaveAnnounce waveAnnouceMessage = m.body as WaveAnnounce;
         Assert.True( waveAnnouceMessage != null, string.Format( "WaveAnnounce message payload is invalid: {0}", m.body ) );
 
-        WaveMessageController wmc = PerSceneSingleton<WaveMessageController>.FindInstance();
+        WaveMessageController waveMessageController = PerSceneSingleton<WaveMessageController>.FindInstance();
         // Announcements arriving before the scene's WaveMessageController exists are dropped
         // outright, and subscribers to WaveAnnounce are not notified of them either.
-        if( wmc == null )
+        if( waveMessageController == null )
         {
             Log.Warning( "Dropping WaveAnnouce message because there is no WaveMessageController yet." );
             return;
@@ -372,7 +372,7 @@ public class GameResponseProcessor : ResponseProcessor
 
         WaveAnnounce( waveAnnouceMessage );
 
-        wmc.OnWaveAnnounce( waveAnnouceMessage );
+        waveMessageController.OnWaveAnnounce( waveAnnouceMessage );
     }
 
     /***************************************
