@@ -70,14 +70,14 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
         var database = Model.Instance;
 
         var allPlanets = new List<PlanetId>();
-        var s = Season.Current;
+        var season = Season.Current;
         long now = TimeUtility.ServerTs;
         // The season's planets are used only when the season is not "default", lists its planets,
         // and the server time falls inside its start and end. Otherwise the default planet list
         // from settings is used.
-        if (s.SeasonId != "default" && s.PlanetIds != null && s.StartTime <= now && s.EndTime > now)
+        if (season.SeasonId != "default" && season.PlanetIds != null && season.StartTime <= now && season.EndTime > now)
         {
-            foreach (var planetId in s.PlanetIds)
+            foreach (var planetId in season.PlanetIds)
             {
                 allPlanets.Add((PlanetId)planetId);
             }
@@ -564,15 +564,15 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
 			// Only one pooled copy of each hero model is made.
 			heroPoolList.Add(PreloadAndErrorCheckModel(skin.ModelAsset, 1));
 
-			Character c;
-			if (database.Characters.TryGetValue(skin.CharacterId, out c))
+			Character character;
+			if (database.Characters.TryGetValue(skin.CharacterId, out character))
 			{
-				foreach (var autoAttack in c.AutoAttackSkills)
+				foreach (var autoAttack in character.AutoAttackSkills)
 				{
                     EffectAreaMeshManager.Instance.GetAreaOfEffectMeshInfoForSkill(autoAttack);
 					AddSkillEffectAssetToWaitList(state.ActiveSkinId, autoAttack, heroWaitList, 5);
 				}
-				AddSkillEffectAssetToWaitList(state.ActiveSkinId, c.DodgeSkill, heroWaitList, 2);
+				AddSkillEffectAssetToWaitList(state.ActiveSkinId, character.DodgeSkill, heroWaitList, 2);
 				foreach (var vfxId in skin.VfxGeneric)
 				{
 					var prefabName = string.Format("{0}_fx_package", vfxId);
@@ -756,19 +756,19 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
 				}
 			}
 
-			Character c;
-			if (database.Characters.TryGetValue(skin.CharacterId, out c))
+			Character character;
+			if (database.Characters.TryGetValue(skin.CharacterId, out character))
 			{
 				// Ordinary enemies get six effect copies per auto-attack and bosses get two. The
 				// target effect doubles these numbers inside AddSkillEffectAssetToWaitList.
 				int instanceCopies = 6;
 				// if this skin is an "enemy" type, then we expect fewer total spawns (particularly bosses)
-				if(c.CharacterType == CharacterType.BossEnemy)
+				if(character.CharacterType == CharacterType.BossEnemy)
 				{
 					instanceCopies = 2;
 				}
 
-				foreach (var autoAttack in c.AutoAttackSkills)
+				foreach (var autoAttack in character.AutoAttackSkills)
 				{
                     if (!this.backgroundDownloading)
                     {
