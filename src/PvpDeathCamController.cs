@@ -15,17 +15,17 @@ public class PvpDeathCamController : MonoBehaviour
 		if(followCam == null)
 			return;
 	
-		IntentEntity e = EntityManager.Instance.GetIntentEntityFromGameObject(hitObject);
+		IntentEntity entity = EntityManager.Instance.GetIntentEntityFromGameObject(hitObject);
 		// A tap on empty ground, a non-entity or a dead entity falls back to the entity nearest
 		// the tap point.
-		if(e == null || e.isDead)
+		if(entity == null || entity.isDead)
 		{
-			e = EntityManager.Instance.GetClosestEntity(point);	
+			entity = EntityManager.Instance.GetClosestEntity(point);	
 		}
 		
-		if(e != null)
+		if(entity != null)
 		{
-			followCam.forceTarget = e.transform;	
+			followCam.forceTarget = entity.transform;	
 		}
 	}
 }
