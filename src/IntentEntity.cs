@@ -46,8 +46,8 @@ public class IntentEntity : MonoBehaviour
         TargetIndicatorManager manager = TargetIndicatorManager.Instance;
         if (cam == null || manager == null)
             return;
-        Vector3 v = cam.WorldToViewportPoint(transform.position);
-        bool visible = v.z > 0 && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
+        Vector3 viewportPoint = cam.WorldToViewportPoint(transform.position);
+        bool visible = viewportPoint.z > 0 && viewportPoint.x >= 0 && viewportPoint.x <= 1 && viewportPoint.y >= 0 && viewportPoint.y <= 1;
         if (manager == toldManager && visible == onScreen)
             return;
         toldManager = manager;
