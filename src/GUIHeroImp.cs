@@ -152,9 +152,9 @@ public class GUIHeroImp : GUIHeroInterface
 	}
 
 	// Static local function to change the selected hero
-	private static void ChangeSelected(GUIHeroImp now)
+	private static void ChangeSelected(GUIHeroImp selected)
 	{
-		GUIHeroImp[] heroes = now.transform.parent.GetComponentsInChildren<GUIHeroImp>();
+		GUIHeroImp[] heroes = selected.transform.parent.GetComponentsInChildren<GUIHeroImp>();
 		foreach (GUIHeroImp hero in heroes)
 		{
 			// Dead or Invalid heroes keep their state, so selecting a different hero never revives
@@ -162,7 +162,7 @@ public class GUIHeroImp : GUIHeroInterface
 			if (hero.state != State.Available && hero.state != State.Selected)
 				continue;
 
-			hero.SetState(hero == now ? State.Selected : State.Available);
+			hero.SetState(hero == selected ? State.Selected : State.Available);
 		}
 	}
 
