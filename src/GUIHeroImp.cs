@@ -48,7 +48,7 @@ public class GUIHeroImp : GUIHeroInterface
 	#region UISprite Proxy
 	public UISpriteProxy classIcon;
 
-	private CharacterSuitId skinId = (CharacterSuitId)string.Empty;
+	private CharacterSuitId skinId = string.Empty;
 
 	#endregion
 

@@ -79,14 +79,14 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
         {
             foreach (var planetId in season.PlanetIds)
             {
-                allPlanets.Add((PlanetId)planetId);
+                allPlanets.Add(planetId);
             }
         }
         else
         {
             foreach (var planetId in database.GetStringArraySetting(Model.Setting.defaultPlanets))
             {
-                allPlanets.Add((PlanetId)planetId);
+                allPlanets.Add(planetId);
             }
         }
 
@@ -491,7 +491,7 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
             var profile = SessionManager.Instance.UserProfile;
             foreach (var characterSuitId in profile.Squad)
             {
-                LoadCharacterState(profile.CharactersReadOnly[(TaltaDor.DataModel.CharacterId)characterSuitId]);
+                LoadCharacterState(profile.CharactersReadOnly[characterSuitId]);
             }
             // In story mode the player's squad counts as one squad, so bots fill the remaining
             // three slots.

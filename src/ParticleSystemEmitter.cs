@@ -28,7 +28,7 @@ public class ParticleSystemEmitter : MonoBehaviour
         // Stops the previous emission's spurts and returns its systems to the pool first.
         StopAllCoroutines();
         Reset();
-        StartCoroutine(EmitRoutine(_count, _spurts, (float)_duration / (float)_spurts));
+        StartCoroutine(EmitRoutine(_count, _spurts, _duration / (float)_spurts));
     }
     
 

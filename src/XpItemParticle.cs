@@ -16,7 +16,7 @@ public class XpItemParticle : MonoBehaviour
 		// Set the new text label.
 		_label.text = String.Format(
 			Singleton<TranslateManager>.Instance.Get("xp_particle_format", "+{0} XP"),
-			value) as string;
+			value);
 
 		// The callback is the only way the particle gets back to its pool; Setup replaces any
 		// earlier one.
