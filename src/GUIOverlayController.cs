@@ -100,8 +100,7 @@ public class GUIOverlayController : MySubscreen<GUIOverlayController>
 		GameObject host = skillTemplate.transform.parent.InstantiateAsChild(skillTemplate);
 		host.name = NextId();
 		host.SetActive(true);
-		GUISkillInterface result = host.GetComponentInChildren<GUISkillInterface>();
-		return result;
+		return host.GetComponentInChildren<GUISkillInterface>();
 	}
 
 	public void ClearSkills()

@@ -43,8 +43,7 @@ public class TestGameImp : GUIGameInterface
 	public override GUIHeroInterface AddHero()
 	{
 		GameObject host = MakeHost();
-		TestHeroImp result = host.AddComponent<TestHeroImp>();
-		return result;
+		return host.AddComponent<TestHeroImp>();
 	}
 	
 	public override void ForceHero(GUIHeroInterface newHero)
@@ -55,8 +54,7 @@ public class TestGameImp : GUIGameInterface
 	public override GUISkillInterface AddSkill()
 	{
 		GameObject host = MakeHost();
-		TestSkillImp result = host.AddComponent<TestSkillImp>();
-		return result;
+		return host.AddComponent<TestSkillImp>();
 	}
 	
 	public override void ClearSkills()
