@@ -33,7 +33,7 @@ public class DestinationMarker : MonoBehaviour {
 
     public void Hide() {
         // Particles are stopped only while playing; the animator and audio are left as they are.
-        if (_particles != null && _particles.isPlaying && _particles != null) {
+        if (_particles != null && _particles.isPlaying) {
             _particles.Stop();
         }
     }

@@ -133,7 +133,7 @@ public class TargetFollowerOverride : MonoBehaviour
 
 	private void HandleSkillActivated(IntentEntity sender, TaltaDor.DataModel.Skill skill)
 	{
-		if (targetFollower != null && skill.DefaultCharacterId != null && skill.DefaultCharacterId != null)
+		if (targetFollower != null && skill.DefaultCharacterId != null)
 		{
 			var player = EntityManager.Instance.GetPlayerEntity();
 			if (player != null)
