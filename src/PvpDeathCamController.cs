@@ -7,7 +7,7 @@ public class PvpDeathCamController : MonoBehaviour
 	private void Start()
 	{
 		followCam = this.GetComponent<TargetFollower>();
-		PerSceneSingleton<InputManager>.Instance.Tap += new InputManager.TapDelegate(InputTapReceived);
+		PerSceneSingleton<InputManager>.Instance.Tap += InputTapReceived;
 	}
 	
 	private void InputTapReceived(Vector3 point, GameObject hitObject)
