@@ -489,9 +489,9 @@ public class MissionLoadManager : Singleton<MissionLoadManager>
             // SP/Story Mode: Player squads are not specified in the payout, so use profile and original
             // bot squad data.
             var profile = SessionManager.Instance.UserProfile;
-            foreach (var characterSuitId in profile.Squad)
+            foreach (var characterId in profile.Squad)
             {
-                LoadCharacterState(profile.CharactersReadOnly[characterSuitId]);
+                LoadCharacterState(profile.CharactersReadOnly[characterId]);
             }
             // In story mode the player's squad counts as one squad, so bots fill the remaining
             // three slots.
